@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GameLoader : MonoBehaviour
+{
+	public	Transform	gameManager;
+
+	public GameLoader() {
+	}
+
+	public virtual void Awake() {
+		if (GameObject.Find("GameManager(Clone)") == null) {
+			Transform	tmp;
+			tmp = (Transform)Instantiate(gameManager, transform.position, transform.rotation);
+		}
+	}
+
+	public virtual void Main() {
+	}
+}
