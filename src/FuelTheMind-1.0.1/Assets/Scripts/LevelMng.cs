@@ -246,8 +246,8 @@ public class LevelMng : MonoBehaviour {
 		amountOfPtsBonus = (int) ptsInfo[1];
 		amountOfPtsTotal = (int) ptsInfo[2];
 		
-		amountOfTimesCorrect = (int) ptsInfo[3];
-		amountOfTimesWrong = (int) ptsInfo[4];
+		amountOfTimesCorrect = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(ptsInfo[3]);
+		amountOfTimesWrong = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(ptsInfo[4]);
 		amountOfTimesBonus = (int) ptsInfo[5];
 		
 		ScoreScreenMngScript.SetPointsInfo(ptsInfo);
