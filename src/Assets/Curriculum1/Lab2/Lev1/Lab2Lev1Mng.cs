@@ -1007,7 +1007,7 @@ public class Lab2Lev1Mng : MonoBehaviour
                 break;
 
             case 5:
-                amountPointToAdd += 50;
+                amountPointToAdd += 35;
                 amountOfPtsBonus += 35;
                 amountOfBonus += 1;
                 showInARowTime = Time.time;
@@ -1015,7 +1015,7 @@ public class Lab2Lev1Mng : MonoBehaviour
                 break;
 
             case 10:
-                amountPointToAdd += 100;
+                amountPointToAdd += 50;
                 amountOfPtsBonus += 50;
                 amountOfBonus += 1;
                 showInARowTime = Time.time;
@@ -1023,7 +1023,7 @@ public class Lab2Lev1Mng : MonoBehaviour
                 break;
 
             case 15:
-                amountPointToAdd += 150;
+                amountPointToAdd += 100;
                 amountOfPtsBonus += 100;
                 amountOfBonus += 1;
                 showInARowTime = Time.time;
