@@ -24,6 +24,13 @@ public sealed class Game
 
 	public void Wait(float seconds) { Player.Wait(seconds); }
 
+	// Runs the game until the screen shows the text, for at most the given seconds.
+	public void WaitFor(string text, float seconds = 70)
+	{
+		for (; seconds > 0 && !Screen().Contains(text); seconds -= 0.1f) Wait(0.1f);
+		Assert.Contains(text, Screen());
+	}
+
 	public void Click(float x, float y) { Player.Click(x, y); }
 
 	public void Tap(string image, float thenWait = 0)
