@@ -238,9 +238,12 @@ namespace UnityEngine
 		internal static void StopCoroutines(GameObject go) { coroutines.RemoveAll(c => c.owner.gameObject == go); }
 
 		// The engine calls its messages by name, whatever their visibility; an exception ends only that call.
+		static Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+
 		internal static void Call(Component script, string methodName)
 		{
-			MethodInfo m = script.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			if (!messages.TryGetValue((script.GetType(), methodName), out MethodInfo m))
+				messages[(script.GetType(), methodName)] = m = script.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			if (m != null) Invoke(script, m, new object[0]);
 		}
 
