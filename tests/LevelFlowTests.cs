@@ -33,7 +33,12 @@ public class LevelFlowTests
 		game.Wait(0.5f);
 		game.Image("totalImg");
 		game.Image("resultsImg");
-		Assert.Equal(new[] { "Memory", "1", "0", "0", "+", "+", "+", "12", "0", "0", "12 W", "0 W", "0 W", "0 W", "12 W" }, game.Labels());
+		string[] scoreScreen = game.Labels();
+		Assert.Equal(new[] { "Memory", "1", "0", "0", "+", "+", "+", "12", "0", "0", "12 W", "0 W", "0 W", "0 W", "12 W" }, scoreScreen);
+		game.Tap("quitButtonUnpressed", 1);
+		Assert.Empty(game.Labels());
+		game.Tap("QuitNoUnpressed", 1);
+		Assert.Equal(scoreScreen, game.Labels());
 	}
 
 	[Fact]

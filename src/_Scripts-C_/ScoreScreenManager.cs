@@ -212,6 +212,7 @@ public class ScoreScreenManager : MonoBehaviour
 		{
 			showingQuitDialog = true;
 			HideScoreScreen();
+			scoreScreenIsShowing = true;
 		}
 	}
 
