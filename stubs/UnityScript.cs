@@ -36,8 +36,6 @@ namespace UnityScript.Lang
 
 		public void Add(object value) { items.Add(value); }
 
-		public void RemoveAt(int index) { items.RemoveAt(index); }
-
 		// Removes deleteCount items from start, puts the given items there, and returns what was removed.
 		public Array splice(int start, int deleteCount, params object[] values)
 		{
