@@ -64,6 +64,5 @@ namespace UnityEngine
 		// Never returns max.
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 	}
 }
