@@ -63,6 +63,5 @@ namespace UnityEngine
 
 		// Never returns max.
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-
 	}
 }
