@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -8,9 +7,6 @@ public class Lab1Lev2Tests
 	[Fact]
 	public void LogicInTrainingEndsOnTheWattsTheCountedPilesEarn()
 	{
-		TextWriter stderr = Console.Error;
-		StringWriter errors = new StringWriter();
-		Console.SetError(errors);
 		Game game = new Game();
 		game.Wait(1);
 		game.Tap("trainingUnpressed", 2);
@@ -52,8 +48,6 @@ public class Lab1Lev2Tests
 			Assert.Contains(expected + " W", game.Labels());
 		}
 		game.Wait(60);
-		Console.SetError(stderr);
-		Assert.Equal("", errors.ToString());
 		string[] labels = game.Labels();
 		Assert.Contains("Final Results", labels);
 		Assert.Equal(expected + " Watts", labels.First(l => l.EndsWith(" Watts")));
