@@ -20,6 +20,18 @@ public sealed class Game
 		BrainLab.Start();
 	}
 
+	// A level opened from the main screen in training: Training, the lab (Lab 2 behind its first-click window), the level's button.
+	public static Game Training(int lab, string button)
+	{
+		Game game = new Game();
+		game.Wait(1);
+		game.Tap("trainingUnpressed", 2);
+		if (lab == 2) game.Tap("Lab2Unpressed", 1);
+		game.Tap("Lab" + lab + "Unpressed", 2);
+		game.Tap(button, 4);
+		return game;
+	}
+
 	public string Screen() { return Player.Screen(); }
 
 	public void Wait(float seconds) { Player.Wait(seconds); }
@@ -44,7 +56,29 @@ public sealed class Game
 	{
 		string line = Screen().Split('\n').FirstOrDefault(l => l.StartsWith("image " + name + " "));
 		Assert.True(line != null, "no image " + name + " is shown:\n" + Screen());
-		return line.Split(' ').Skip(2).Select(float.Parse).ToArray();
+		return Rect(line);
+	}
+
+	// The rectangle at the end of an image line of the screen.
+	public static float[] Rect(string line) { return line.Split(' ').Skip(2).Select(float.Parse).ToArray(); }
+
+	// Types on the calculator's keypad: 1-2-3 on the top row, clear (C) bottom left, 0 bottom right, inside its 50/25/185 px margins.
+	public void Type(string keys, float pause)
+	{
+		float[] calc = Image("calculatorTexture");
+		foreach (int n in keys.Select(k => k == 'C' ? 10 : k == '0' ? 12 : k - '0'))
+		{
+			Click(calc[0] + calc[2] * (50 + ((n - 1) % 3 + 0.5f) * 742 / 3) / 842, calc[1] + calc[3] * (25 + (3.5f - (n - 1) / 3) * 517 / 4) / 727);
+			Wait(pause);
+		}
+	}
+
+	// Waits out the level's clock: the final results then show this run's total first.
+	public void AssertFinalWatts(int expected)
+	{
+		WaitFor("Final Results");
+		Wait(0.5f);
+		Assert.Equal(new[] { "Final Results", expected + " Watts" }, Labels().Take(2));
 	}
 
 	public string[] Labels() { return Screen().Split('\n').Where(l => l.StartsWith("label ")).Select(l => l.Split('"')[1]).ToArray(); }

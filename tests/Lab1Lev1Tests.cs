@@ -3,17 +3,11 @@ using Xunit;
 
 public class Lab1Lev1Tests
 {
-	static float[] Rect(string line) { return line.Split(' ').Skip(2).Select(float.Parse).ToArray(); }
-
 	[Fact]
 	public void MemoryInTrainingEndsOnTheWattsTheFoundPatternsEarn()
 	{
 		string[] grids = { "grid3x3", "grid3x4", "grid4x4", "grid4x5", "grid5x5" };
-		Game game = new Game();
-		game.Wait(1);
-		game.Tap("trainingUnpressed", 2);
-		game.Tap("Lab1Unpressed", 2);
-		game.Tap("memoryBtn", 3);
+		Game game = Game.Training(1, "memoryBtn");
 		Assert.Equal("Lab1Lev1", game.Level());
 		game.Tap("startUnpressed", 4.5f);
 		int expected = 0;
@@ -21,10 +15,10 @@ public class Lab1Lev1Tests
 		{
 			for (int frames = 0; !game.Labels().Contains("Tap To Start"); frames++) { Assert.True(frames < 300, game.Screen()); game.Wait(1 / 60f); }
 			string[] lines = game.Screen().Split('\n');
-			float[][] shown = lines.Where(l => l.StartsWith("image img") && "12345".Contains(l[9]) && l[10] == ' ').Select(Rect).ToArray();
+			float[][] shown = lines.Where(l => l.StartsWith("image img") && "12345".Contains(l[9]) && l[10] == ' ').Select(Game.Rect).ToArray();
 			string gridLine = lines.First(l => l.StartsWith("image grid"));
 			int grid = System.Array.IndexOf(grids, gridLine.Split(' ')[1]);
-			float[] g = Rect(gridLine);
+			float[] g = Game.Rect(gridLine);
 			game.Wait(2.2f);
 			if (round < 3)
 			{
@@ -46,9 +40,6 @@ public class Lab1Lev1Tests
 			game.Wait(1.5f);
 			Assert.Contains(expected + " W", game.Labels());
 		}
-		game.Wait(60);
-		string[] labels = game.Labels();
-		Assert.Contains("Final Results", labels);
-		Assert.Equal(expected + " Watts", labels.First(l => l.EndsWith(" Watts")));
+		game.AssertFinalWatts(expected);
 	}
 }

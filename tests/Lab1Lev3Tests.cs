@@ -14,23 +14,9 @@ public class Lab1Lev3Tests
 	[Fact]
 	public void CalculationInTrainingEndsOnTheWattsThePlayedAnswersEarn()
 	{
-		Game game = new Game();
-		game.Wait(1);
-		game.Tap("trainingUnpressed", 2);
-		game.Tap("Lab1Unpressed", 2);
-		game.Tap("calculBtn", 3);
+		Game game = Game.Training(1, "calculBtn");
 		Assert.Equal("Lab1Lev3", game.Level());
 		game.Tap("startUnpressed", 5.5f);
-		// The keypad: 1-2-3 on the top row, clear (C) bottom left, 0 bottom right, inside the calculator's 50/25/185 px margins.
-		float[] calc = game.Image("calculatorTexture");
-		Action<string> type = keys =>
-		{
-			foreach (int n in keys.Select(k => k == 'C' ? 10 : k == '0' ? 12 : k - '0'))
-			{
-				game.Click(calc[0] + calc[2] * (50 + ((n - 1) % 3 + 0.5f) * 742 / 3) / 842, calc[1] + calc[3] * (25 + (3.5f - (n - 1) / 3) * 517 / 4) / 727);
-				game.Wait(0.3f);
-			}
-		};
 		int rights = 0, wrongs = 0, row = 0, expected = 0;
 		bool cleared = false;
 		for (int turn = 0; turn < 3 || !cleared || rights < 5; turn++)
@@ -42,15 +28,15 @@ public class Lab1Lev3Tests
 			if (turn == 2)
 			{
 				string wrong = Enumerable.Range(1, 99).First(n => n.ToString().Length == answers.Max().ToString().Length && !answers.Contains(n) && safe(n)).ToString();
-				type(wrong);
+				game.Type(wrong, 0.3f);
 				wrongs++;
 				row = 0;
 			}
 			else
 			{
 				int answer = answers.Where(a => safe(a)).OrderBy(a => !cleared && a > 9 ? 0 : 1).First();
-				if (!cleared && answer > 9) { type(answer.ToString().Substring(0, 1) + "C"); cleared = true; }
-				type(answer.ToString());
+				if (!cleared && answer > 9) { game.Type(answer.ToString().Substring(0, 1) + "C", 0.3f); cleared = true; }
+				game.Type(answer.ToString(), 0.3f);
 				int lead = rights - wrongs;
 				row++;
 				expected += (lead < 4 ? 10 : lead < 10 ? 20 : 35) + (row == 3 ? 25 : row == 5 ? 35 : row == 10 ? 50 : row == 15 ? 100 : 0);
@@ -59,9 +45,6 @@ public class Lab1Lev3Tests
 			game.Wait(1);
 			Assert.Contains(expected + " W", game.Labels());
 		}
-		game.Wait(60);
-		string[] labels = game.Labels();
-		Assert.Contains("Final Results", labels);
-		Assert.Equal(expected + " Watts", labels.First(l => l.EndsWith(" Watts")));
+		game.AssertFinalWatts(expected);
 	}
 }

@@ -9,7 +9,7 @@ public class Lab1Lev4Tests
 	static List<float[]> Bubbles(Game game)
 	{
 		string[] lines = game.Screen().Split('\n');
-		List<float[]> images = lines.Where(l => l.StartsWith("image bubble")).Select(l => l.Split(' ').Skip(2).Select(float.Parse).ToArray()).ToList();
+		List<float[]> images = lines.Where(l => l.StartsWith("image bubble")).Select(Game.Rect).ToList();
 		List<float[]> bubbles = new List<float[]>();
 		foreach (Match m in lines.Select(l => Regex.Match(l, "^label \"(-?\\d+)\" (\\S+) (\\S+) (\\S+) (\\S+)$")).Where(m => m.Success))
 		{
@@ -23,11 +23,7 @@ public class Lab1Lev4Tests
 	[Fact]
 	public void VisualInTrainingEndsOnTheWattsThePlayedBubblesEarn()
 	{
-		Game game = new Game();
-		game.Wait(1);
-		game.Tap("trainingUnpressed", 2);
-		game.Tap("Lab1Unpressed", 2);
-		game.Tap("visualBtn", 3);
+		Game game = Game.Training(1, "visualBtn");
 		Assert.Equal("Lab1Lev4", game.Level());
 		game.Tap("startUnpressed", 5.5f);
 		int completed = 0, failed = 0, row = 0, expected = 0;
@@ -50,9 +46,6 @@ public class Lab1Lev4Tests
 			Assert.Contains(expected + " W", game.Labels());
 			game.Wait(1.5f);
 		}
-		game.Wait(60);
-		string[] labels = game.Labels();
-		Assert.Contains("Final Results", labels);
-		Assert.Equal(expected + " Watts", labels.First(l => l.EndsWith(" Watts")));
+		game.AssertFinalWatts(expected);
 	}
 }

@@ -6,8 +6,6 @@ public class Lab2Lev1Tests
 {
 	static readonly string[] Lit = { "redLight", "yellowLight", "greenLight", "pinkLight" };
 
-	static float[] Rect(string line) { return line.Split(' ').Skip(2).Select(float.Parse).ToArray(); }
-
 	// Watches the lights flash the sequence: the rectangle of each bulb as it lights up, until 0.75 s pass without one.
 	static List<float[]> WatchSequence(Game game)
 	{
@@ -19,7 +17,7 @@ public class Lab2Lev1Tests
 			game.Wait(1 / 60f);
 			string line = game.Screen().Split('\n').FirstOrDefault(l => Lit.Any(n => l.StartsWith("image " + n + " ")));
 			quiet = line != null && !wasLit ? 0 : quiet + 1;
-			if (line != null && !wasLit) sequence.Add(Rect(line));
+			if (line != null && !wasLit) sequence.Add(Game.Rect(line));
 			wasLit = line != null;
 		}
 		return sequence;
@@ -33,12 +31,7 @@ public class Lab2Lev1Tests
 	{
 		Dictionary<int, int> pointsForLights = new Dictionary<int, int> { { 3, 40 }, { 4, 55 }, { 5, 75 } };
 		Dictionary<int, int> bonusForRow = new Dictionary<int, int> { { 3, 25 }, { 5, 35 }, { 10, 50 }, { 15, 100 } };
-		Game game = new Game();
-		game.Wait(1);
-		game.Tap("trainingUnpressed", 2);
-		game.Tap("Lab2Unpressed", 1);
-		game.Tap("Lab2Unpressed", 2);
-		game.Tap("memoryBtn", 4);
+		Game game = Game.Training(2, "memoryBtn");
 		Assert.Equal("Lab2Lev1", game.Level());
 		game.Tap("startUnpressed", 4);
 		for (int frames = 0; !game.Labels().Contains("60"); frames++) { Assert.True(frames < 120, game.Screen()); game.Wait(1 / 60f); }
@@ -51,12 +44,9 @@ public class Lab2Lev1Tests
 			Assert.Contains(expected + " W", game.Labels());
 		}
 		float[] first = WatchSequence(game)[0];
-		Press(game, game.Screen().Split('\n').Where(l => l.StartsWith("image light")).Select(Rect).First(r => r[0] != first[0] || r[1] != first[1]));
+		Press(game, game.Screen().Split('\n').Where(l => l.StartsWith("image light")).Select(Game.Rect).First(r => r[0] != first[0] || r[1] != first[1]));
 		game.Wait(1);
 		Assert.Contains(expected + " W", game.Labels());
-		game.Wait(60);
-		string[] labels = game.Labels();
-		Assert.Contains("Final Results", labels);
-		Assert.Equal(expected + " Watts", labels.First(l => l.EndsWith(" Watts")));
+		game.AssertFinalWatts(expected);
 	}
 }

@@ -6,12 +6,7 @@ public class Lab2Lev2Tests
 	[Fact]
 	public void LogicInTrainingEndsOnTheWattsTheComparisonsEarn()
 	{
-		Game game = new Game();
-		game.Wait(1);
-		game.Tap("trainingUnpressed", 2);
-		game.Tap("Lab2Unpressed", 1);
-		game.Tap("Lab2Unpressed", 2);
-		game.Tap("logicBtn", 4);
+		Game game = Game.Training(2, "logicBtn");
 		Assert.Equal("Lab2Lev2", game.Level());
 		game.Tap("startUnpressed", 4);
 		for (int frames = 0; !game.Labels().Contains("60"); frames++) { Assert.True(frames < 120, game.Screen()); game.Wait(1 / 60f); }
@@ -31,9 +26,6 @@ public class Lab2Lev2Tests
 			if (right) expected += (pictures[0].StartsWith("dice") ? 15 : 20) + (row == 3 ? 7 : 0);
 			Assert.Contains(expected + " W", game.Labels());
 		}
-		game.Wait(60);
-		string[] labels = game.Labels();
-		Assert.Contains("Final Results", labels);
-		Assert.Equal(expected + " Watts", labels.First(l => l.EndsWith(" Watts")));
+		game.AssertFinalWatts(expected);
 	}
 }

@@ -8,12 +8,7 @@ public class Lab2Lev3Tests
 	[Fact]
 	public void RemovingTheOddWeightEarnsItsWattsAndAnotherBreaksTheRow()
 	{
-		Game game = new Game();
-		game.Wait(1);
-		game.Tap("trainingUnpressed", 2);
-		game.Tap("Lab2Unpressed", 1);
-		game.Tap("Lab2Unpressed", 2);
-		game.Tap("calculBtn", 4);
+		Game game = Game.Training(2, "calculBtn");
 		game.Tap("startUnpressed", 6);
 		int expected = 0, row = 0;
 		foreach (bool right in new[] { true, true, false, true, true, true })
@@ -30,8 +25,6 @@ public class Lab2Lev3Tests
 				row = 0;
 			game.Tap(pressed.name, 2);
 		}
-		game.Wait(65);
-		Assert.Equal("Final Results", game.Labels()[0]);
-		Assert.Equal(expected + " Watts", game.Labels()[1]);
+		game.AssertFinalWatts(expected);
 	}
 }
