@@ -109,7 +109,7 @@ namespace UnityEngine
 			foreach (GUITexture g in ShownImages())
 				s.Append("image " + g.texture.name + " " + Rounded(g.pixelInset) + "\n");
 			foreach (string d in lastDrawn) s.Append(d + "\n");
-			foreach (AudioSource a in sounds.Distinct().Where(a => a.isPlaying)) s.Append("audio " + a.name + "\n");
+			foreach (AudioSource a in sounds.Where(a => a.isPlaying)) s.Append("audio " + a.name + "\n");
 			return s.ToString();
 		}
 

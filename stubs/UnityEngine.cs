@@ -199,7 +199,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			endTime = Time.time + 1f;
-			Player.sounds.Add(this);
+			if (!Player.sounds.Contains(this)) Player.sounds.Add(this);
 		}
 
 		public void Stop() { endTime = -1f; }
