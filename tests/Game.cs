@@ -11,22 +11,30 @@ public sealed class Game
 {
 	public readonly string PrefsPath;
 	public readonly StringWriter Output = new StringWriter();
+	public readonly StringWriter Errors = new StringWriter();
 
 	public Game(string prefsPath = null)
 	{
 		PrefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "brainlab-" + Guid.NewGuid() + ".txt");
 		Environment.SetEnvironmentVariable("BRAINLAB_PREFS", PrefsPath);
 		Console.SetOut(Output);
+		Console.SetError(Errors);
 		BrainLab.Start();
 	}
 
-	// A level opened from the main screen in training: Training, the lab (Lab 2 behind its first-click window), the level's button.
+	// A level opened from the main screen in training: Training, the lab (Lab 2 behind its first-click window, closed at its top right), the level's button.
 	public static Game Training(int lab, string button)
 	{
 		Game game = new Game();
 		game.Wait(1);
 		game.Tap("trainingUnpressed", 2);
-		if (lab == 2) game.Tap("Lab2Unpressed", 1);
+		if (lab == 2)
+		{
+			game.Tap("Lab2Unpressed", 1);
+			float[] window = game.Image("likeItWindow");
+			game.Click(window[0] + window[2] - 25, window[1] + window[3] - 25);
+			game.Wait(1);
+		}
 		game.Tap("Lab" + lab + "Unpressed", 2);
 		game.Tap(button, 4);
 		return game;

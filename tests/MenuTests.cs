@@ -60,6 +60,10 @@ public class MenuTests
 		game.Tap("Lab2Unpressed", 1);
 		Assert.Equal("LabMenu", game.Level());
 		float[] window = game.Image("likeItWindow");
+		// The window is in front: a tap in it over the Lab 2 button opens nothing.
+		game.Tap("Lab2Unpressed", 2);
+		Assert.Equal("LabMenu", game.Level());
+		game.Image("likeItWindow");
 		game.Click(window[0] + 100, window[1] + 100);
 		game.Wait(1);
 		Assert.DoesNotContain("likeItWindow", game.Screen());

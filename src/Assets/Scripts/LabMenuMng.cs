@@ -129,7 +129,7 @@ bool showText = false; // to show text
 
   void Update() {
 	UnityEngine.Touch touch = new UnityEngine.Touch();
-	if(UnityEngine.Input.touchCount > 0)
+	if(UnityEngine.Input.touchCount > 0 && !showingLikeIt)
 	{
 	   touch = UnityEngine.Input.touches[0];
 	   if (touch.phase == UnityEngine.TouchPhase.Ended) {
@@ -142,7 +142,7 @@ bool showText = false; // to show text
 	   } 
 	}
 
-	  if(UnityEngine.Input.GetMouseButtonUp(0) && UnityEngine.Input.touchCount == 0) { // for editor and desktop only
+	  if(UnityEngine.Input.GetMouseButtonUp(0) && UnityEngine.Input.touchCount == 0 && !showingLikeIt) { // for editor and desktop only
                 if(backButtonScript.isClickInImage(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y)) // button coordinates
                   StartCoroutine(BackButton());
                 if(Lab1ButtonScript.isClickInImage(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y)) // button coordinates
