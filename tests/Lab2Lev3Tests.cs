@@ -23,7 +23,9 @@ public class Lab2Lev3Tests
 				expected += 45 + 20 * (weights.Count - 4) + (++row == 3 ? 25 : row == 5 ? 50 : 0);
 			else
 				row = 0;
-			game.Tap(pressed.name, 2);
+			// A second weight tapped while the answer shows is not removed: no other answer is checked, no other level made.
+			game.Tap(pressed.name, 0.3f);
+			game.Tap(weights.First(w => w.name != "poidTotalTexture" && w.name != pressed.name).name, 1.7f);
 		}
 		game.AssertFinalWatts(expected);
 	}

@@ -620,6 +620,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 	public IEnumerator RemoveWeightClicked(GridCaseImgGUI tmpScript)
 	{
 		startIsClicked = true;
+		clickLocked = true;
 		int i = 0;
 		Array tmpArray = null;
 		Array imgArray = null;
