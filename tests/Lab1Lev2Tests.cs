@@ -15,7 +15,12 @@ public class Lab1Lev2Tests
 			game.Wait(1.5f);
 			int cubes = game.Screen().Split('\n').Count(l => l.StartsWith("image cube"));
 			Assert.True(cubes > 0, game.Screen());
-			if (pile == 2) game.Type("C", 0.1f);
+			if (pile == 2)
+			{
+				// A clear checks no answer: it neither throws nor counts the pile as wrong.
+				game.Type("C", 0.5f);
+				Assert.Equal("", game.Errors.ToString());
+			}
 			if (pile < 3)
 			{
 				game.Type(cubes.ToString(), 0.1f);

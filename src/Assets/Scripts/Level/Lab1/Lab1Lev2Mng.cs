@@ -450,6 +450,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 		while(!generateCubeDone){
 			yield return new WaitForSeconds(0.1f);
 		}
+		if(numberSelected.Length == 0) yield break;
 		int tmpCubeTmp = UnityBuiltins.parseInt(numberSelected);
 		yield return new WaitForSeconds(0.2f);
 		
