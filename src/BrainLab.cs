@@ -42,7 +42,7 @@ public static class BrainLab
 		prefabs["FinalResultsGUI"] = Prefab<ResultsMng>("ResultsMng", prefabs);
 		prefabs["Lab1Lev1Mng"] = Prefab<Lab1Lev1Mng>("Lab1Lev1Mng", prefabs);
 		prefabs["Lab1Lev2Mng"] = Prefab<Lab1Lev2Mng>("Lab1Lev2Mng", prefabs);
-		prefabs["Lab1Lev3Mng"] = Prefab<Lav1Lev3Mng>("Lab1Lev3Mng", prefabs);
+		prefabs["Lab1Lev3Mng"] = Prefab<Lab1Lev3Mng>("Lab1Lev3Mng", prefabs);
 		prefabs["Lab1Lev4Mng"] = Prefab<Lab1Lev4Mng>("Lab1Lev4Mng", prefabs);
 		prefabs["Lab2Lev1Mng"] = Prefab<Lab2Lev1Mng>("Lab2Lev1Mng", prefabs);
 		prefabs["Lab2Lev2Mng"] = Prefab<Lab2Lev2Mng>("Lab2Lev2Mng", prefabs);

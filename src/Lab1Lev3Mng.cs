@@ -6,7 +6,7 @@ using UnityScript.Lang;
 using Random = UnityEngine.Random;
 
 [Serializable]
-public class Lav1Lev3Mng : MonoBehaviour
+public class Lab1Lev3Mng : MonoBehaviour
 {
 	public GameObject GridCaseImgGUIPrefab;
 	public Font textFont;
