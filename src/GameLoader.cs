@@ -10,8 +10,7 @@ public class GameLoader : MonoBehaviour
 
 	public virtual void Awake() {
 		if (GameObject.Find("GameManager(Clone)") == null) {
-			Transform	tmp;
-			tmp = (Transform)Instantiate(gameManager, transform.position, transform.rotation);
+			Instantiate(gameManager, transform.position, transform.rotation);
 		}
 	}
 
