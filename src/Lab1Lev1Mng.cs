@@ -78,7 +78,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 	private float timerTime;
 	private bool checkForErrors;
 	private bool isShowingTutorial;
-	private float showCountdownStarTime;
+	private float showCountdownStartTime;
 	private bool isShowingQuitDialog;
 	private bool hasShownScoreBoard;
 	private bool tutorialCoroutineStarted;
@@ -205,7 +205,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 
 	public virtual void QuitDialogClosed()
 	{
-		if (this.gameManagerScript.GetIsSoundOn() && this.showCountdownStarTime > 0 && Time.time - this.showCountdownStarTime < 4f)
+		if (this.gameManagerScript.GetIsSoundOn() && this.showCountdownStartTime > 0 && Time.time - this.showCountdownStartTime < 4f)
 		{
 			this.startBeepsAudio.Play();
 		}
@@ -214,7 +214,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 
 	public virtual void QuitDialogOpen()
 	{
-		if (this.gameManagerScript.GetIsSoundOn() && this.showCountdownStarTime > 0 && Time.time - this.showCountdownStarTime < 4f)
+		if (this.gameManagerScript.GetIsSoundOn() && this.showCountdownStartTime > 0 && Time.time - this.showCountdownStartTime < 4f)
 		{
 			this.startBeepsAudio.Pause();
 		}
@@ -335,12 +335,12 @@ public class Lab1Lev1Mng : MonoBehaviour
 					this.StartCoroutine_Auto(this.StartCountDown());
 				}
 			}
-			if (!(this.showCountdownStarTime <= 0) && !(Time.time - this.showCountdownStarTime <= 4f))
+			if (!(this.showCountdownStartTime <= 0) && !(Time.time - this.showCountdownStartTime <= 4f))
 			{
 				this.gameManagerScript.ChangeMusic(this.gameManagerScript.GetLevelLoopAudio(), 0f, 0.65f);
 				this.isShowingTutorial = false;
 			}
-			if (this.showCountdownStarTime == 0 && !this.tutorialCoroutineStarted)
+			if (this.showCountdownStartTime == 0 && !this.tutorialCoroutineStarted)
 			{
 				this.StartCoroutine(this.ShowTutorial());
 				this.tutorialCoroutineStarted = true;
@@ -744,7 +744,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 		{
 			this.startBeepsAudio.Play();
 		}
-		this.showCountdownStarTime = Time.time;
+		this.showCountdownStartTime = Time.time;
 	}
 
 	public virtual void addPointsCalculation()
@@ -1385,7 +1385,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 			}
 			else
 			{
-				if (this.showCountdownStarTime == 0)
+				if (this.showCountdownStartTime == 0)
 				{
 					GUI.Label(new Rect((this.gridPixelInset.x + 20 * (this.screenWidth / 1080f)) * (1 / tmpXMatrix), ((float) Screen.height - (this.gridPixelInset.y + this.gridPixelInset.height) - (65f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 220, 65), "Tutorial", this.guiFontStyleWhite);
 					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (350f * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y - (50f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 475, 65), "Remember the pattern", this.guiFontStyleWhite);
@@ -1393,11 +1393,11 @@ public class Lab1Lev1Mng : MonoBehaviour
 				tmpXMatrix = this.screenWidth / this.nativeHorizontalResolution * 3f;
 				tmpYMatrix = this.screenHeight / this.nativeVerticalResolution * 3f;
 				GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(tmpXMatrix, tmpYMatrix, 1));
-				if (!(this.showCountdownStarTime <= 0) && !this.isShowingQuitDialog)
+				if (!(this.showCountdownStartTime <= 0) && !this.isShowingQuitDialog)
 				{
 					string tmpCountDown = string.Empty;
 					int tmpCountDownWidth = 0;
-					float tmpCountDownTime = 3 - Mathf.Floor(Time.time - this.showCountdownStarTime);
+					float tmpCountDownTime = 3 - Mathf.Floor(Time.time - this.showCountdownStartTime);
 					if (!(tmpCountDownTime >= 1))
 					{
 						tmpCountDown = "GO !";
