@@ -996,9 +996,9 @@ public class Lab1Lev1Mng : MonoBehaviour
 	{
 		Rect pixelInset = new Rect(0, 0, 300, 300);
 		Rect gridPixelInset = this.instantiatedGridGUIScript.GetOriginalPixelInset();
-		float height = Mathf.Ceil(tmpPos / this.numberOfCasesX);
-		float width = tmpPos - (height - 1) * this.numberOfCasesX;
-		height = this.numberOfCasesY + 1 - height;
+		float rowNumber = Mathf.Ceil(tmpPos / this.numberOfCasesX);
+		float columnNumber = tmpPos - (rowNumber - 1) * this.numberOfCasesX;
+		rowNumber = this.numberOfCasesY + 1 - rowNumber;
 		int tmpXOffset = 20;
 		int tmpYOffset = 40;
 		int xIndent = 20;
@@ -1038,8 +1038,8 @@ public class Lab1Lev1Mng : MonoBehaviour
 			pixelInset.width = 180;
 			pixelInset.height = 180;
 		}
-		pixelInset.x = gridPixelInset.x + width * ((gridPixelInset.width - tmpXOffset) / this.numberOfCasesX) - ((gridPixelInset.width - tmpXOffset) / this.numberOfCasesX);
-		pixelInset.y = gridPixelInset.y + height * ((gridPixelInset.height - tmpYOffset) / this.numberOfCasesY) - ((gridPixelInset.height - tmpYOffset) / this.numberOfCasesY);
+		pixelInset.x = gridPixelInset.x + columnNumber * ((gridPixelInset.width - tmpXOffset) / this.numberOfCasesX) - ((gridPixelInset.width - tmpXOffset) / this.numberOfCasesX);
+		pixelInset.y = gridPixelInset.y + rowNumber * ((gridPixelInset.height - tmpYOffset) / this.numberOfCasesY) - ((gridPixelInset.height - tmpYOffset) / this.numberOfCasesY);
 		pixelInset.x = pixelInset.x + xIndent;
 		pixelInset.y = pixelInset.y + yIndent;
 		return pixelInset;
