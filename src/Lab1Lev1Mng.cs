@@ -1003,8 +1003,8 @@ public class Lab1Lev1Mng : MonoBehaviour
 		int tmpYOffset = 40;
 		int xIndent = 20;
 		int yIndent = 30;
-		float switchValue = this.numberOfCasesX;
-		if (switchValue == 4)
+		float casesX = this.numberOfCasesX;
+		if (casesX == 4)
 		{
 			if (this.numberOfCasesY == 3)
 			{
@@ -1021,7 +1021,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 			pixelInset.width = 230;
 			pixelInset.height = 230;
 		}
-		else if (switchValue == 5)
+		else if (casesX == 5)
 		{
 			if (this.numberOfCasesY == 4)
 			{
