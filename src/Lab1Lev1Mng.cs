@@ -1358,17 +1358,17 @@ public class Lab1Lev1Mng : MonoBehaviour
 					tmpWidth2 = tmpClock2Width / tmpClock2Height * tmpHeight2;
 				}
 				GUI.DrawTexture(new Rect((this.screenStartingX + 5 * (this.screenWidth / 1080f)) * (1 / tmpXMatrix), (5 * (this.screenHeight / 1920f)) * (1 / tmpYMatrix), tmpWidth2 * (1 / tmpXMatrix), tmpHeight2 * (1 / tmpXMatrix)), this.clockImg);
-				float tmpSecondDone = this.timerTime - Mathf.Round(Time.time - this.startTime);
-				if (!(tmpSecondDone >= 0))
+				float tmpSecondsLeft = this.timerTime - Mathf.Round(Time.time - this.startTime);
+				if (!(tmpSecondsLeft >= 0))
 				{
-					tmpSecondDone = 0;
+					tmpSecondsLeft = 0;
 				}
 				int tmpTimeWidth = 50;
-				if (!(tmpSecondDone >= 10))
+				if (!(tmpSecondsLeft >= 10))
 				{
 					tmpTimeWidth = checked(tmpTimeWidth - 25);
 				}
-				GUI.Label(new Rect((this.screenStartingX + 5 * (this.screenWidth / 1080f) + tmpWidth2 / 2 - (tmpTimeWidth / 2 * tmpXMatrix)) * (1 / tmpXMatrix), (5 * (this.screenHeight / 1920f) + tmpHeight2 / 2 - (27.5f * tmpYMatrix)) * (1 / tmpYMatrix), tmpTimeWidth, 55), tmpSecondDone + string.Empty, this.guiFontStyleWhite);
+				GUI.Label(new Rect((this.screenStartingX + 5 * (this.screenWidth / 1080f) + tmpWidth2 / 2 - (tmpTimeWidth / 2 * tmpXMatrix)) * (1 / tmpXMatrix), (5 * (this.screenHeight / 1920f) + tmpHeight2 / 2 - (27.5f * tmpYMatrix)) * (1 / tmpYMatrix), tmpTimeWidth, 55), tmpSecondsLeft + string.Empty, this.guiFontStyleWhite);
 				if (!(this.levelIsDoneTime <= 0) && !(Time.time - this.levelIsDoneTime > 2f) && !this.isShowingQuitDialog)
 				{
 					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (250f * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), (this.screenHeight - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 350, 80), "TIME IS UP!", this.guiBIGFontStyleWhite);
