@@ -1297,19 +1297,19 @@ public class Lab1Lev1Mng : MonoBehaviour
 				{
 					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (180f * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y - (50f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 270, 65), "Tap To Start", this.guiFontStyleWhite);
 				}
-				float tmpClockWidth = 400f;
-				float tmpClockHeight = 150f;
+				float tmpScoreBGWidth = 400f;
+				float tmpScoreBGHeight = 150f;
 				float tmpWidth = 0;
 				float tmpHeight = 0;
 				if (!(this.screenWidth >= this.screenHeight))
 				{
-					tmpWidth = tmpClockWidth * (this.screenWidth / this.nativeHorizontalResolution);
-					tmpHeight = tmpClockHeight / tmpClockWidth * tmpWidth;
+					tmpWidth = tmpScoreBGWidth * (this.screenWidth / this.nativeHorizontalResolution);
+					tmpHeight = tmpScoreBGHeight / tmpScoreBGWidth * tmpWidth;
 				}
 				else
 				{
-					tmpHeight = tmpClockHeight * (this.screenHeight / this.nativeVerticalResolution);
-					tmpWidth = tmpClockWidth / tmpClockHeight * tmpHeight;
+					tmpHeight = tmpScoreBGHeight * (this.screenHeight / this.nativeVerticalResolution);
+					tmpWidth = tmpScoreBGWidth / tmpScoreBGHeight * tmpHeight;
 				}
 				GUI.DrawTexture(new Rect((this.gridPixelInset.x + this.gridPixelInset.width - tmpWidth) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y + (tmpHeight - (70f * (tmpHeight / 150f))) * (tmpHeight / 150f)) * (1 / tmpYMatrix), tmpWidth * (1 / tmpXMatrix), tmpHeight * (1 / tmpXMatrix)), this.scoreBG);
 				int tmpStringWidth = 190;
