@@ -1290,12 +1290,12 @@ public class Lab1Lev1Mng : MonoBehaviour
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(tmpXMatrix, tmpYMatrix, 1));
 		if (!(this.gridPixelInset.width <= 0))
 		{
-			GUI.Label(new Rect((this.gridPixelInset.x + this.gridPixelInset.width - (265f * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), ((float) Screen.height - (this.gridPixelInset.y + this.gridPixelInset.height) - (65f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 265, 65), "Memory", this.guiFontStyleWhite);
+			GUI.Label(new Rect((this.gridPixelInset.x + this.gridPixelInset.width - (265f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), ((float) Screen.height - (this.gridPixelInset.y + this.gridPixelInset.height) - (65f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), 265, 65), "Memory", this.guiFontStyleWhite);
 			if (!this.isShowingTutorial)
 			{
 				if (this.gridIsSpawned && !this.levelStarted && !this.levelIsDone)
 				{
-					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (180f * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y - (50f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 270, 65), "Tap To Start", this.guiFontStyleWhite);
+					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (180f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y - (50f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), 270, 65), "Tap To Start", this.guiFontStyleWhite);
 				}
 				float tmpScoreBGWidth = 400f;
 				float tmpScoreBGHeight = 150f;
@@ -1357,7 +1357,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 					tmpHeight2 = tmpClock2Height * (this.screenHeight / this.nativeVerticalResolution);
 					tmpWidth2 = tmpClock2Width / tmpClock2Height * tmpHeight2;
 				}
-				GUI.DrawTexture(new Rect((this.screenStartingX + 5 * (this.screenWidth / 1080f)) * (1 / tmpXMatrix), (5 * (this.screenHeight / 1920f)) * (1 / tmpYMatrix), tmpWidth2 * (1 / tmpXMatrix), tmpHeight2 * (1 / tmpXMatrix)), this.clockImg);
+				GUI.DrawTexture(new Rect((this.screenStartingX + 5 * (this.screenWidth / this.nativeHorizontalResolution)) * (1 / tmpXMatrix), (5 * (this.screenHeight / this.nativeVerticalResolution)) * (1 / tmpYMatrix), tmpWidth2 * (1 / tmpXMatrix), tmpHeight2 * (1 / tmpXMatrix)), this.clockImg);
 				float tmpSecondsLeft = this.timerTime - Mathf.Round(Time.time - this.startTime);
 				if (!(tmpSecondsLeft >= 0))
 				{
@@ -1368,10 +1368,10 @@ public class Lab1Lev1Mng : MonoBehaviour
 				{
 					tmpTimeWidth = checked(tmpTimeWidth - 25);
 				}
-				GUI.Label(new Rect((this.screenStartingX + 5 * (this.screenWidth / 1080f) + tmpWidth2 / 2 - (tmpTimeWidth / 2 * tmpXMatrix)) * (1 / tmpXMatrix), (5 * (this.screenHeight / 1920f) + tmpHeight2 / 2 - (27.5f * tmpYMatrix)) * (1 / tmpYMatrix), tmpTimeWidth, 55), tmpSecondsLeft + string.Empty, this.guiFontStyleWhite);
+				GUI.Label(new Rect((this.screenStartingX + 5 * (this.screenWidth / this.nativeHorizontalResolution) + tmpWidth2 / 2 - (tmpTimeWidth / 2 * tmpXMatrix)) * (1 / tmpXMatrix), (5 * (this.screenHeight / this.nativeVerticalResolution) + tmpHeight2 / 2 - (27.5f * tmpYMatrix)) * (1 / tmpYMatrix), tmpTimeWidth, 55), tmpSecondsLeft + string.Empty, this.guiFontStyleWhite);
 				if (!(this.levelIsDoneTime <= 0) && !(Time.time - this.levelIsDoneTime > 2f) && !this.isShowingQuitDialog)
 				{
-					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (250f * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), (this.screenHeight - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 350, 80), "TIME IS UP!", this.guiBIGFontStyleWhite);
+					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (250f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), (this.screenHeight - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), 350, 80), "TIME IS UP!", this.guiBIGFontStyleWhite);
 				}
 				if (!(this.showInARowTime <= 0) && !(Time.time - this.showInARowTime > 0.5f) && !this.isShowingQuitDialog)
 				{
@@ -1380,15 +1380,15 @@ public class Lab1Lev1Mng : MonoBehaviour
 					{
 						tmpStringWidth = checked(tmpStringWidth + 50);
 					}
-					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (260f * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), (this.screenHeight - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), tmpStringWidth, 80), this.amountOfCompleteInARow + " IN A ROW!", this.guiBIGFontStyleWhite);
+					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (260f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), (this.screenHeight - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), tmpStringWidth, 80), this.amountOfCompleteInARow + " IN A ROW!", this.guiBIGFontStyleWhite);
 				}
 			}
 			else
 			{
 				if (this.showCountdownStartTime == 0)
 				{
-					GUI.Label(new Rect((this.gridPixelInset.x + 20 * (this.screenWidth / 1080f)) * (1 / tmpXMatrix), ((float) Screen.height - (this.gridPixelInset.y + this.gridPixelInset.height) - (65f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 220, 65), "Tutorial", this.guiFontStyleWhite);
-					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (350f * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y - (50f * (this.screenHeight / 1920f))) * (1 / tmpYMatrix), 475, 65), "Remember the pattern", this.guiFontStyleWhite);
+					GUI.Label(new Rect((this.gridPixelInset.x + 20 * (this.screenWidth / this.nativeHorizontalResolution)) * (1 / tmpXMatrix), ((float) Screen.height - (this.gridPixelInset.y + this.gridPixelInset.height) - (65f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), 220, 65), "Tutorial", this.guiFontStyleWhite);
+					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (350f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y - (50f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), 475, 65), "Remember the pattern", this.guiFontStyleWhite);
 				}
 				tmpXMatrix = this.screenWidth / this.nativeHorizontalResolution * 3f;
 				tmpYMatrix = this.screenHeight / this.nativeVerticalResolution * 3f;
@@ -1407,7 +1407,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 						tmpCountDown = tmpCountDownTime + string.Empty;
 					}
 					tmpCountDownWidth = checked(tmpCountDown.Length * 80);
-					GUI.Label(new Rect((this.screenStartingX + (this.screenWidth / 2) - (tmpCountDownWidth / 2 * (this.screenWidth / 1080f))) * (1 / tmpXMatrix), (Screen.height / 2 - (240f * (this.screenWidth / 1080f))) * (1 / tmpYMatrix), tmpCountDownWidth, 160), tmpCountDown, this.guiBIGFontStyleWhite);
+					GUI.Label(new Rect((this.screenStartingX + (this.screenWidth / 2) - (tmpCountDownWidth / 2 * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), (Screen.height / 2 - (240f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpYMatrix), tmpCountDownWidth, 160), tmpCountDown, this.guiBIGFontStyleWhite);
 				}
 			}
 		}
