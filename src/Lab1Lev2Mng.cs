@@ -95,7 +95,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 	private float timerTime = 60;
 	
 	private bool isShowingTutorial = true;
-	private float showCountdownStarTime = 0;
+	private float showCountdownStartTime = 0;
 	private bool isShowingQuitDialog = false;
 	
 	private bool hasShownScoreBoard = false;
@@ -376,13 +376,13 @@ public class Lab1Lev2Mng : MonoBehaviour {
 			
 			
 			
-			if(showCountdownStarTime > 0 && Time.time - showCountdownStarTime > 4){
+			if(showCountdownStartTime > 0 && Time.time - showCountdownStartTime > 4){
 				gameManagerScript.ChangeMusic(gameManagerScript.GetLevelLoopAudio(),0,0.65f);
 				isShowingTutorial = false;
 			}
 			
 			
-			if(showCountdownStarTime == 0 && !tutorialCoroutineStarted){
+			if(showCountdownStartTime == 0 && !tutorialCoroutineStarted){
 				StartCoroutine(ShowTutorial());
 				tutorialCoroutineStarted = true;
 			}
@@ -532,7 +532,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 			startBeepsAudio.Play();
 		}
 		
-		showCountdownStarTime = Time.time;
+		showCountdownStartTime = Time.time;
 		
 		calcPixelInset = new Rect(0,(400 * (Screen.height/nativeVerticalResolution)),842,727);
 		instantiatedCalculatorScript.SetPixelInset(calcPixelInset);
@@ -1198,7 +1198,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 			
 			}
 			else{
-				if(showCountdownStarTime == 0){
+				if(showCountdownStartTime == 0){
 					GUI.Label (new Rect((screenStartingX + (20 * (screenWidth/1080f)))*(1/tmpXMultiplicator), (100) * tmpYMultiplicator, 220, 65), "Tutorial", guiFontStyleWhite);
 					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (250 * (screenWidth/1080f)))/tmpXMultiplicator, ((Screen.height - ((calcPixelInset.y)))  - (25 * (screenHeight/1920f)))/tmpYMultiplicator, 350, 65), "Count the cubes", guiFontStyleWhite);
 				}
@@ -1208,10 +1208,10 @@ public class Lab1Lev2Mng : MonoBehaviour {
 		
 				GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(tmpXMultiplicator,tmpYMultiplicator,1));
 				
-				if(showCountdownStarTime > 0 && isShowingQuitDialog==false){
+				if(showCountdownStartTime > 0 && isShowingQuitDialog==false){
 					string tmpCountDownNumber = string.Empty;
 					int tmpStringLenghCountdown = 0;
-					float tmpTimeCountDown = 3 - Mathf.Floor(Time.time - showCountdownStarTime);
+					float tmpTimeCountDown = 3 - Mathf.Floor(Time.time - showCountdownStartTime);
 					if(tmpTimeCountDown < 1){
 						tmpCountDownNumber = "GO !";
 					}
