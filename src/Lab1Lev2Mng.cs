@@ -451,10 +451,10 @@ public class Lab1Lev2Mng : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		}
 		if(numberSelected.Length == 0) yield break;
-		int tmpCubeTmp = UnityBuiltins.parseInt(numberSelected);
+		int tmpAnswer = UnityBuiltins.parseInt(numberSelected);
 		yield return new WaitForSeconds(0.2f);
 		
-		if(tmpCubeTmp == numberOfCubesAnswer){
+		if(tmpAnswer == numberOfCubesAnswer){
 			RemoveAllCubes();
 			amountOfLevelCompleted = amountOfLevelCompleted + 1;
 			amountOfCompleteInARow = amountOfCompleteInARow + 1;
@@ -465,7 +465,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 			if(generateCubeDone)
 				StartCoroutine(GenerateCubesWithDelay());
 		}
-		else if(numberOfCubesAnswer.ToString().Length <= tmpCubeTmp.ToString().Length){
+		else if(numberOfCubesAnswer.ToString().Length <= tmpAnswer.ToString().Length){
 			RemoveAllCubes();
 			numberSelected = string.Empty;
 			failedLastLevel = true;
