@@ -1020,20 +1020,18 @@ public class Lab1Lev2Mng : MonoBehaviour {
 							float tmpNumber = clickColumn + (clickRow * 3f);
 							
 							
-							float tmpCui = tmpNumber;
-							
-							if(tmpCui == 1)tmpResult = 1;
-							if(tmpCui == 2)tmpResult = 2;
-							if(tmpCui == 3)tmpResult = 3;
-							if(tmpCui == 4)tmpResult = 4;
-							if(tmpCui == 5)tmpResult = 5;
-							if(tmpCui == 6)tmpResult = 6;
-							if(tmpCui == 7)tmpResult = 7;
-							if(tmpCui == 8)tmpResult = 8;
-							if(tmpCui == 9)tmpResult = 9;
-							if(tmpCui == 10)tmpResult = 999;
-							if(tmpCui == 11)tmpResult = 999;
-							if(tmpCui == 12)tmpResult = 0;
+							if(tmpNumber == 1)tmpResult = 1;
+							if(tmpNumber == 2)tmpResult = 2;
+							if(tmpNumber == 3)tmpResult = 3;
+							if(tmpNumber == 4)tmpResult = 4;
+							if(tmpNumber == 5)tmpResult = 5;
+							if(tmpNumber == 6)tmpResult = 6;
+							if(tmpNumber == 7)tmpResult = 7;
+							if(tmpNumber == 8)tmpResult = 8;
+							if(tmpNumber == 9)tmpResult = 9;
+							if(tmpNumber == 10)tmpResult = 999;
+							if(tmpNumber == 11)tmpResult = 999;
+							if(tmpNumber == 12)tmpResult = 0;
 						}
 					}
 				}
@@ -1078,20 +1076,18 @@ public class Lab1Lev2Mng : MonoBehaviour {
 							float tmpNumber = clickColumn + (clickRow * 3f);
 							
 							
-							float tmpCui = tmpNumber;
-							
-							if(tmpCui == 1)tmpResult = 1;
-							if(tmpCui == 2)tmpResult = 2;
-							if(tmpCui == 3)tmpResult = 3;
-							if(tmpCui == 4)tmpResult = 4;
-							if(tmpCui == 5)tmpResult = 5;
-							if(tmpCui == 6)tmpResult = 6;
-							if(tmpCui == 7)tmpResult = 7;
-							if(tmpCui == 8)tmpResult = 8;
-							if(tmpCui == 9)tmpResult = 9;
-							if(tmpCui == 10)tmpResult = 999;
-							if(tmpCui == 11)tmpResult = 999;
-							if(tmpCui == 12)tmpResult = 0;
+							if(tmpNumber == 1)tmpResult = 1;
+							if(tmpNumber == 2)tmpResult = 2;
+							if(tmpNumber == 3)tmpResult = 3;
+							if(tmpNumber == 4)tmpResult = 4;
+							if(tmpNumber == 5)tmpResult = 5;
+							if(tmpNumber == 6)tmpResult = 6;
+							if(tmpNumber == 7)tmpResult = 7;
+							if(tmpNumber == 8)tmpResult = 8;
+							if(tmpNumber == 9)tmpResult = 9;
+							if(tmpNumber == 10)tmpResult = 999;
+							if(tmpNumber == 11)tmpResult = 999;
+							if(tmpNumber == 12)tmpResult = 0;
 						}
 					}
 				}
