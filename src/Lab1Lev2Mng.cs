@@ -978,15 +978,15 @@ public class Lab1Lev2Mng : MonoBehaviour {
 	}
 	
 	public virtual bool IsInArray(Array tmpArray, int tmpValue){
-		bool tmpBool = false;
+		bool tmpFound = false;
 		for(int x = 0; x < tmpArray.length; x++){
 			if(Equals(tmpArray[x], tmpValue)){
-				tmpBool = true;
+				tmpFound = true;
 				break;
 			}
 		}
 		
-		return tmpBool;
+		return tmpFound;
 	}
 	
 	public virtual int GetNumberClicked(){
