@@ -773,8 +773,8 @@ public class Lab1Lev2Mng : MonoBehaviour {
 		
 		
 		
-		float pixelinsetStartingX = (screenStartingX) + (500 * (screenWidth / 1080f));
-		float pixelinsetStartingY =  calcPixelInset.y + calcPixelInset.height + (220 * (screenHeight / 1920f));
+		float pixelinsetStartingX = (screenStartingX) + (500 * (screenWidth / nativeHorizontalResolution));
+		float pixelinsetStartingY =  calcPixelInset.y + calcPixelInset.height + (220 * (screenHeight / nativeVerticalResolution));
 		float lastInsetX = 0;
 		float lastInsetY = 0;
 		
@@ -1108,7 +1108,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 		if(calcPixelInset.width > 0){
 			
 			
-			GUI.Label (new Rect((screenStartingX + screenWidth -(200 * (screenWidth/1080f)))*(1/tmpXMultiplicator), (100) * tmpYMultiplicator, 150, 65), "Logic", guiFontStyleWhite);
+			GUI.Label (new Rect((screenStartingX + screenWidth -(200 * (screenWidth/nativeHorizontalResolution)))*(1/tmpXMultiplicator), (100) * tmpYMultiplicator, 150, 65), "Logic", guiFontStyleWhite);
 			
 			
 			if(isShowingTutorial==false){
@@ -1166,7 +1166,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 					clockBGWidthInScreen = (clockBGWidth/clockBGHeight) * clockBGHeightInScreen;
 				}
 				
-				GUI.DrawTexture(new Rect(((screenStartingX + (5 * (screenWidth/1080f))))/tmpXMultiplicator, ((5 * (screenHeight/1920f)))/tmpYMultiplicator, clockBGWidthInScreen/tmpXMultiplicator, clockBGHeightInScreen/tmpXMultiplicator), clockImg);
+				GUI.DrawTexture(new Rect(((screenStartingX + (5 * (screenWidth/nativeHorizontalResolution))))/tmpXMultiplicator, ((5 * (screenHeight/nativeVerticalResolution)))/tmpYMultiplicator, clockBGWidthInScreen/tmpXMultiplicator, clockBGHeightInScreen/tmpXMultiplicator), clockImg);
 				
 				float secondsLeft = timerTime - Mathf.Round(Time.time - startTime);
 				if(secondsLeft<0)secondsLeft = 0;
@@ -1176,10 +1176,10 @@ public class Lab1Lev2Mng : MonoBehaviour {
 				if(secondsLeft < 10)tmpStringLenghtTimer -= 25;
 				
 				
-				GUI.Label(new Rect(((screenStartingX + (5 * (screenWidth/1080f))) + (clockBGWidthInScreen / 2) - ((tmpStringLenghtTimer)/2) * tmpXMultiplicator)/tmpXMultiplicator, ((5 * (screenHeight/1920f)) + (clockBGHeightInScreen / 2) - 27.5f * tmpYMultiplicator)/tmpYMultiplicator, tmpStringLenghtTimer, 55), secondsLeft + string.Empty, guiFontStyleWhite);
+				GUI.Label(new Rect(((screenStartingX + (5 * (screenWidth/nativeHorizontalResolution))) + (clockBGWidthInScreen / 2) - ((tmpStringLenghtTimer)/2) * tmpXMultiplicator)/tmpXMultiplicator, ((5 * (screenHeight/nativeVerticalResolution)) + (clockBGHeightInScreen / 2) - 27.5f * tmpYMultiplicator)/tmpYMultiplicator, tmpStringLenghtTimer, 55), secondsLeft + string.Empty, guiFontStyleWhite);
 				
 				if(levelIsDoneTime > 0 && Time.time - levelIsDoneTime <= 2 && isShowingQuitDialog==false){
-					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (250 * (screenWidth/1080f)))/tmpXMultiplicator, ((screenHeight/2) - (80 * (screenHeight/1920f)))/tmpYMultiplicator, 350, 80), "TIME IS UP!", guiBIGFontStyleWhite);
+					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (250 * (screenWidth/nativeHorizontalResolution)))/tmpXMultiplicator, ((screenHeight/2) - (80 * (screenHeight/nativeVerticalResolution)))/tmpYMultiplicator, 350, 80), "TIME IS UP!", guiBIGFontStyleWhite);
 					
 				}
 				
@@ -1189,14 +1189,14 @@ public class Lab1Lev2Mng : MonoBehaviour {
 					
 					if(amountOfCompleteInARow > 9)tmpStringLenghtInARow += 50;
 					
-					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (260 * (screenWidth/1080f)))/tmpXMultiplicator, ((Screen.height - ((calcPixelInset.y) + (calcPixelInset.height))) - (125 * (screenHeight/1920f)))/tmpYMultiplicator, tmpStringLenghtInARow, 80), amountOfCompleteInARow + " IN A ROW!", guiBIGFontStyleWhite);
+					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (260 * (screenWidth/nativeHorizontalResolution)))/tmpXMultiplicator, ((Screen.height - ((calcPixelInset.y) + (calcPixelInset.height))) - (125 * (screenHeight/nativeVerticalResolution)))/tmpYMultiplicator, tmpStringLenghtInARow, 80), amountOfCompleteInARow + " IN A ROW!", guiBIGFontStyleWhite);
 				}
 			
 			}
 			else{
 				if(showCountdownStartTime == 0){
-					GUI.Label (new Rect((screenStartingX + (20 * (screenWidth/1080f)))*(1/tmpXMultiplicator), (100) * tmpYMultiplicator, 220, 65), "Tutorial", guiFontStyleWhite);
-					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (250 * (screenWidth/1080f)))/tmpXMultiplicator, ((Screen.height - ((calcPixelInset.y)))  - (25 * (screenHeight/1920f)))/tmpYMultiplicator, 350, 65), "Count the cubes", guiFontStyleWhite);
+					GUI.Label (new Rect((screenStartingX + (20 * (screenWidth/nativeHorizontalResolution)))*(1/tmpXMultiplicator), (100) * tmpYMultiplicator, 220, 65), "Tutorial", guiFontStyleWhite);
+					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (250 * (screenWidth/nativeHorizontalResolution)))/tmpXMultiplicator, ((Screen.height - ((calcPixelInset.y)))  - (25 * (screenHeight/nativeVerticalResolution)))/tmpYMultiplicator, 350, 65), "Count the cubes", guiFontStyleWhite);
 				}
 				
 				tmpXMultiplicator = (screenWidth / nativeHorizontalResolution) * 3;
@@ -1215,7 +1215,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 						tmpCountDownNumber = tmpTimeCountDown + string.Empty;
 					}
 					tmpStringLenghCountdown = (tmpCountDownNumber.Length) * 80;
-					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (tmpStringLenghCountdown/2 * (screenWidth/1080f)))/tmpXMultiplicator, ((Screen.height / 2) - 240 * (screenWidth/1080f))/tmpYMultiplicator, tmpStringLenghCountdown, 160), tmpCountDownNumber, guiBIGFontStyleWhite);
+					GUI.Label(new Rect(((screenStartingX + (screenWidth/2)) - (tmpStringLenghCountdown/2 * (screenWidth/nativeHorizontalResolution)))/tmpXMultiplicator, ((Screen.height / 2) - 240 * (screenWidth/nativeHorizontalResolution))/tmpYMultiplicator, tmpStringLenghCountdown, 160), tmpCountDownNumber, guiBIGFontStyleWhite);
 				}
 				
 			}
@@ -1233,7 +1233,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 			if(numberSelected.Length > 0 && UnityBuiltins.parseInt(numberSelected) > 99)tmpStringLenghtNumber += 38;
 			
 			if(isShowingQuitDialog==false){
-				GUI.Label(new Rect((screenStartingX + (screenWidth/2) - ((tmpStringLenghtNumber*(screenWidth/1080f))/2))/tmpXMultiplicator, (Screen.height - (calcPixelInset.y + calcPixelInset.height) + ((100f*(calcPixelInset.height/727))/2))/tmpYMultiplicator, tmpStringLenghtNumber, 60), numberSelected, guiFontStyleBlack);
+				GUI.Label(new Rect((screenStartingX + (screenWidth/2) - ((tmpStringLenghtNumber*(screenWidth/nativeHorizontalResolution))/2))/tmpXMultiplicator, (Screen.height - (calcPixelInset.y + calcPixelInset.height) + ((100f*(calcPixelInset.height/727))/2))/tmpYMultiplicator, tmpStringLenghtNumber, 60), numberSelected, guiFontStyleBlack);
 			}
 		}
 
