@@ -74,7 +74,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 	private float startTime;
 	private float timerTime = 60f;
 	private bool isShowingTutorial = true;
-	private float showCountdownStarTime;
+	private float showCountdownStartTime;
 	private bool isShowingQuitDialog;
 	private bool hasShownScoreBoard;
 	private bool tutorialCoroutineStarted;
@@ -299,12 +299,12 @@ public class Lab1Lev3Mng : MonoBehaviour
 					StartCoroutine_Auto(StartCountDown());
 				}
 			}
-			if (showCountdownStarTime > 0 && !(Time.time - showCountdownStarTime <= 4))
+			if (showCountdownStartTime > 0 && !(Time.time - showCountdownStartTime <= 4))
 			{
 				gameManagerScript.ChangeMusic(gameManagerScript.GetLevelLoopAudio(), (float) 0, (float) 0.65);
 				isShowingTutorial = false;
 			}
-			if (showCountdownStarTime == 0 && !tutorialCoroutineStarted)
+			if (showCountdownStartTime == 0 && !tutorialCoroutineStarted)
 			{
 				StartCoroutine(ShowTutorial());
 				tutorialCoroutineStarted = true;
@@ -460,7 +460,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 		{
 			startBeepsAudio.Play();
 		}
-		showCountdownStarTime = Time.time;
+		showCountdownStartTime = Time.time;
 		calcPixelInset = new Rect((float) 0, (float) (400 * (UnityEngine.Screen.height / nativeVerticalResolution)), (float) 842, (float) 727);
 		instantiatedCalculatorScript.SetPixelInset(calcPixelInset);
 		calcPixelInset = instantiatedCalculatorScript.GetOriginalPixelInset();
@@ -1416,7 +1416,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 			}
 			else
 			{
-				if (showCountdownStarTime == 0)
+				if (showCountdownStartTime == 0)
 				{
 					GUI.Label(new Rect((float) ((screenStartingX + (20 * (screenWidth / 1080)))) * (1 / guiRatio), (float) (75 * guiRatioY) * (1 / guiRatioY), (float) 220, (float) 65), "Tutorial", guiFontStyleWhite);
 					GUI.Label(new Rect((float) (((screenStartingX + (screenWidth / 2)) - (300 * (screenWidth / 1080)))) * (1 / guiRatio), (float) ((UnityEngine.Screen.height - calcPixelInset.y - (25 * (screenHeight / 1920)))) * (1 / guiRatioY), (float) 450, (float) 65), "Solve the equations", guiFontStyleWhite);
@@ -1424,13 +1424,13 @@ public class Lab1Lev3Mng : MonoBehaviour
 				guiRatio = (screenWidth / nativeHorizontalResolution) * 3;
 				guiRatioY = (screenHeight / nativeVerticalResolution) * 3;
 				GUI.matrix = Matrix4x4.TRS(new Vector3((float) 0, (float) 0, (float) 0), Quaternion.identity, new Vector3(guiRatio, guiRatioY, (float) 1));
-				if (!(showCountdownStarTime <= 0))
+				if (!(showCountdownStartTime <= 0))
 				{
 					if (!isShowingQuitDialog)
 					{
 						string tmpMsg = string.Empty;
 						int msgPosition = 0;
-						float tmpCountDownToShow = (float) (3 - Mathf.Floor(Time.time - showCountdownStarTime));
+						float tmpCountDownToShow = (float) (3 - Mathf.Floor(Time.time - showCountdownStartTime));
 						if (!(tmpCountDownToShow >= 1))
 						{
 							tmpMsg = "GO !";
