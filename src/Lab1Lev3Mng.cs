@@ -87,7 +87,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 	private bool needToSpawnCalc = true;
 	private string numberSelected = string.Empty;
 	private UnityScript.Lang.Array bubblesInfo;
-	private int diffultyLevel = 1;
+	private int difficultyLevel = 1;
 	private bool isInCheckingMode;
 
 	public virtual void SetLevelManager(GameObject tmpLevelManager)
@@ -850,21 +850,21 @@ public class Lab1Lev3Mng : MonoBehaviour
 		float tmpAmountCompleted = amountOfLevelCompleted - amountOfLevelFailed;
 		if (tmpAmountCompleted < 4)
 		{
-			diffultyLevel = 1;
+			difficultyLevel = 1;
 		}
 		else
 		{
 			if (tmpAmountCompleted < 10)
 			{
-				diffultyLevel = 2;
+				difficultyLevel = 2;
 			}
 			else
 			{
-				diffultyLevel = 3;
+				difficultyLevel = 3;
 			}
 		}
-		int tmpDiffultyLevel = diffultyLevel;
-		if (tmpDiffultyLevel == 1)
+		int tmpDifficultyLevel = difficultyLevel;
+		if (tmpDifficultyLevel == 1)
 		{
 			type = "addition";
 			if (Random.Range(1, 3) == 1)
@@ -898,7 +898,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 		}
 		else
 		{
-			if (tmpDiffultyLevel == 2)
+			if (tmpDifficultyLevel == 2)
 			{
 				int tmpRandom = Random.Range(1, 4);
 				if (tmpRandom == 1)
@@ -934,7 +934,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 			}
 			else
 			{
-				if (tmpDiffultyLevel == 3)
+				if (tmpDifficultyLevel == 3)
 				{
 					int tmpRandom = Random.Range(1, 5);
 					if (tmpRandom == 1)
@@ -999,11 +999,11 @@ public class Lab1Lev3Mng : MonoBehaviour
 	public virtual void addPointsCalculation()
 	{
 		int tmpPoints = 10;
-		if (diffultyLevel == 2)
+		if (difficultyLevel == 2)
 		{
 			tmpPoints = 20;
 		}
-		if (diffultyLevel == 3)
+		if (difficultyLevel == 3)
 		{
 			tmpPoints = 35;
 		}
