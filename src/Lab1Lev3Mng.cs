@@ -324,10 +324,10 @@ public class Lab1Lev3Mng : MonoBehaviour
 		gameManagerScript.ChangeMusic(gameManagerScript.GetMenuLoopAudio(), (float) 0.3, (float) 0.65);
 		yield return new WaitForSeconds((float) 0.3);
 		instantiatedCalculatorScript.HideImg();
-		int grillePosition = 0;
-		for (; grillePosition < bubblesInfo.length; grillePosition++)
+		int bubblePosition = 0;
+		for (; bubblePosition < bubblesInfo.length; bubblePosition++)
 		{
-			UnityScript.Lang.Array tmpBubbleInfo = (UnityScript.Lang.Array) Boo.Lang.Runtime.RuntimeServices.Coerce(bubblesInfo[grillePosition], typeof(UnityScript.Lang.Array));
+			UnityScript.Lang.Array tmpBubbleInfo = (UnityScript.Lang.Array) Boo.Lang.Runtime.RuntimeServices.Coerce(bubblesInfo[bubblePosition], typeof(UnityScript.Lang.Array));
 			UnityScript.Lang.Array tmpBubbleArray = (UnityScript.Lang.Array) Boo.Lang.Runtime.RuntimeServices.Coerce(tmpBubbleInfo[0], typeof(UnityScript.Lang.Array));
 			GridCaseImgGUI tmpBubbleScript = (GridCaseImgGUI) Boo.Lang.Runtime.RuntimeServices.Coerce(tmpBubbleArray[1], typeof(GridCaseImgGUI));
 			tmpBubbleScript.HideImg();
@@ -506,10 +506,10 @@ public class Lab1Lev3Mng : MonoBehaviour
 			{
 				tmpNumbersToWrite[tmpNumbersToWrite.length] = tmpBubbleAnswer % 10;
 			}
-			int gridePosition = tmpNumbersToWrite.length - 1;
-			for (; gridePosition >= 0; gridePosition--)
+			int digitPosition = tmpNumbersToWrite.length - 1;
+			for (; digitPosition >= 0; digitPosition--)
 			{
-				tmpNumber = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tmpNumbersToWrite[gridePosition]);
+				tmpNumber = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tmpNumbersToWrite[digitPosition]);
 				calcPixelInset = instantiatedCalculatorScript.GetPixelInset();
 				casePosition = tmpNumber;
 				if (tmpNumber == 0)
@@ -613,7 +613,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 				circleClickImgSmallScript.HideImg();
 				if (!startIsClicked)
 				{
-					numberSelected = Boo.Lang.Runtime.RuntimeServices.op_Addition(numberSelected, Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, tmpNumbersToWrite[gridePosition]));
+					numberSelected = Boo.Lang.Runtime.RuntimeServices.op_Addition(numberSelected, Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, tmpNumbersToWrite[digitPosition]));
 				}
 				yield return new WaitForSeconds((float) 0.5);
 			}
@@ -644,10 +644,10 @@ public class Lab1Lev3Mng : MonoBehaviour
 			{
 				tmpNumbersToWrite[tmpNumbersToWrite.length] = tmpBubbleAnswer % 10;
 			}
-			gridePosition = tmpNumbersToWrite.length - 1;
-			for (; gridePosition >= 0; gridePosition--)
+			digitPosition = tmpNumbersToWrite.length - 1;
+			for (; digitPosition >= 0; digitPosition--)
 			{
-				tmpNumber = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tmpNumbersToWrite[gridePosition]);
+				tmpNumber = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tmpNumbersToWrite[digitPosition]);
 				calcPixelInset = instantiatedCalculatorScript.GetPixelInset();
 				casePosition = tmpNumber;
 				if (tmpNumber == 0)
@@ -751,7 +751,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 				circleClickImgSmallScript.HideImg();
 				if (!startIsClicked)
 				{
-					numberSelected = Boo.Lang.Runtime.RuntimeServices.op_Addition(numberSelected, Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, tmpNumbersToWrite[gridePosition]));
+					numberSelected = Boo.Lang.Runtime.RuntimeServices.op_Addition(numberSelected, Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, tmpNumbersToWrite[digitPosition]));
 				}
 				yield return new WaitForSeconds((float) 0.5);
 			}
