@@ -1429,7 +1429,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 					if (!isShowingQuitDialog)
 					{
 						string tmpMsg = string.Empty;
-						int msgPosition = 0;
+						int msgWidth = 0;
 						float tmpCountDownToShow = (float) (3 - Mathf.Floor(Time.time - showCountdownStartTime));
 						if (!(tmpCountDownToShow >= 1))
 						{
@@ -1439,8 +1439,8 @@ public class Lab1Lev3Mng : MonoBehaviour
 						{
 							tmpMsg = Boo.Lang.Runtime.RuntimeServices.op_Addition(tmpCountDownToShow, string.Empty);
 						}
-						msgPosition = UnityScript.Lang.Extensions.get_length(tmpMsg) * 80;
-						GUI.Label(new Rect((float) ((screenStartingX + (screenWidth / 2) - (msgPosition / 2 * (screenWidth / 1080)))) * (1 / guiRatio), (float) ((UnityEngine.Screen.height / 2) - (240 * (screenWidth / 1080))) * (1 / guiRatioY), (float) msgPosition, (float) 160), tmpMsg, guiBIGFontStyleWhite);
+						msgWidth = UnityScript.Lang.Extensions.get_length(tmpMsg) * 80;
+						GUI.Label(new Rect((float) ((screenStartingX + (screenWidth / 2) - (msgWidth / 2 * (screenWidth / 1080)))) * (1 / guiRatio), (float) ((UnityEngine.Screen.height / 2) - (240 * (screenWidth / 1080))) * (1 / guiRatioY), (float) msgWidth, (float) 160), tmpMsg, guiBIGFontStyleWhite);
 					}
 				}
 			}
