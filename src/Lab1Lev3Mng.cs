@@ -118,29 +118,29 @@ public class Lab1Lev3Mng : MonoBehaviour
 		bubblesTextureArray = new UnityScript.Lang.Array(new object[]{bubbleBlue, bubbleGreen, bubbleOrange, bubblePurple, bubbleRed});
 		if (UnityEngine.Screen.width < UnityEngine.Screen.height)
 		{
-			screenWidth = nativeHorizontalResolution * ((float) (UnityEngine.Screen.width / nativeHorizontalResolution));
+			screenWidth = nativeHorizontalResolution * (UnityEngine.Screen.width / nativeHorizontalResolution);
 			screenHeight = nativeVerticalResolution / nativeHorizontalResolution * screenWidth;
 		}
 		else
 		{
-			screenHeight = nativeVerticalResolution * ((float) (UnityEngine.Screen.height / nativeVerticalResolution));
+			screenHeight = nativeVerticalResolution * (UnityEngine.Screen.height / nativeVerticalResolution);
 			screenWidth = (nativeHorizontalResolution / nativeVerticalResolution) * screenHeight;
 		}
-		screenStartingX = (float) ((UnityEngine.Screen.width / 2) - (screenWidth / 2));
+		screenStartingX = (UnityEngine.Screen.width / 2) - (screenWidth / 2);
 		CreateBubblePool();
 		gridImgError = (GameObject) UnityEngine.Object.Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
 		gridImgErrorScript = (GridCaseImgGUI) gridImgError.transform.GetComponent(typeof(GridCaseImgGUI));
 		gridImgErrorScript.SetShowHideInterval((float) 0.1);
 		gridImgErrorScript.SetCenterX();
 		gridImgErrorScript.SetPositionZ((float) 10);
-		gridImgErrorScript.SetPixelInset(new Rect((float) 0, (float) (1300 * (UnityEngine.Screen.height / nativeVerticalResolution)), (float) 256, (float) 256));
+		gridImgErrorScript.SetPixelInset(new Rect((float) 0, 1300 * (UnityEngine.Screen.height / nativeVerticalResolution), (float) 256, (float) 256));
 		gridImgErrorScript.isErrorMsg();
 		gridImgSuccess = (GameObject) UnityEngine.Object.Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
 		gridImgSuccessScript = (GridCaseImgGUI) gridImgSuccess.transform.GetComponent(typeof(GridCaseImgGUI));
 		gridImgSuccessScript.SetShowHideInterval((float) 0.1);
 		gridImgSuccessScript.SetCenterX();
 		gridImgSuccessScript.SetPositionZ((float) 10);
-		gridImgSuccessScript.SetPixelInset(new Rect((float) 0, (float) (1300 * (UnityEngine.Screen.height / nativeVerticalResolution)), (float) 256, (float) 256));
+		gridImgSuccessScript.SetPixelInset(new Rect((float) 0, 1300 * (UnityEngine.Screen.height / nativeVerticalResolution), (float) 256, (float) 256));
 		gridImgSuccessScript.isCheckMsg();
 		instantiatedCalculator = (GameObject) UnityEngine.Object.Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
 		instantiatedCalculatorScript = (GridCaseImgGUI) instantiatedCalculator.GetComponent(typeof(GridCaseImgGUI));
@@ -149,14 +149,14 @@ public class Lab1Lev3Mng : MonoBehaviour
 		instantiatedCalculatorScript.SetPositionZ((float) 9);
 		instantiatedCalculatorScript.SetNoBumping();
 		instantiatedCalculatorScript.SetCenterX();
-		calcPixelInset = new Rect((float) 0, (float) (450 * (UnityEngine.Screen.height / nativeVerticalResolution)), (float) 842, (float) 727);
+		calcPixelInset = new Rect((float) 0, 450 * (UnityEngine.Screen.height / nativeVerticalResolution), (float) 842, (float) 727);
 		instantiatedCalculatorScript.SetPixelInset(calcPixelInset);
 		calcPixelInset = instantiatedCalculatorScript.GetOriginalPixelInset();
 		instantiatedStartButton = (Transform) UnityEngine.Object.Instantiate(buttonGUI, buttonGUI.position, buttonGUI.rotation);
 		instantiatedStartButtonScript = (ButtonGUI) instantiatedStartButton.GetComponent(typeof(ButtonGUI));
 		instantiatedStartButtonScript.SetUnpressedImg(startUnpressed);
 		instantiatedStartButtonScript.SetPressedImg(startPressed);
-		instantiatedStartButtonScript.SetPixelInset(new Rect((float) 0, (float) (375 * (UnityEngine.Screen.height / nativeVerticalResolution)), (float) 340, (float) 150));
+		instantiatedStartButtonScript.SetPixelInset(new Rect((float) 0, 375 * (UnityEngine.Screen.height / nativeVerticalResolution), (float) 340, (float) 150));
 		instantiatedStartButtonScript.ShowImg();
 		handClickImg = (GameObject) UnityEngine.Object.Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
 		handClickImgScript = (GridCaseImgGUI) handClickImg.transform.GetComponent(typeof(GridCaseImgGUI));
@@ -270,7 +270,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 					needToSpawnCalc = false;
 				}
 			}
-			float tmpLevelTimer = (float) (timerTime - Mathf.Round(Time.time - startTime));
+			float tmpLevelTimer = timerTime - Mathf.Round(Time.time - startTime);
 			if (tmpLevelTimer <= 0 && !levelIsDone)
 			{
 				levelIsDone = true;
@@ -461,7 +461,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 			startBeepsAudio.Play();
 		}
 		showCountdownStartTime = Time.time;
-		calcPixelInset = new Rect((float) 0, (float) (400 * (UnityEngine.Screen.height / nativeVerticalResolution)), (float) 842, (float) 727);
+		calcPixelInset = new Rect((float) 0, 400 * (UnityEngine.Screen.height / nativeVerticalResolution), (float) 842, (float) 727);
 		instantiatedCalculatorScript.SetPixelInset(calcPixelInset);
 		calcPixelInset = instantiatedCalculatorScript.GetOriginalPixelInset();
 	}
@@ -476,7 +476,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 		instantiatedCalculatorScript.ShowImg();
 		Rect calcPixelInset = instantiatedCalculatorScript.GetOriginalPixelInset();
 		handPixelInset.x = (float) (((calcPixelInset.x + (calcPixelInset.width / 2)) - (handPixelInset.width / 2.5)));
-		handPixelInset.y = (float) (((calcPixelInset.y + (calcPixelInset.height / 2)) - handPixelInset.height));
+		handPixelInset.y = (calcPixelInset.y + (calcPixelInset.height / 2)) - handPixelInset.height;
 		handPixelInset.width = (float) 150;
 		handPixelInset.height = (float) 150;
 		handClickImgScript.SetPixelInset(handPixelInset);
@@ -485,8 +485,8 @@ public class Lab1Lev3Mng : MonoBehaviour
 		float sideX = 50;
 		float bottomY = 25;
 		float topY = 185;
-		float calcWidth = (float) (calcPixelInset.width - ((sideX * 2) * (calcPixelInset.width / 842)));
-		float calcHeight = (float) (calcPixelInset.height - (bottomY * (calcPixelInset.height / 727)) - (topY * (calcPixelInset.height / 727)));
+		float calcWidth = calcPixelInset.width - ((sideX * 2) * (calcPixelInset.width / 842));
+		float calcHeight = calcPixelInset.height - (bottomY * (calcPixelInset.height / 727)) - (topY * (calcPixelInset.height / 727));
 		int tmpNumber = 0;
 		float casePosition = 0;
 		while (!startIsClicked)
@@ -518,10 +518,10 @@ public class Lab1Lev3Mng : MonoBehaviour
 				}
 				int row = Mathf.CeilToInt(casePosition / 3f);
 				int column = Mathf.CeilToInt(casePosition - ((row - 1) * 3));
-				float bottomLeftX = (float) (calcPixelInset.x + (sideX * (calcPixelInset.width / 842)) + ((column - 1) * (calcWidth / 3)));
-				float bottomLeftY = (float) (calcPixelInset.y + (bottomY * (calcPixelInset.height / 727)) + ((4 - row) * (calcHeight / 4)));
+				float bottomLeftX = calcPixelInset.x + (sideX * (calcPixelInset.width / 842)) + ((column - 1) * (calcWidth / 3));
+				float bottomLeftY = calcPixelInset.y + (bottomY * (calcPixelInset.height / 727)) + ((4 - row) * (calcHeight / 4));
 				float destinationX = (float) (bottomLeftX + (handPixelInset.width / 2.2));
-				float destinationY = (float) (bottomLeftY - (handPixelInset.height / 2));
+				float destinationY = bottomLeftY - (handPixelInset.height / 2);
 				bool xIsSmaller = default(bool);
 				if (handPixelInset.x <= destinationX)
 				{
@@ -593,15 +593,15 @@ public class Lab1Lev3Mng : MonoBehaviour
 						circlePixelInset.width = (float) (16 + (animationPosition * 20));
 						circlePixelInset.height = (float) (16 + (animationPosition * 20));
 						circleClickImgSmallScript.SetPixelInset(circlePixelInset);
-						circlePixelInset.x = (float) (handFingerX - (circleClickImgSmallScript.GetWidthInScreen() / 2));
-						circlePixelInset.y = (float) (handFingerY - (circleClickImgSmallScript.GetHeightInScreen() / 2));
+						circlePixelInset.x = handFingerX - (circleClickImgSmallScript.GetWidthInScreen() / 2);
+						circlePixelInset.y = handFingerY - (circleClickImgSmallScript.GetHeightInScreen() / 2);
 						circleClickImgSmallScript.SetPixelInset(circlePixelInset);
 						circleClickImgSmallScript.ShowImg();
 						circlePixelInset.width = (float) (64 + (animationPosition * 20));
 						circlePixelInset.height = (float) (64 + (animationPosition * 20));
 						circleClickImgMiddleScript.SetPixelInset(circlePixelInset);
-						circlePixelInset.x = (float) (handFingerX - (circleClickImgMiddleScript.GetWidthInScreen() / 2));
-						circlePixelInset.y = (float) (handFingerY - (circleClickImgMiddleScript.GetHeightInScreen() / 2));
+						circlePixelInset.x = handFingerX - (circleClickImgMiddleScript.GetWidthInScreen() / 2);
+						circlePixelInset.y = handFingerY - (circleClickImgMiddleScript.GetHeightInScreen() / 2);
 						circleClickImgMiddleScript.SetPixelInset(circlePixelInset);
 						circleClickImgMiddleScript.ShowImg();
 						yield return new WaitForSeconds((float) 0.02);
@@ -656,10 +656,10 @@ public class Lab1Lev3Mng : MonoBehaviour
 				}
 				int row = Mathf.CeilToInt(casePosition / 3f);
 				int column = Mathf.CeilToInt(casePosition - ((row - 1) * 3));
-				float bottomLeftX = (float) (calcPixelInset.x + (sideX * (calcPixelInset.width / 842)) + ((column - 1) * (calcWidth / 3)));
-				float bottomLeftY = (float) (calcPixelInset.y + (bottomY * (calcPixelInset.height / 727)) + ((4 - row) * (calcHeight / 4)));
+				float bottomLeftX = calcPixelInset.x + (sideX * (calcPixelInset.width / 842)) + ((column - 1) * (calcWidth / 3));
+				float bottomLeftY = calcPixelInset.y + (bottomY * (calcPixelInset.height / 727)) + ((4 - row) * (calcHeight / 4));
 				float destinationX = (float) (bottomLeftX + (handPixelInset.width / 2.2));
-				float destinationY = (float) (bottomLeftY - (handPixelInset.height / 2));
+				float destinationY = bottomLeftY - (handPixelInset.height / 2);
 				bool xIsSmaller = default(bool);
 				if (handPixelInset.x <= destinationX)
 				{
@@ -731,15 +731,15 @@ public class Lab1Lev3Mng : MonoBehaviour
 						circlePixelInset.width = (float) (16 + (animationPosition * 20));
 						circlePixelInset.height = (float) (16 + (animationPosition * 20));
 						circleClickImgSmallScript.SetPixelInset(circlePixelInset);
-						circlePixelInset.x = (float) (handFingerX - (circleClickImgSmallScript.GetWidthInScreen() / 2));
-						circlePixelInset.y = (float) (handFingerY - (circleClickImgSmallScript.GetHeightInScreen() / 2));
+						circlePixelInset.x = handFingerX - (circleClickImgSmallScript.GetWidthInScreen() / 2);
+						circlePixelInset.y = handFingerY - (circleClickImgSmallScript.GetHeightInScreen() / 2);
 						circleClickImgSmallScript.SetPixelInset(circlePixelInset);
 						circleClickImgSmallScript.ShowImg();
 						circlePixelInset.width = (float) (64 + (animationPosition * 20));
 						circlePixelInset.height = (float) (64 + (animationPosition * 20));
 						circleClickImgMiddleScript.SetPixelInset(circlePixelInset);
-						circlePixelInset.x = (float) (handFingerX - (circleClickImgMiddleScript.GetWidthInScreen() / 2));
-						circlePixelInset.y = (float) (handFingerY - (circleClickImgMiddleScript.GetHeightInScreen() / 2));
+						circlePixelInset.x = handFingerX - (circleClickImgMiddleScript.GetWidthInScreen() / 2);
+						circlePixelInset.y = handFingerY - (circleClickImgMiddleScript.GetHeightInScreen() / 2);
 						circleClickImgMiddleScript.SetPixelInset(circlePixelInset);
 						circleClickImgMiddleScript.ShowImg();
 						yield return new WaitForSeconds((float) 0.02);
@@ -800,14 +800,14 @@ public class Lab1Lev3Mng : MonoBehaviour
 				if (tmpbubblePosition == "left")
 				{
 					bubblePosition = "right";
-					bubblePixelInset.x = (float) (screenStartingX + (((640) * (400 / widthToUse))) * (screenWidth / 1080));
-					bubblePixelInset.y = (float) (calcPixelInset.y + calcPixelInset.height + (2 * (screenHeight / 1920)));
+					bubblePixelInset.x = screenStartingX + (((640) * (400 / widthToUse))) * (screenWidth / 1080);
+					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (2 * (screenHeight / 1920));
 				}
 				else
 				{
 					bubblePosition = "left";
-					bubblePixelInset.x = (float) (screenStartingX + (((120) * (400 / widthToUse))) * (screenWidth / 1080));
-					bubblePixelInset.y = (float) (calcPixelInset.y + calcPixelInset.height + (40 * (screenHeight / 1920)));
+					bubblePixelInset.x = screenStartingX + (((120) * (400 / widthToUse))) * (screenWidth / 1080);
+					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (40 * (screenHeight / 1920));
 				}
 			}
 			else
@@ -815,14 +815,14 @@ public class Lab1Lev3Mng : MonoBehaviour
 				if (i == 0)
 				{
 					bubblePosition = "left";
-					bubblePixelInset.x = (float) (screenStartingX + (((120) * (400 / widthToUse))) * (screenWidth / 1080));
-					bubblePixelInset.y = (float) (calcPixelInset.y + calcPixelInset.height + (40 * (screenHeight / 1920)));
+					bubblePixelInset.x = screenStartingX + (((120) * (400 / widthToUse))) * (screenWidth / 1080);
+					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (40 * (screenHeight / 1920));
 				}
 				else
 				{
 					bubblePosition = "right";
-					bubblePixelInset.x = (float) (screenStartingX + (((640) * (400 / widthToUse))) * (screenWidth / 1080));
-					bubblePixelInset.y = (float) (calcPixelInset.y + calcPixelInset.height + (2 * (screenHeight / 1920)));
+					bubblePixelInset.x = screenStartingX + (((640) * (400 / widthToUse))) * (screenWidth / 1080);
+					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (2 * (screenHeight / 1920));
 				}
 			}
 			bubblePixelInset.width = (float) widthToUse;
@@ -1076,10 +1076,10 @@ public class Lab1Lev3Mng : MonoBehaviour
 			float topY = 185;
 			int rowFound = -1;
 			int columnFound = -1;
-			float startingCalcX = (float) (calcPixelInset.x + (sideX * (calcPixelInset.width / 842)));
-			float calcWidth = (float) (calcPixelInset.width - ((sideX * 2) * (calcPixelInset.width / 842)));
-			float startingCalcY = (float) (calcPixelInset.y + (bottomY * (calcPixelInset.height / 727)));
-			float calcHeight = (float) (calcPixelInset.height - (bottomY * (calcPixelInset.height / 727)) - (topY * (calcPixelInset.height / 727)));
+			float startingCalcX = calcPixelInset.x + (sideX * (calcPixelInset.width / 842));
+			float calcWidth = calcPixelInset.width - ((sideX * 2) * (calcPixelInset.width / 842));
+			float startingCalcY = calcPixelInset.y + (bottomY * (calcPixelInset.height / 727));
+			float calcHeight = calcPixelInset.height - (bottomY * (calcPixelInset.height / 727)) - (topY * (calcPixelInset.height / 727));
 			float columnWitdh = calcWidth / 3;
 			float rowHeight = calcHeight / 4;
 			if (!(Input.mousePosition.x < startingCalcX))
@@ -1092,7 +1092,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 						{
 							columnFound = (int) Mathf.Ceil((Input.mousePosition.x - startingCalcX) / columnWitdh);
 							rowFound = (int) Mathf.Ceil((Input.mousePosition.y - startingCalcY) / rowHeight);
-							rowFound = (int) (4 - rowFound);
+							rowFound = 4 - rowFound;
 							float tmpPosition = columnFound + (rowFound * 3);
 							int tmpPositionInt = (int) tmpPosition;
 							if (tmpPositionInt == 1)
@@ -1195,10 +1195,10 @@ public class Lab1Lev3Mng : MonoBehaviour
 			float topY = 185;
 			int rowFound = -1;
 			int columnFound = -1;
-			float startingCalcX = (float) (pixelInsetCalc.x + (sideX * (pixelInsetCalc.width / 842)));
-			float calcWidth = (float) (pixelInsetCalc.width - ((sideX * 2) * (pixelInsetCalc.width / 842)));
-			float startingCalcY = (float) (pixelInsetCalc.y + (bottomY * (pixelInsetCalc.height / 727)));
-			float calcHeight = (float) (pixelInsetCalc.height - (bottomY * (pixelInsetCalc.height / 727)) - (topY * (pixelInsetCalc.height / 727)));
+			float startingCalcX = pixelInsetCalc.x + (sideX * (pixelInsetCalc.width / 842));
+			float calcWidth = pixelInsetCalc.width - ((sideX * 2) * (pixelInsetCalc.width / 842));
+			float startingCalcY = pixelInsetCalc.y + (bottomY * (pixelInsetCalc.height / 727));
+			float calcHeight = pixelInsetCalc.height - (bottomY * (pixelInsetCalc.height / 727)) - (topY * (pixelInsetCalc.height / 727));
 			float columnWitdh = calcWidth / 3;
 			float rowHeight = calcHeight / 4;
 			if (!(touch.position.x < startingCalcX))
@@ -1211,7 +1211,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 						{
 							columnFound = (int) Mathf.Ceil((touch.position.x - startingCalcX) / columnWitdh);
 							rowFound = (int) Mathf.Ceil((touch.position.y - startingCalcY) / rowHeight);
-							rowFound = (int) (4 - rowFound);
+							rowFound = 4 - rowFound;
 							float tmpPosition = columnFound + (rowFound * 3);
 							int tmpPositionInt = (int) tmpPosition;
 							if (tmpPositionInt == 1)
@@ -1377,7 +1377,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 					clockWidth = (tmpClockWidth / tmpClockHeight) * clockHeight;
 				}
 				GUI.DrawTexture(new Rect((float) ((screenStartingX + (5 * (screenWidth / 1080)))) * (1 / guiRatio), (float) ((5 * (screenHeight / 1920)) * (1 / guiRatioY)), clockWidth * (1 / guiRatio), clockHeight * (1 / guiRatio)), clockImg);
-				float tmpLevelTimer = (float) (timerTime - Mathf.Round(Time.time - startTime));
+				float tmpLevelTimer = timerTime - Mathf.Round(Time.time - startTime);
 				if (tmpLevelTimer < 0)
 				{
 					tmpLevelTimer = 0;
@@ -1430,7 +1430,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 					{
 						string tmpMsg = string.Empty;
 						int msgWidth = 0;
-						float tmpCountDownToShow = (float) (3 - Mathf.Floor(Time.time - showCountdownStartTime));
+						float tmpCountDownToShow = 3 - Mathf.Floor(Time.time - showCountdownStartTime);
 						if (!(tmpCountDownToShow >= 1))
 						{
 							tmpMsg = "GO !";
