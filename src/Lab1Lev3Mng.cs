@@ -800,14 +800,14 @@ public class Lab1Lev3Mng : MonoBehaviour
 				if (tmpbubblePosition == "left")
 				{
 					bubblePosition = "right";
-					bubblePixelInset.x = screenStartingX + (((640) * (400 / widthToUse))) * (screenWidth / 1080);
-					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (2 * (screenHeight / 1920));
+					bubblePixelInset.x = screenStartingX + (((640) * (400 / widthToUse))) * (screenWidth / nativeHorizontalResolution);
+					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (2 * (screenHeight / nativeVerticalResolution));
 				}
 				else
 				{
 					bubblePosition = "left";
-					bubblePixelInset.x = screenStartingX + (((120) * (400 / widthToUse))) * (screenWidth / 1080);
-					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (40 * (screenHeight / 1920));
+					bubblePixelInset.x = screenStartingX + (((120) * (400 / widthToUse))) * (screenWidth / nativeHorizontalResolution);
+					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (40 * (screenHeight / nativeVerticalResolution));
 				}
 			}
 			else
@@ -815,14 +815,14 @@ public class Lab1Lev3Mng : MonoBehaviour
 				if (i == 0)
 				{
 					bubblePosition = "left";
-					bubblePixelInset.x = screenStartingX + (((120) * (400 / widthToUse))) * (screenWidth / 1080);
-					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (40 * (screenHeight / 1920));
+					bubblePixelInset.x = screenStartingX + (((120) * (400 / widthToUse))) * (screenWidth / nativeHorizontalResolution);
+					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (40 * (screenHeight / nativeVerticalResolution));
 				}
 				else
 				{
 					bubblePosition = "right";
-					bubblePixelInset.x = screenStartingX + (((640) * (400 / widthToUse))) * (screenWidth / 1080);
-					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (2 * (screenHeight / 1920));
+					bubblePixelInset.x = screenStartingX + (((640) * (400 / widthToUse))) * (screenWidth / nativeHorizontalResolution);
+					bubblePixelInset.y = calcPixelInset.y + calcPixelInset.height + (2 * (screenHeight / nativeVerticalResolution));
 				}
 			}
 			bubblePixelInset.width = (float) widthToUse;
@@ -1310,7 +1310,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 		GUI.matrix = Matrix4x4.TRS(new Vector3((float) 0, (float) 0, (float) 0), Quaternion.identity, new Vector3(guiRatio, guiRatioY, (float) 1));
 		if (calcPixelInset.width > 0)
 		{
-			GUI.Label(new Rect((screenStartingX + screenWidth - (375 * (screenWidth / 1080))) * (1 / guiRatio), (75 * guiRatioY) * (1 / guiRatioY), (float) 250, (float) 65), "Calculation", guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + screenWidth - (375 * (screenWidth / nativeHorizontalResolution))) * (1 / guiRatio), (75 * guiRatioY) * (1 / guiRatioY), (float) 250, (float) 65), "Calculation", guiFontStyleWhite);
 			if (!isShowingTutorial)
 			{
 				float tmpScoreWidth = 400;
@@ -1376,7 +1376,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 					clockHeight = tmpClockHeight * (screenHeight / nativeVerticalResolution);
 					clockWidth = (tmpClockWidth / tmpClockHeight) * clockHeight;
 				}
-				GUI.DrawTexture(new Rect((screenStartingX + (5 * (screenWidth / 1080))) * (1 / guiRatio), ((5 * (screenHeight / 1920)) * (1 / guiRatioY)), clockWidth * (1 / guiRatio), clockHeight * (1 / guiRatio)), clockImg);
+				GUI.DrawTexture(new Rect((screenStartingX + (5 * (screenWidth / nativeHorizontalResolution))) * (1 / guiRatio), ((5 * (screenHeight / nativeVerticalResolution)) * (1 / guiRatioY)), clockWidth * (1 / guiRatio), clockHeight * (1 / guiRatio)), clockImg);
 				float tmpLevelTimer = timerTime - Mathf.Round(Time.time - startTime);
 				if (tmpLevelTimer < 0)
 				{
@@ -1387,14 +1387,14 @@ public class Lab1Lev3Mng : MonoBehaviour
 				{
 					timerLength = timerLength - 25;
 				}
-				GUI.Label(new Rect((((screenStartingX + (5 * (screenWidth / 1080))) + (clockWidth / 2)) - (timerLength / 2 * guiRatio)) * (1 / guiRatio), (float) (((5 * (screenHeight / 1920)) + (clockHeight / 2)) - (27.5 * guiRatioY)) * (1 / guiRatioY), (float) timerLength, (float) 55), Boo.Lang.Runtime.RuntimeServices.op_Addition(tmpLevelTimer, string.Empty), guiFontStyleWhite);
+				GUI.Label(new Rect((((screenStartingX + (5 * (screenWidth / nativeHorizontalResolution))) + (clockWidth / 2)) - (timerLength / 2 * guiRatio)) * (1 / guiRatio), (float) (((5 * (screenHeight / nativeVerticalResolution)) + (clockHeight / 2)) - (27.5 * guiRatioY)) * (1 / guiRatioY), (float) timerLength, (float) 55), Boo.Lang.Runtime.RuntimeServices.op_Addition(tmpLevelTimer, string.Empty), guiFontStyleWhite);
 				if (!(levelIsDoneTime <= 0))
 				{
 					if (!(Time.time - levelIsDoneTime > 2))
 					{
 						if (!isShowingQuitDialog)
 						{
-							GUI.Label(new Rect(((screenStartingX + (screenWidth / 2)) - (250 * (screenWidth / 1080))) * (1 / guiRatio), ((screenHeight / 2) - (80 * (screenHeight / 1920))) * (1 / guiRatioY), (float) 350, (float) 80), "TIME IS UP!", guiBIGFontStyleWhite);
+							GUI.Label(new Rect(((screenStartingX + (screenWidth / 2)) - (250 * (screenWidth / nativeHorizontalResolution))) * (1 / guiRatio), ((screenHeight / 2) - (80 * (screenHeight / nativeVerticalResolution))) * (1 / guiRatioY), (float) 350, (float) 80), "TIME IS UP!", guiBIGFontStyleWhite);
 						}
 					}
 				}
@@ -1409,7 +1409,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 							{
 								inARowTextLenght = inARowTextLenght + 50;
 							}
-							GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (260 * (screenWidth / 1080))) * (1 / guiRatio), ((UnityEngine.Screen.height - (calcPixelInset.y + calcPixelInset.height)) - (125 * (screenHeight / 1920))) * (1 / guiRatioY), (float) inARowTextLenght, (float) 80), Boo.Lang.Runtime.RuntimeServices.op_Addition(amountOfCompleteInARow, " IN A ROW!"), guiBIGFontStyleWhite);
+							GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (260 * (screenWidth / nativeHorizontalResolution))) * (1 / guiRatio), ((UnityEngine.Screen.height - (calcPixelInset.y + calcPixelInset.height)) - (125 * (screenHeight / nativeVerticalResolution))) * (1 / guiRatioY), (float) inARowTextLenght, (float) 80), Boo.Lang.Runtime.RuntimeServices.op_Addition(amountOfCompleteInARow, " IN A ROW!"), guiBIGFontStyleWhite);
 						}
 					}
 				}
@@ -1418,8 +1418,8 @@ public class Lab1Lev3Mng : MonoBehaviour
 			{
 				if (showCountdownStartTime == 0)
 				{
-					GUI.Label(new Rect((screenStartingX + (20 * (screenWidth / 1080))) * (1 / guiRatio), (75 * guiRatioY) * (1 / guiRatioY), (float) 220, (float) 65), "Tutorial", guiFontStyleWhite);
-					GUI.Label(new Rect(((screenStartingX + (screenWidth / 2)) - (300 * (screenWidth / 1080))) * (1 / guiRatio), (UnityEngine.Screen.height - calcPixelInset.y - (25 * (screenHeight / 1920))) * (1 / guiRatioY), (float) 450, (float) 65), "Solve the equations", guiFontStyleWhite);
+					GUI.Label(new Rect((screenStartingX + (20 * (screenWidth / nativeHorizontalResolution))) * (1 / guiRatio), (75 * guiRatioY) * (1 / guiRatioY), (float) 220, (float) 65), "Tutorial", guiFontStyleWhite);
+					GUI.Label(new Rect(((screenStartingX + (screenWidth / 2)) - (300 * (screenWidth / nativeHorizontalResolution))) * (1 / guiRatio), (UnityEngine.Screen.height - calcPixelInset.y - (25 * (screenHeight / nativeVerticalResolution))) * (1 / guiRatioY), (float) 450, (float) 65), "Solve the equations", guiFontStyleWhite);
 				}
 				guiRatio = (screenWidth / nativeHorizontalResolution) * 3;
 				guiRatioY = (screenHeight / nativeVerticalResolution) * 3;
@@ -1440,7 +1440,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 							tmpMsg = Boo.Lang.Runtime.RuntimeServices.op_Addition(tmpCountDownToShow, string.Empty);
 						}
 						msgWidth = UnityScript.Lang.Extensions.get_length(tmpMsg) * 80;
-						GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (msgWidth / 2 * (screenWidth / 1080))) * (1 / guiRatio), ((UnityEngine.Screen.height / 2) - (240 * (screenWidth / 1080))) * (1 / guiRatioY), (float) msgWidth, (float) 160), tmpMsg, guiBIGFontStyleWhite);
+						GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (msgWidth / 2 * (screenWidth / nativeHorizontalResolution))) * (1 / guiRatio), ((UnityEngine.Screen.height / 2) - (240 * (screenWidth / nativeHorizontalResolution))) * (1 / guiRatioY), (float) msgWidth, (float) 160), tmpMsg, guiBIGFontStyleWhite);
 					}
 				}
 			}
@@ -1458,7 +1458,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 			}
 			if (!isShowingQuitDialog)
 			{
-				GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (calculationTextLenght * (screenWidth / 1080)) / 2) * (1 / guiRatio), ((UnityEngine.Screen.height - (calcPixelInset.y + calcPixelInset.height)) + (100f * (calcPixelInset.height / 727)) / 2) * (1 / guiRatioY), (float) calculationTextLenght, (float) 60), numberSelected, guiFontStyleBlack);
+				GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (calculationTextLenght * (screenWidth / nativeHorizontalResolution)) / 2) * (1 / guiRatio), ((UnityEngine.Screen.height - (calcPixelInset.y + calcPixelInset.height)) + (100f * (calcPixelInset.height / 727)) / 2) * (1 / guiRatioY), (float) calculationTextLenght, (float) 60), numberSelected, guiFontStyleBlack);
 			}
 			int i = 0;
 			for (; i < bubblesInfo.length; i++)
@@ -1472,7 +1472,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 				Rect formulePixelInset = tmpBubbleScript.GetPixelInset();
 				if (!isShowingQuitDialog)
 				{
-					GUI.Label(new Rect((formulePixelInset.x + (formulePixelInset.width / 2) - (tmpFormulaLenght * (screenWidth / 1080)) / 2) * (1 / guiRatio), ((UnityEngine.Screen.height - (formulePixelInset.y + (formulePixelInset.height / 2))) - (50f * (calcPixelInset.height / 727))) * (1 / guiRatioY), (float) tmpFormulaLenght, (float) 60), tmpBubbleFormulaString, guiFontStyleWhite);
+					GUI.Label(new Rect((formulePixelInset.x + (formulePixelInset.width / 2) - (tmpFormulaLenght * (screenWidth / nativeHorizontalResolution)) / 2) * (1 / guiRatio), ((UnityEngine.Screen.height - (formulePixelInset.y + (formulePixelInset.height / 2))) - (50f * (calcPixelInset.height / 727))) * (1 / guiRatioY), (float) tmpFormulaLenght, (float) 60), tmpBubbleFormulaString, guiFontStyleWhite);
 				}
 			}
 		}
