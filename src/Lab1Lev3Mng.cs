@@ -1056,8 +1056,7 @@ public class Lab1Lev3Mng : MonoBehaviour
 		bool returnResult = false;
 		for (int i = 0; i < tmpArray.length; i++)
 		{
-			object tmpArrayValue = tmpArray[i];
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(tmpArrayValue, tmpValue))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(tmpArray[i], tmpValue))
 			{
 				returnResult = true;
 				break;
