@@ -70,7 +70,7 @@ public class Lab1Lev4Mng : MonoBehaviour
     private float startTime;
     private float timerTime;
     private bool isShowingTutorial;
-    private float showCountdownStarTime;
+    private float showCountdownStartTime;
     private bool isShowingQuitDialog;
     private bool hasShownScoreBoard;
     private bool tutorialCoroutineStarted;
@@ -331,17 +331,17 @@ public class Lab1Lev4Mng : MonoBehaviour
                 this.instantiatedStartButtonScript.HideImg();
                 this.StartCoroutine_Auto(this.StartCountDown());
             }
-            if (((this.showCountdownStarTime 
+            if (((this.showCountdownStartTime 
                         <= 0) 
                         == false))
             {
-                if (((Time.time - this.showCountdownStarTime) > 4))
+                if (((Time.time - this.showCountdownStartTime) > 4))
                 {
                     this.gameManagerScript.ChangeMusic(this.gameManagerScript.GetLevelLoopAudio(), 0F, 0.65F);
                     this.isShowingTutorial = false;
                 }
             }
-            if (((this.showCountdownStarTime == 0) 
+            if (((this.showCountdownStartTime == 0) 
                         && (this.tutorialCoroutineStarted == false)))
             {
                 this.StartCoroutine_Auto(this.ShowTutorial());
@@ -544,7 +544,7 @@ public class Lab1Lev4Mng : MonoBehaviour
         {
             this.startBeepsAudio.Play();
         }
-        this.showCountdownStarTime = Time.time;
+        this.showCountdownStartTime = Time.time;
     }
     
     public virtual IEnumerator ShowTutorial()
@@ -1085,7 +1085,7 @@ public class Lab1Lev4Mng : MonoBehaviour
         }
         else
         {
-            if ((this.showCountdownStarTime == 0))
+            if ((this.showCountdownStartTime == 0))
             {
                 GUI.Label(new Rect(((this.screenStartingX 
                                 + (20 * (this.screenWidth / 1080f))) 
@@ -1101,14 +1101,14 @@ public class Lab1Lev4Mng : MonoBehaviour
             scaleSizeX = ((this.screenWidth / this.nativeHorizontalResolution) * 3f);
             scaleSizeY = ((this.screenHeight / this.nativeVerticalResolution) * 3f);
             GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleSizeX, scaleSizeY, 1));
-            if ((((this.showCountdownStarTime 
+            if ((((this.showCountdownStartTime 
                         <= 0) 
                         == false) 
                         && (this.isShowingQuitDialog == false)))
             {
                 string tmpCountDown = string.Empty;
                 int fontWidth = 0;
-                float showCDTime = (3 - Mathf.Floor((Time.time - this.showCountdownStarTime)));
+                float showCDTime = (3 - Mathf.Floor((Time.time - this.showCountdownStartTime)));
                 if ((showCDTime >= 1))
                 {
                     tmpCountDown = (showCDTime + string.Empty);
