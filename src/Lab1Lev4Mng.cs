@@ -83,7 +83,7 @@ public class Lab1Lev4Mng : MonoBehaviour
     private int bubbleLastPosition;
     private string numberSelected;
     private UnityScript.Lang.Array bubblesInfo;
-    private int diffultyLevel;
+    private int difficultyLevel;
     private UnityScript.Lang.Array bubblesPosition;
     private UnityScript.Lang.Array bubblesPositionUsed;
     private UnityScript.Lang.Array bubblesResults;
@@ -99,7 +99,7 @@ public class Lab1Lev4Mng : MonoBehaviour
         this.bubbleLastPosition = -1;
         this.numberSelected = string.Empty;
         this.bubblesInfo = new UnityScript.Lang.Array();
-        this.diffultyLevel = 1;
+        this.difficultyLevel = 1;
         this.bubblesPosition = new UnityScript.Lang.Array();
         this.bubblesPositionUsed = new UnityScript.Lang.Array();
         this.bubblesResults = new UnityScript.Lang.Array();
