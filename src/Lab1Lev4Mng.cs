@@ -235,14 +235,14 @@ public class Lab1Lev4Mng : MonoBehaviour
         int i = 0;
         for (; (i < 9); i = (i + 1))
         {
-            GameObject LGridCaseImgGUIPrefab = ((GameObject)(UnityEngine.Object.Instantiate(this.GridCaseImgGUIPrefab, this.GridCaseImgGUIPrefab.transform.position, this.GridCaseImgGUIPrefab.transform.rotation)));
+            GameObject gridCase = ((GameObject)(UnityEngine.Object.Instantiate(this.GridCaseImgGUIPrefab, this.GridCaseImgGUIPrefab.transform.position, this.GridCaseImgGUIPrefab.transform.rotation)));
             UnityScript.Lang.Array arrayBubble = new UnityScript.Lang.Array();
-            arrayBubble[0] = LGridCaseImgGUIPrefab;
-            GridCaseImgGUI gridCaseImgGUIScript = ((GridCaseImgGUI)(LGridCaseImgGUIPrefab.transform.GetComponent(typeof(GridCaseImgGUI))));
+            arrayBubble[0] = gridCase;
+            GridCaseImgGUI gridCaseImgGUIScript = ((GridCaseImgGUI)(gridCase.transform.GetComponent(typeof(GridCaseImgGUI))));
             object coerced = this.bubblesTextureArray[UnityEngine.Random.Range(0, 5)];
             if ((coerced is Texture) == false) coerced = Runtime.RuntimeServices.Coerce(coerced, typeof(Texture));
-            Texture LTexture = ((Texture)(coerced));
-            gridCaseImgGUIScript.SetImg(LTexture);
+            Texture bubbleTexture = ((Texture)(coerced));
+            gridCaseImgGUIScript.SetImg(bubbleTexture);
             gridCaseImgGUIScript.SetShowHideInterval(0.1f);
             arrayBubble[1] = gridCaseImgGUIScript;
             this.bubblePool[this.bubblePool.length] = arrayBubble;
@@ -275,7 +275,7 @@ public class Lab1Lev4Mng : MonoBehaviour
     
     public virtual void Update()
     {
-        Touch LtouchInfo = default(Touch);
+        Touch touchInfo = default(Touch);
         if ((this.isShowingTutorial == false))
         {
             if ((this.startTime == 0))
@@ -315,10 +315,10 @@ public class Lab1Lev4Mng : MonoBehaviour
         {
             if ((Input.touchCount > 0))
             {
-                LtouchInfo = Input.touches[0];
-                if ((LtouchInfo.phase == TouchPhase.Ended))
+                touchInfo = Input.touches[0];
+                if ((touchInfo.phase == TouchPhase.Ended))
                 {
-                    if (this.instantiatedStartButtonScript.isClickInImage(LtouchInfo.position.x, LtouchInfo.position.y))
+                    if (this.instantiatedStartButtonScript.isClickInImage(touchInfo.position.x, touchInfo.position.y))
                     {
                         this.instantiatedStartButtonScript.HideImg();
                         this.StartCoroutine_Auto(this.StartCountDown());
@@ -389,10 +389,10 @@ public class Lab1Lev4Mng : MonoBehaviour
             inputPositionX = Input.mousePosition.x;
             inputPositionY = Input.mousePosition.y;
         }
-        int LbubbleClickedInArray = 0;
-        for (; (LbubbleClickedInArray < this.bubblesInfo.length); LbubbleClickedInArray = (LbubbleClickedInArray + 1))
+        int bubbleClickedInArray = 0;
+        for (; (bubbleClickedInArray < this.bubblesInfo.length); bubbleClickedInArray = (bubbleClickedInArray + 1))
         {
-            object coerced = this.bubblesInfo[LbubbleClickedInArray];
+            object coerced = this.bubblesInfo[bubbleClickedInArray];
             if ((coerced is UnityScript.Lang.Array) == false) coerced = Runtime.RuntimeServices.Coerce(coerced, typeof(UnityScript.Lang.Array));
             UnityScript.Lang.Array bubbleInfoArray = ((UnityScript.Lang.Array)(coerced));
             object coerced2 = bubbleInfoArray[0];
@@ -411,7 +411,7 @@ public class Lab1Lev4Mng : MonoBehaviour
                 if ((tmpBubbleNumberInt == lastNumberClicked))
                 {
                     bubbleScript.HideImg();
-                    this.RemoveFromArray(LbubbleClickedInArray, this.bubblesInfo);
+                    this.RemoveFromArray(bubbleClickedInArray, this.bubblesInfo);
                     this.RemoveFromArray(0, this.bubblesResults);
                     this.addPointsCalculation(false);
                     if ((this.bubblesInfo.length <= 0))
