@@ -407,8 +407,8 @@ public class Lab1Lev4Mng : MonoBehaviour
                 if ((coerced4 is string) == false) coerced4 = Runtime.RuntimeServices.Coerce(coerced4, typeof(string));
                 string tmpBubbleNumberString = ((string)(coerced4));
                 int tmpBubbleNumberInt = UnityBuiltins.parseInt(tmpBubbleNumberString);
-                int lastNumberClicked = Runtime.RuntimeServices.UnboxInt32(this.bubblesResults[0]);
-                if ((tmpBubbleNumberInt == lastNumberClicked))
+                int nextNumberToClick = Runtime.RuntimeServices.UnboxInt32(this.bubblesResults[0]);
+                if ((tmpBubbleNumberInt == nextNumberToClick))
                 {
                     bubbleScript.HideImg();
                     this.RemoveFromArray(bubbleClickedInArray, this.bubblesInfo);
