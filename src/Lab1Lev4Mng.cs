@@ -1028,23 +1028,23 @@ public class Lab1Lev4Mng : MonoBehaviour
             {
                 countDownTime = 0;
             }
-            int clockFontSize = 50;
+            int timerLabelWidth = 50;
             if ((countDownTime >= 10))
             {
             }
             else
             {
-                clockFontSize = (clockFontSize - 25);
+                timerLabelWidth = (timerLabelWidth - 25);
             }
             GUI.Label(new Rect(((this.screenStartingX 
                             + (5 * (this.screenWidth / 1080f)) 
                             + (newClockSizeX / 2) 
-                            - ((clockFontSize / 2) 
+                            - ((timerLabelWidth / 2) 
                             * scaleSizeX)) 
                             * (1 / scaleSizeX)), ((5 * (this.screenHeight / 1920f) 
                             + ((newClockSizeY / 2) 
                             - (27.5f * scaleSizeY))) 
-                            * (1 / scaleSizeY)), clockFontSize, 55), countDownTime + string.Empty, this.guiFontStyleWhite);
+                            * (1 / scaleSizeY)), timerLabelWidth, 55), countDownTime + string.Empty, this.guiFontStyleWhite);
             if ((((this.levelIsDoneTime 
                         <= 0) 
                         == false) 
