@@ -907,8 +907,7 @@ public class Lab1Lev4Mng : MonoBehaviour
         int i = 0;
         for (; (i < tmpArray.length); i = (i + 1))
         {
-            object coerced = tmpArray[i];
-            if (Runtime.RuntimeServices.EqualityOperator(coerced, tmpValue))
+            if (Runtime.RuntimeServices.EqualityOperator(tmpArray[i], tmpValue))
             {
                 inArray = true;
                 break;
