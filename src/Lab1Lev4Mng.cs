@@ -924,7 +924,7 @@ public class Lab1Lev4Mng : MonoBehaviour
                     / this.nativeVerticalResolution) * 1.5f);
         GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleSizeX, scaleSizeY, 1));
         GUI.Label(new Rect(((this.screenStartingX 
-                        + (this.screenWidth - (200 * (this.screenWidth / 1080f)))) 
+                        + (this.screenWidth - (200 * (this.screenWidth / this.nativeHorizontalResolution)))) 
                         * (1 / scaleSizeX)), (75 * scaleSizeY) 
                         * (1 / scaleSizeY), 150, 65), "Visual", this.guiFontStyleWhite);
         if ((this.isShowingTutorial == false))
@@ -947,7 +947,7 @@ public class Lab1Lev4Mng : MonoBehaviour
             }
             GUI.DrawTexture(new Rect(((this.screenStartingX 
                             + (this.screenWidth - newBGSizeX)) 
-                            * (1 / scaleSizeX)), (1450 * (this.screenHeight / 1920f) 
+                            * (1 / scaleSizeX)), (1450 * (this.screenHeight / this.nativeVerticalResolution) 
                             * (1 / scaleSizeY)), newBGSizeX 
                             * (1 / scaleSizeX), newBGSizeY 
                             * (1 / scaleSizeX)), this.scoreBG);
@@ -966,7 +966,7 @@ public class Lab1Lev4Mng : MonoBehaviour
             }
             GUI.Label(new Rect(((this.screenStartingX 
                             + (this.screenWidth - (drawWidth * (newBGSizeX / 440f)))) 
-                            * (1 / scaleSizeX)), ((1450 * (this.screenHeight / 1920f) 
+                            * (1 / scaleSizeX)), ((1450 * (this.screenHeight / this.nativeVerticalResolution) 
                             + ((newBGSizeY / 2) 
                             - (27.5f * scaleSizeY))) 
                             * (1 / scaleSizeY)), drawWidth, 65), this.currentPoints + " W", this.guiFontStyleWhite);
@@ -991,7 +991,7 @@ public class Lab1Lev4Mng : MonoBehaviour
                 GUI.Label(new Rect(((this.screenStartingX 
                                 + ((this.screenWidth - newBGSizeX) 
                                 - (drawWidth * (newBGSizeX / 440f)))) 
-                                * (1 / scaleSizeX)), ((1450 * (this.screenHeight / 1920f) 
+                                * (1 / scaleSizeX)), ((1450 * (this.screenHeight / this.nativeVerticalResolution) 
                                 + ((newBGSizeY / 2) 
                                 - (27.5f * scaleSizeY))) 
                                 * (1 / scaleSizeY)), drawWidth, 65), "+ " + this.singleAddedPoints, this.guiFontStyleYellow);
@@ -1013,8 +1013,8 @@ public class Lab1Lev4Mng : MonoBehaviour
                             * newClockSizeY);
             }
             GUI.DrawTexture(new Rect(((this.screenStartingX 
-                            + (5 * (this.screenWidth / 1080f))) 
-                            * (1 / scaleSizeX)), ((5 * (this.screenHeight / 1920f)) 
+                            + (5 * (this.screenWidth / this.nativeHorizontalResolution))) 
+                            * (1 / scaleSizeX)), ((5 * (this.screenHeight / this.nativeVerticalResolution)) 
                             * (1 / scaleSizeY)), newClockSizeX 
                             * (1 / scaleSizeX), newClockSizeY 
                             * (1 / scaleSizeX)), this.clockImg);
@@ -1036,11 +1036,11 @@ public class Lab1Lev4Mng : MonoBehaviour
                 timerLabelWidth = (timerLabelWidth - 25);
             }
             GUI.Label(new Rect(((this.screenStartingX 
-                            + (5 * (this.screenWidth / 1080f)) 
+                            + (5 * (this.screenWidth / this.nativeHorizontalResolution)) 
                             + (newClockSizeX / 2) 
                             - ((timerLabelWidth / 2) 
                             * scaleSizeX)) 
-                            * (1 / scaleSizeX)), ((5 * (this.screenHeight / 1920f) 
+                            * (1 / scaleSizeX)), ((5 * (this.screenHeight / this.nativeVerticalResolution) 
                             + ((newClockSizeY / 2) 
                             - (27.5f * scaleSizeY))) 
                             * (1 / scaleSizeY)), timerLabelWidth, 55), countDownTime + string.Empty, this.guiFontStyleWhite);
@@ -1054,9 +1054,9 @@ public class Lab1Lev4Mng : MonoBehaviour
                 {
                     GUI.Label(new Rect(((this.screenStartingX 
                                     + ((this.screenWidth / 2) 
-                                    - (250 * (this.screenWidth / 1080f)))) 
+                                    - (250 * (this.screenWidth / this.nativeHorizontalResolution)))) 
                                     * (1 / scaleSizeX)), (((this.screenHeight / 2) 
-                                    - (80 * (this.screenHeight / 1920f))) 
+                                    - (80 * (this.screenHeight / this.nativeVerticalResolution))) 
                                     * (1 / scaleSizeY)), 350, 80), "TIME IS UP!", this.guiBIGFontStyleWhite);
                 }
             }
@@ -1075,9 +1075,9 @@ public class Lab1Lev4Mng : MonoBehaviour
                     }
                     GUI.Label(new Rect(((this.screenStartingX 
                                     + ((this.screenWidth / 2) 
-                                    - (260 * (this.screenWidth / 1080f)))) 
+                                    - (260 * (this.screenWidth / this.nativeHorizontalResolution)))) 
                                     * (1 / scaleSizeX)), (((this.screenHeight / 2) 
-                                    - (80 * (this.screenHeight / 1920f))) 
+                                    - (80 * (this.screenHeight / this.nativeVerticalResolution))) 
                                     * (1 / scaleSizeY)), inARowWidth, 80), this.amountOfCompleteInARow + " IN A ROW!", this.guiBIGFontStyleWhite);
                 }
             }
@@ -1087,13 +1087,13 @@ public class Lab1Lev4Mng : MonoBehaviour
             if ((this.showCountdownStartTime == 0))
             {
                 GUI.Label(new Rect(((this.screenStartingX 
-                                + (20 * (this.screenWidth / 1080f))) 
+                                + (20 * (this.screenWidth / this.nativeHorizontalResolution))) 
                                 * (1 / scaleSizeX)), (75 * scaleSizeY) 
                                 * (1 / scaleSizeY), 220, 65), "Tutorial", this.guiFontStyleWhite);
                 Rect tmpPixelInset = this.instantiatedStartButtonScript.GetOriginalPixelInset();
                 GUI.Label(new Rect(((this.screenStartingX 
                                 + ((this.screenWidth / 2) 
-                                - (525 * (this.screenWidth / 1080f)))) 
+                                - (525 * (this.screenWidth / this.nativeHorizontalResolution)))) 
                                 * (1 / scaleSizeX)), ((UnityEngine.Screen.height - (tmpPixelInset.y + tmpPixelInset.height) - (85 * (UnityEngine.Screen.height / this.nativeVerticalResolution))) 
                                 * (1 / scaleSizeY)), 725, 65), "Click bubbles in ascending order", this.guiFontStyleWhite);
             }
@@ -1120,9 +1120,9 @@ public class Lab1Lev4Mng : MonoBehaviour
                 GUI.Label(new Rect(((this.screenStartingX 
                                 + ((this.screenWidth / 2) 
                                 - ((fontWidth / 2) 
-                                * (this.screenWidth / 1080f)))) 
+                                * (this.screenWidth / this.nativeHorizontalResolution)))) 
                                 * (1 / scaleSizeX)), (((UnityEngine.Screen.height / 2) 
-                                - (240 * (this.screenWidth / 1080f))) 
+                                - (240 * (this.screenWidth / this.nativeHorizontalResolution))) 
                                 * (1 / scaleSizeY)), fontWidth, 160), tmpCountDown, this.guiBIGFontStyleWhite);
             }
         }
@@ -1149,8 +1149,8 @@ public class Lab1Lev4Mng : MonoBehaviour
             if ((this.isShowingQuitDialog == false))
             {
                 GUI.Label(new Rect((((tmpPixelInset.x + (tmpPixelInset.width / 2)) 
-                                - ((strW * (this.screenWidth / 1080f)) / 2)) 
-                                * (1 / scaleSizeX)), ((UnityEngine.Screen.height - (tmpPixelInset.y + (tmpPixelInset.height / 2)) - (50f * (this.screenHeight / 1920f))) * (1 / scaleSizeY)), strW, 60), tmpBubbleNumberString, this.guiFontStyleWhite);
+                                - ((strW * (this.screenWidth / this.nativeHorizontalResolution)) / 2)) 
+                                * (1 / scaleSizeX)), ((UnityEngine.Screen.height - (tmpPixelInset.y + (tmpPixelInset.height / 2)) - (50f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / scaleSizeY)), strW, 60), tmpBubbleNumberString, this.guiFontStyleWhite);
             }
         }
     }
