@@ -310,7 +310,6 @@ public class Lab2Lev1Mng : MonoBehaviour
     public virtual void Update()
     {
         Touch touch = new Touch();
-        int currentTid = -1;
 
         if (!isShowingTutorial)
         {
@@ -744,8 +743,6 @@ public class Lab2Lev1Mng : MonoBehaviour
         float handFingerX = handPixelInset.x + handPixelInset.width / 3;
         float handFingerY = handPixelInset.y + handPixelInset.height;
 
-        int tmpPos;
-        Rect tmpPixelInset;
         float destinationX;
         float destinationY;
         float xDistance;
@@ -1186,9 +1183,6 @@ public class Lab2Lev1Mng : MonoBehaviour
             {
                 textWidthTimer = textWidthTimer - 25;
             }
-
-            float timerTextPositionX = clockWidth / 2 - (textWidthTimer - 18) / 2;
-            float timerTextPositionY = clockHeight / 2 - 10;
 
             // timer value position
             GUI.Label(
