@@ -460,7 +460,7 @@ public class Lab2Lev1Mng : MonoBehaviour
                 amountOfBonus
             });
 
-            levelManagerScript.SetPointsInfo((Array) tmpArray);
+            levelManagerScript.SetPointsInfo(tmpArray);
             levelManagerScript.ShowScoreBoard();
         }
     }
