@@ -1041,9 +1041,7 @@ public class Lab2Lev1Mng : MonoBehaviour
 
         for (int i = 0; i < tmpArray.length; i++)
         {
-            object value = tmpArray[i];
-
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(value, tmpValue))
+            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(tmpArray[i], tmpValue))
             {
                 returnValue = true;
 
