@@ -1252,7 +1252,7 @@ public class Lab2Lev1Mng : MonoBehaviour
             if (showCountdownStarTime > 0 && !isShowingQuitDialog)
             {
                 string showText = string.Empty;
-                int timeToClock = 0;
+                int countdownTextWidth = 0;
                 float timeToShow = 3 - Mathf.Floor((Time.time) - showCountdownStarTime);
 
                 if (timeToShow < 1)
@@ -1264,13 +1264,13 @@ public class Lab2Lev1Mng : MonoBehaviour
                     showText = timeToShow + string.Empty;
                 }
 
-                timeToClock = showText.Length * 80;
+                countdownTextWidth = showText.Length * 80;
 
                 GUI.Label(
                     new Rect(
-                        (screenStartingX + screenWidth / 2 - timeToClock / 2 * (screenWidth / 1080F)) *
+                        (screenStartingX + screenWidth / 2 - countdownTextWidth / 2 * (screenWidth / 1080F)) *
                         (1 / guiScaleW),
-                        (Screen.height / 2 - 240 * (screenWidth / 1080F)) * (1 / guiScaleH), timeToClock,
+                        (Screen.height / 2 - 240 * (screenWidth / 1080F)) * (1 / guiScaleH), countdownTextWidth,
                         160), showText, guiBIGFontStyleWhite);
             }
         }
