@@ -1061,7 +1061,7 @@ public class Lab2Lev1Mng : MonoBehaviour
             new Vector3(guiScaleW, guiScaleH, 1));
 
         GUI.Label(
-            new Rect(((screenStartingX + screenWidth) - (250 * (screenWidth / 1080F))) *
+            new Rect(((screenStartingX + screenWidth) - (250 * (screenWidth / nativeHorizontalResolution))) *
                      (1 / guiScaleW), 75 * guiScaleH * (1 / guiScaleH), 175, 65), "Memory",
             guiFontStyleWhite);
 
@@ -1089,7 +1089,7 @@ public class Lab2Lev1Mng : MonoBehaviour
             // score icon position
             GUI.DrawTexture(
                 new Rect(((screenStartingX + screenWidth) - scoreWidth) * (1 / guiScaleW),
-                    1450 * (screenHeight / 1920F) * (1 / guiScaleH), scoreWidth * (1 / guiScaleW),
+                    1450 * (screenHeight / nativeVerticalResolution) * (1 / guiScaleH), scoreWidth * (1 / guiScaleW),
                     scoreHeight * (1 / guiScaleW)), scoreBG);
 
             int textWidth = 190;
@@ -1113,7 +1113,7 @@ public class Lab2Lev1Mng : MonoBehaviour
             GUI.Label(
                 new Rect(
                     ((screenStartingX + screenWidth) - textWidth * (scoreWidth / 440)) * (1 / guiScaleW),
-                    ((1450 * (screenHeight / 1920F)) + (scoreHeight / 2) - (27.5f) * guiScaleH) *
+                    ((1450 * (screenHeight / nativeVerticalResolution)) + (scoreHeight / 2) - (27.5f) * guiScaleH) *
                     (1 / guiScaleH),
                     textWidth, 65), currentPoints + " W", guiFontStyleWhite);
 
@@ -1140,7 +1140,7 @@ public class Lab2Lev1Mng : MonoBehaviour
                     new Rect(
                         ((screenStartingX + screenWidth) - scoreWidth -
                          textWidth * (scoreWidth / 440)) * (1 / guiScaleW),
-                        ((1450 * (screenHeight / 1920F)) + (scoreHeight / 2) - (27.5f) * guiScaleH) *
+                        ((1450 * (screenHeight / nativeVerticalResolution)) + (scoreHeight / 2) - (27.5f) * guiScaleH) *
                         (1 / guiScaleH), textWidth, 65), "+ " + singleAddedPoints, guiFontStyleYellow);
             }
 
@@ -1164,8 +1164,8 @@ public class Lab2Lev1Mng : MonoBehaviour
 
             // time icon position
             GUI.DrawTexture(
-                new Rect((screenStartingX + 5 * (screenWidth / 1080F)) * (1 / guiScaleW),
-                    5 * (screenHeight / 1920F) * (1 / guiScaleH), clockWidth * (1 / guiScaleW),
+                new Rect((screenStartingX + 5 * (screenWidth / nativeHorizontalResolution)) * (1 / guiScaleW),
+                    5 * (screenHeight / nativeVerticalResolution) * (1 / guiScaleH), clockWidth * (1 / guiScaleW),
                     clockHeight * (1 / guiScaleW)), clockImg);
 
             float timeToShow = timerTime - Mathf.Round(Time.time - startTime);
@@ -1185,19 +1185,19 @@ public class Lab2Lev1Mng : MonoBehaviour
             // timer value position
             GUI.Label(
                 new Rect(
-                    (screenStartingX + 5 * (screenWidth / 1080F) + clockWidth / 2 -
+                    (screenStartingX + 5 * (screenWidth / nativeHorizontalResolution) + clockWidth / 2 -
                      textWidthTimer / 2 *
                      guiScaleW) * (1 / guiScaleW),
-                    ((5 * (screenHeight / 1920F) + (clockHeight / 2) - (27.5f) * guiScaleH) *
+                    ((5 * (screenHeight / nativeVerticalResolution) + (clockHeight / 2) - (27.5f) * guiScaleH) *
                      (1 / guiScaleH)), textWidthTimer, 55), timeToShow + string.Empty,
                 guiFontStyleWhite);
 
             if (levelIsDoneTime > 0 && Time.time - levelIsDoneTime <= 2 &&
                 !isShowingQuitDialog)
             {
-                GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 250 * (screenWidth / 1080F)) *
+                GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 250 * (screenWidth / nativeHorizontalResolution)) *
                                    (1 / guiScaleW),
-                              (screenHeight / 2 - 80 * (screenHeight / 1920F)) * (1 / guiScaleH), 350,
+                              (screenHeight / 2 - 80 * (screenHeight / nativeVerticalResolution)) * (1 / guiScaleH), 350,
                               80), "TIME IS UP!",
                     guiBIGFontStyleWhite);
             }
@@ -1215,9 +1215,9 @@ public class Lab2Lev1Mng : MonoBehaviour
                 GUI.Label(
                     new Rect(
                         (screenStartingX + screenWidth / 2 -
-                         260 * (screenWidth / 1080F)) *
+                         260 * (screenWidth / nativeHorizontalResolution)) *
                         (1 / guiScaleW),
-                        (screenHeight / 2 - 80 * (screenHeight / 1920F)) * (1 / guiScaleH),
+                        (screenHeight / 2 - 80 * (screenHeight / nativeVerticalResolution)) * (1 / guiScaleH),
                         scoreBarRectangleWidth, 80),
                     amountOfCompleteInARow + " IN A ROW!",
                     guiBIGFontStyleWhite);
@@ -1228,7 +1228,7 @@ public class Lab2Lev1Mng : MonoBehaviour
             if (showCountdownStarTime == 0)
             {
                 GUI.Label(
-                    new Rect(((screenStartingX + 20 * (screenWidth / 1080F))) * (1 / guiScaleW),
+                    new Rect(((screenStartingX + 20 * (screenWidth / nativeHorizontalResolution))) * (1 / guiScaleW),
                         75 * guiScaleH * (1 / guiScaleH), 220, 65), "Tutorial",
                     guiFontStyleWhite);
 
@@ -1236,7 +1236,7 @@ public class Lab2Lev1Mng : MonoBehaviour
 
                 GUI.Label(
                     new Rect(
-                        (screenStartingX + screenWidth / 2 - (500 * (screenWidth / 1080F))) *
+                        (screenStartingX + screenWidth / 2 - (500 * (screenWidth / nativeHorizontalResolution))) *
                         (1 / guiScaleW),
                         (Screen.height - (buttonPixelInset.y + buttonPixelInset.height) -
                          (85) * (Screen.height / nativeVerticalResolution)) * (1 / guiScaleH), 735,
@@ -1268,9 +1268,9 @@ public class Lab2Lev1Mng : MonoBehaviour
 
                 GUI.Label(
                     new Rect(
-                        (screenStartingX + screenWidth / 2 - countdownTextWidth / 2 * (screenWidth / 1080F)) *
+                        (screenStartingX + screenWidth / 2 - countdownTextWidth / 2 * (screenWidth / nativeHorizontalResolution)) *
                         (1 / guiScaleW),
-                        (Screen.height / 2 - 240 * (screenWidth / 1080F)) * (1 / guiScaleH), countdownTextWidth,
+                        (Screen.height / 2 - 240 * (screenWidth / nativeHorizontalResolution)) * (1 / guiScaleH), countdownTextWidth,
                         160), showText, guiBIGFontStyleWhite);
             }
         }
