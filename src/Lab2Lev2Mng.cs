@@ -284,8 +284,8 @@ private LevelMng levelManagerScript;
     equalObjScript.SetShowHideInterval(0.2f);
     equalObjScript.SetPositionZ(5);
     equalObjScript.SetNoBumping();
-    Rect someName = new Rect(screenStartingX + 365 * (screenWidth / nativeHorizontalResolution), 465 * (Screen.height / nativeVerticalResolution), 350, 350);
-    equalObjScript.SetPixelInset(someName);
+    Rect equalPixelInset = new Rect(screenStartingX + 365 * (screenWidth / nativeHorizontalResolution), 465 * (Screen.height / nativeVerticalResolution), 350, 350);
+    equalObjScript.SetPixelInset(equalPixelInset);
 
     // Smaller button logic.
     smallerObj = (GameObject)Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
@@ -294,8 +294,8 @@ private LevelMng levelManagerScript;
     smallerObjScript.SetShowHideInterval(0.2f);
     smallerObjScript.SetPositionZ(5);
     smallerObjScript.SetNoBumping();
-    Rect someName2 = new Rect(screenStartingX + 15 * (screenWidth / nativeHorizontalResolution), 465 * (Screen.height / nativeVerticalResolution), 350, 350);
-    smallerObjScript.SetPixelInset(someName2);
+    Rect smallerPixelInset = new Rect(screenStartingX + 15 * (screenWidth / nativeHorizontalResolution), 465 * (Screen.height / nativeVerticalResolution), 350, 350);
+    smallerObjScript.SetPixelInset(smallerPixelInset);
 
     // Greater button logic.
     greaterObj = (GameObject)Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
@@ -304,8 +304,8 @@ private LevelMng levelManagerScript;
     greaterObjScript.SetShowHideInterval(0.2f);
     greaterObjScript.SetPositionZ(5);
     greaterObjScript.SetNoBumping();
-    Rect someName3 = new Rect(screenStartingX + 715 * (screenWidth / nativeHorizontalResolution), 465 * (Screen.height / nativeVerticalResolution), 350, 350);
-    greaterObjScript.SetPixelInset(someName3);
+    Rect greaterPixelInset = new Rect(screenStartingX + 715 * (screenWidth / nativeHorizontalResolution), 465 * (Screen.height / nativeVerticalResolution), 350, 350);
+    greaterObjScript.SetPixelInset(greaterPixelInset);
 
     // Question button logic.
     questionObj = (GameObject)Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
@@ -314,8 +314,8 @@ private LevelMng levelManagerScript;
     questionObjScript.SetShowHideInterval(0.2f);
     questionObjScript.SetPositionZ(5);
     questionObjScript.SetNoBumping();
-    Rect someName4 = new Rect(screenStartingX + 365 * (screenWidth / nativeHorizontalResolution), 1000 * (Screen.height / nativeVerticalResolution), 350, 350);
-    questionObjScript.SetPixelInset(someName4);
+    Rect questionPixelInset = new Rect(screenStartingX + 365 * (screenWidth / nativeHorizontalResolution), 1000 * (Screen.height / nativeVerticalResolution), 350, 350);
+    questionObjScript.SetPixelInset(questionPixelInset);
 
     // First image logic.
     firstImageInset = new Rect(screenStartingX + 15 * (screenWidth / nativeHorizontalResolution), 1000 * (Screen.height / nativeVerticalResolution), 0, 0);
