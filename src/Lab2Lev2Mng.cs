@@ -1078,22 +1078,22 @@ private LevelMng levelManagerScript;
         float clockW = 166;
         float clockH = 198;
 
-        float radioccW = 0;
-        float radioccH = 0;
+        float clockScaledW = 0;
+        float clockScaledH = 0;
         
         if(screenWidth < screenHeight) {
-          radioccW = clockW * (screenWidth / nativeHorizontalResolution);
-          radioccH = (clockH / clockW) * radioccW;
+          clockScaledW = clockW * (screenWidth / nativeHorizontalResolution);
+          clockScaledH = (clockH / clockW) * clockScaledW;
         }
         else {
-          radioccH = clockH * (screenHeight / nativeVerticalResolution);
-          radioccW = (clockW / clockH) * radioccH;
+          clockScaledH = clockH * (screenHeight / nativeVerticalResolution);
+          clockScaledW = (clockW / clockH) * clockScaledH;
         }
         
         GUI.DrawTexture(new Rect((screenStartingX + 5  * (screenWidth / 1080f)) * (1 / screenResizeWithWidth), 
                                  ( 5 * (screenHeight / 1920f))  * (1 / screenResizeHeightWidth), 
-                                 radioccW * (1 / screenResizeWithWidth), 
-                                 radioccH * (1 / screenResizeWithWidth)), clockImg);
+                                 clockScaledW * (1 / screenResizeWithWidth), 
+                                 clockScaledH * (1 / screenResizeWithWidth)), clockImg);
         
         float timer = timerTime - Mathf.Round(Time.time - startTime);
         if(timer < 0) 
@@ -1104,8 +1104,8 @@ private LevelMng levelManagerScript;
           widthAmount -= 25; // The value will have one character less.
 
         // Label.
-        GUI.Label(new Rect((screenStartingX + 5  * (screenWidth / 1080f) + (radioccW / 2) - (widthAmount / 2) * screenResizeWithWidth) * (1 / screenResizeWithWidth), 
-                           ( (5 * (screenHeight / 1920f)) + radioccH / 2 - (27.5f * screenResizeHeightWidth)) * (1 / screenResizeHeightWidth), 
+        GUI.Label(new Rect((screenStartingX + 5  * (screenWidth / 1080f) + (clockScaledW / 2) - (widthAmount / 2) * screenResizeWithWidth) * (1 / screenResizeWithWidth), 
+                           ( (5 * (screenHeight / 1920f)) + clockScaledH / 2 - (27.5f * screenResizeHeightWidth)) * (1 / screenResizeHeightWidth), 
                            widthAmount, 55), timer + string.Empty, guiFontStyleWhite);
 
         // End the game.
