@@ -1018,12 +1018,12 @@ private LevelMng levelManagerScript;
     // -> PLAY BUTTON STUFF.
       // -> Calculate the material enlargment percentage.
       float screenResizeWithWidth = (screenWidth / nativeHorizontalResolution) * 1.5f; // This is the enlargement percentage.
-      float screenResizeHeightWidth = (screenHeight / nativeVerticalResolution) * 1.5f; // This is the enlargement percentage.
+      float screenResizeWithHeight = (screenHeight / nativeVerticalResolution) * 1.5f; // This is the enlargement percentage.
 
       // We aplly the enlargement.
-      GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeHeightWidth, 1));
+      GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeWithHeight, 1));
       GUI.Label(new Rect((screenStartingX + screenWidth - 200 * (screenWidth / 1080f)) * (1 / screenResizeWithWidth), 
-                         100 * screenResizeHeightWidth, 
+                         100 * screenResizeWithHeight, 
                          150, 65), "Logic", guiFontStyleWhite);
 
       // This is the scale of the images.
@@ -1045,7 +1045,7 @@ private LevelMng levelManagerScript;
         }
 
         GUI.DrawTexture(new Rect((screenStartingX + screenWidth - finalWidth) * (1 / screenResizeWithWidth), 
-                                 1450 * (screenHeight / 1920f) * (1/screenResizeHeightWidth), 
+                                 1450 * (screenHeight / 1920f) * (1/screenResizeWithHeight), 
                                  finalWidth * (1 / screenResizeWithWidth), 
                                  finalHeight * (1 / screenResizeWithWidth)), scoreBG);
         
@@ -1056,7 +1056,7 @@ private LevelMng levelManagerScript;
 
         GUI.Label(new Rect(
                     (screenStartingX + screenWidth - amountWidth * (finalWidth / 440f)) * (1 / screenResizeWithWidth), 
-                    ( (1450 * (screenHeight / 1920f)) + finalHeight / 2 - (27.5f * screenResizeHeightWidth)) * (1 / screenResizeHeightWidth), 
+                    ( (1450 * (screenHeight / 1920f)) + finalHeight / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
                     amountWidth, 65),
         currentPoints + " W", guiFontStyleWhite);
 
@@ -1068,7 +1068,7 @@ private LevelMng levelManagerScript;
 
           GUI.Label(new Rect(
                       (screenStartingX + screenWidth - finalWidth - amountWidth * (finalWidth / 440f)) * (1 / screenResizeWithWidth), 
-                      ( (1450 * (screenHeight / 1920f)) + finalHeight / 2 - (27.5f * screenResizeHeightWidth)) * (1 / screenResizeHeightWidth), 
+                      ( (1450 * (screenHeight / 1920f)) + finalHeight / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
                       amountWidth, 65),
           "+ " + singleAddedPoints, guiFontStyleYellow);
         }
@@ -1091,7 +1091,7 @@ private LevelMng levelManagerScript;
         }
         
         GUI.DrawTexture(new Rect((screenStartingX + 5  * (screenWidth / 1080f)) * (1 / screenResizeWithWidth), 
-                                 ( 5 * (screenHeight / 1920f))  * (1 / screenResizeHeightWidth), 
+                                 ( 5 * (screenHeight / 1920f))  * (1 / screenResizeWithHeight), 
                                  clockScaledW * (1 / screenResizeWithWidth), 
                                  clockScaledH * (1 / screenResizeWithWidth)), clockImg);
         
@@ -1105,13 +1105,13 @@ private LevelMng levelManagerScript;
 
         // Label.
         GUI.Label(new Rect((screenStartingX + 5  * (screenWidth / 1080f) + (clockScaledW / 2) - (widthAmount / 2) * screenResizeWithWidth) * (1 / screenResizeWithWidth), 
-                           ( (5 * (screenHeight / 1920f)) + clockScaledH / 2 - (27.5f * screenResizeHeightWidth)) * (1 / screenResizeHeightWidth), 
+                           ( (5 * (screenHeight / 1920f)) + clockScaledH / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
                            widthAmount, 55), timer + string.Empty, guiFontStyleWhite);
 
         // End the game.
         if(levelIsDoneTime > 0 && (Time.time - levelIsDoneTime <= 2) && isShowingQuitDialog == false) {
           GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (250 * (screenWidth / 1080f))) * (1 / screenResizeWithWidth), 
-                             ((screenHeight / 2) - (80 * (screenHeight / 1920f))) * (1 / screenResizeHeightWidth), 
+                             ((screenHeight / 2) - (80 * (screenHeight / 1920f))) * (1 / screenResizeWithHeight), 
                              350, 80), "TIME IS UP!", guiBIGFontStyleWhite);
         }
 
@@ -1121,35 +1121,35 @@ private LevelMng levelManagerScript;
             tmpWidth = tmpWidth + 50;
 
           GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (260 * (screenWidth / 1080f))) * (1 / screenResizeWithWidth), 
-                             ((screenHeight / 2) - (350 * (screenHeight / 1920f))) * (1 / screenResizeHeightWidth), 
+                             ((screenHeight / 2) - (350 * (screenHeight / 1920f))) * (1 / screenResizeWithHeight), 
                              tmpWidth, 80), amountOfCompleteInARow + " IN A ROW!", guiBIGFontStyleWhite);
         }
       }
       else { // Tutorial or countdown.
 
         screenResizeWithWidth = (screenWidth / nativeHorizontalResolution) * 1.5f; // This is the enlargement percentage.
-        screenResizeHeightWidth = (screenHeight / nativeVerticalResolution) * 1.5f; // This is the enlargement percentage.
+        screenResizeWithHeight = (screenHeight / nativeVerticalResolution) * 1.5f; // This is the enlargement percentage.
         
         // We aplly the enlargement.
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeHeightWidth, 1));
+        GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeWithHeight, 1));
         
         if(showCountdownStarTime == 0) {
           GUI.Label(new Rect((screenStartingX + 20 * (screenWidth / 1080f)) * (1 / screenResizeWithWidth), 
-                             75 * screenResizeHeightWidth * (1 / screenResizeHeightWidth), 
+                             75 * screenResizeWithHeight * (1 / screenResizeWithHeight), 
                              220, 65), "Tutorial", guiFontStyleWhite);
           
           Rect btnPosition = instantiatedStartButtonScript.GetOriginalPixelInset();
         
           GUI.Label(new Rect((screenStartingX + screenWidth / 2 - (375 * (screenWidth / 1080f))) * (1 / screenResizeWithWidth), 
-                             (Screen.height - (btnPosition.y + btnPosition.height) - 85 * (Screen.height / nativeVerticalResolution)) * (1 / screenResizeHeightWidth), 
+                             (Screen.height - (btnPosition.y + btnPosition.height) - 85 * (Screen.height / nativeVerticalResolution)) * (1 / screenResizeWithHeight), 
                              900, 65), "Find the right equation", guiFontStyleWhite);
         }
         
         screenResizeWithWidth = (screenWidth / nativeHorizontalResolution) * 3f; // This is the enlargement percentage.
-        screenResizeHeightWidth = (screenHeight / nativeVerticalResolution) * 3f; // This is the enlargement percentage.
+        screenResizeWithHeight = (screenHeight / nativeVerticalResolution) * 3f; // This is the enlargement percentage.
         
         // We aplly the enlargement.
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeHeightWidth, 1));
+        GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeWithHeight, 1));
         
         // Display the countdown.
         if(showCountdownStarTime > 0 && isShowingQuitDialog == false) {
@@ -1166,7 +1166,7 @@ private LevelMng levelManagerScript;
           tmpWidth = countdownText.Length * 80;
           
           GUI.Label(new Rect((screenStartingX + screenWidth / 2 - ((tmpWidth / 2) * (screenWidth / 1080f))) * (1 / screenResizeWithWidth), 
-                             ((Screen.height / 2) - (240 * (screenWidth / 1080f))) * (1 / screenResizeHeightWidth), 
+                             ((Screen.height / 2) - (240 * (screenWidth / 1080f))) * (1 / screenResizeWithHeight), 
                              tmpWidth, 160), countdownText, guiBIGFontStyleWhite);
         }
       }
