@@ -334,13 +334,11 @@ private LevelMng levelManagerScript;
       Array tmpArray = new Array(); // Temporary array.
       tmpArray[0] = obj; // We set the game object in the array.
       GridCaseImgGUI script = (GridCaseImgGUI)obj.transform.GetComponent(typeof(GridCaseImgGUI));
-      Texture tmpTexture = dice1Text;
-      script.SetImg(tmpTexture);
+      script.SetImg(dice1Text);
       script.SetShowHideInterval(0.2f);
       script.SetPositionZ(6);
       script.SetImgShowingType("growing");
-      Rect tmpPixelInset = new Rect(0,0,299,295);
-      script.SetPixelInset(tmpPixelInset);
+      script.SetPixelInset(new Rect(0,0,299,295));
 
       tmpArray[1] = script; // We set the script.
       dicePool[dicePool.length] = tmpArray; // We add the array to the dice pool.
@@ -367,13 +365,11 @@ private LevelMng levelManagerScript;
       Array tmpArray = new Array(); // Temporary array.
       tmpArray[0] = obj; // We set the game object in the array.
       GridCaseImgGUI script = (GridCaseImgGUI)obj.transform.GetComponent(typeof(GridCaseImgGUI));
-      Texture tmpTexture = dice1Text;
-      script.SetImg(tmpTexture);
+      script.SetImg(dice1Text);
       script.SetShowHideInterval(0.2f);
       script.SetPositionZ(6);
       script.SetImgShowingType("growing");
-      Rect tmpPixelInset = new Rect(0,0,335,337);
-      script.SetPixelInset(tmpPixelInset);
+      script.SetPixelInset(new Rect(0,0,335,337));
 
       tmpArray[1] = script; // We set the script.
       imagesPool[imagesPool.length] = tmpArray; // We add the array to the image pool.
