@@ -1018,7 +1018,7 @@ private LevelMng levelManagerScript;
 
       // We aplly the enlargement.
       GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeWithHeight, 1));
-      GUI.Label(new Rect((screenStartingX + screenWidth - 200 * (screenWidth / 1080f)) * (1 / screenResizeWithWidth), 
+      GUI.Label(new Rect((screenStartingX + screenWidth - 200 * (screenWidth / nativeHorizontalResolution)) * (1 / screenResizeWithWidth), 
                          100 * screenResizeWithHeight, 
                          150, 65), "Logic", guiFontStyleWhite);
 
@@ -1041,7 +1041,7 @@ private LevelMng levelManagerScript;
         }
 
         GUI.DrawTexture(new Rect((screenStartingX + screenWidth - finalWidth) * (1 / screenResizeWithWidth), 
-                                 1450 * (screenHeight / 1920f) * (1/screenResizeWithHeight), 
+                                 1450 * (screenHeight / nativeVerticalResolution) * (1/screenResizeWithHeight), 
                                  finalWidth * (1 / screenResizeWithWidth), 
                                  finalHeight * (1 / screenResizeWithWidth)), scoreBG);
         
@@ -1052,7 +1052,7 @@ private LevelMng levelManagerScript;
 
         GUI.Label(new Rect(
                     (screenStartingX + screenWidth - amountWidth * (finalWidth / 440f)) * (1 / screenResizeWithWidth), 
-                    ( (1450 * (screenHeight / 1920f)) + finalHeight / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
+                    ( (1450 * (screenHeight / nativeVerticalResolution)) + finalHeight / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
                     amountWidth, 65),
         currentPoints + " W", guiFontStyleWhite);
 
@@ -1064,7 +1064,7 @@ private LevelMng levelManagerScript;
 
           GUI.Label(new Rect(
                       (screenStartingX + screenWidth - finalWidth - amountWidth * (finalWidth / 440f)) * (1 / screenResizeWithWidth), 
-                      ( (1450 * (screenHeight / 1920f)) + finalHeight / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
+                      ( (1450 * (screenHeight / nativeVerticalResolution)) + finalHeight / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
                       amountWidth, 65),
           "+ " + singleAddedPoints, guiFontStyleYellow);
         }
@@ -1086,8 +1086,8 @@ private LevelMng levelManagerScript;
           clockScaledW = (clockW / clockH) * clockScaledH;
         }
         
-        GUI.DrawTexture(new Rect((screenStartingX + 5  * (screenWidth / 1080f)) * (1 / screenResizeWithWidth), 
-                                 ( 5 * (screenHeight / 1920f))  * (1 / screenResizeWithHeight), 
+        GUI.DrawTexture(new Rect((screenStartingX + 5  * (screenWidth / nativeHorizontalResolution)) * (1 / screenResizeWithWidth), 
+                                 ( 5 * (screenHeight / nativeVerticalResolution))  * (1 / screenResizeWithHeight), 
                                  clockScaledW * (1 / screenResizeWithWidth), 
                                  clockScaledH * (1 / screenResizeWithWidth)), clockImg);
         
@@ -1100,14 +1100,14 @@ private LevelMng levelManagerScript;
           widthAmount -= 25; // The value will have one character less.
 
         // Label.
-        GUI.Label(new Rect((screenStartingX + 5  * (screenWidth / 1080f) + (clockScaledW / 2) - (widthAmount / 2) * screenResizeWithWidth) * (1 / screenResizeWithWidth), 
-                           ( (5 * (screenHeight / 1920f)) + clockScaledH / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
+        GUI.Label(new Rect((screenStartingX + 5  * (screenWidth / nativeHorizontalResolution) + (clockScaledW / 2) - (widthAmount / 2) * screenResizeWithWidth) * (1 / screenResizeWithWidth), 
+                           ( (5 * (screenHeight / nativeVerticalResolution)) + clockScaledH / 2 - (27.5f * screenResizeWithHeight)) * (1 / screenResizeWithHeight), 
                            widthAmount, 55), timer + string.Empty, guiFontStyleWhite);
 
         // End the game.
         if(levelIsDoneTime > 0 && (Time.time - levelIsDoneTime <= 2) && isShowingQuitDialog == false) {
-          GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (250 * (screenWidth / 1080f))) * (1 / screenResizeWithWidth), 
-                             ((screenHeight / 2) - (80 * (screenHeight / 1920f))) * (1 / screenResizeWithHeight), 
+          GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (250 * (screenWidth / nativeHorizontalResolution))) * (1 / screenResizeWithWidth), 
+                             ((screenHeight / 2) - (80 * (screenHeight / nativeVerticalResolution))) * (1 / screenResizeWithHeight), 
                              350, 80), "TIME IS UP!", guiBIGFontStyleWhite);
         }
 
@@ -1116,8 +1116,8 @@ private LevelMng levelManagerScript;
           if(amountOfCompleteInARow > 9)
             tmpWidth = tmpWidth + 50;
 
-          GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (260 * (screenWidth / 1080f))) * (1 / screenResizeWithWidth), 
-                             ((screenHeight / 2) - (350 * (screenHeight / 1920f))) * (1 / screenResizeWithHeight), 
+          GUI.Label(new Rect((screenStartingX + (screenWidth / 2) - (260 * (screenWidth / nativeHorizontalResolution))) * (1 / screenResizeWithWidth), 
+                             ((screenHeight / 2) - (350 * (screenHeight / nativeVerticalResolution))) * (1 / screenResizeWithHeight), 
                              tmpWidth, 80), amountOfCompleteInARow + " IN A ROW!", guiBIGFontStyleWhite);
         }
       }
@@ -1130,13 +1130,13 @@ private LevelMng levelManagerScript;
         GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeWithHeight, 1));
         
         if(showCountdownStarTime == 0) {
-          GUI.Label(new Rect((screenStartingX + 20 * (screenWidth / 1080f)) * (1 / screenResizeWithWidth), 
+          GUI.Label(new Rect((screenStartingX + 20 * (screenWidth / nativeHorizontalResolution)) * (1 / screenResizeWithWidth), 
                              75 * screenResizeWithHeight * (1 / screenResizeWithHeight), 
                              220, 65), "Tutorial", guiFontStyleWhite);
           
           Rect btnPosition = instantiatedStartButtonScript.GetOriginalPixelInset();
         
-          GUI.Label(new Rect((screenStartingX + screenWidth / 2 - (375 * (screenWidth / 1080f))) * (1 / screenResizeWithWidth), 
+          GUI.Label(new Rect((screenStartingX + screenWidth / 2 - (375 * (screenWidth / nativeHorizontalResolution))) * (1 / screenResizeWithWidth), 
                              (Screen.height - (btnPosition.y + btnPosition.height) - 85 * (Screen.height / nativeVerticalResolution)) * (1 / screenResizeWithHeight), 
                              900, 65), "Find the right equation", guiFontStyleWhite);
         }
@@ -1161,8 +1161,8 @@ private LevelMng levelManagerScript;
           
           tmpWidth = countdownText.Length * 80;
           
-          GUI.Label(new Rect((screenStartingX + screenWidth / 2 - ((tmpWidth / 2) * (screenWidth / 1080f))) * (1 / screenResizeWithWidth), 
-                             ((Screen.height / 2) - (240 * (screenWidth / 1080f))) * (1 / screenResizeWithHeight), 
+          GUI.Label(new Rect((screenStartingX + screenWidth / 2 - ((tmpWidth / 2) * (screenWidth / nativeHorizontalResolution))) * (1 / screenResizeWithWidth), 
+                             ((Screen.height / 2) - (240 * (screenWidth / nativeHorizontalResolution))) * (1 / screenResizeWithHeight), 
                              tmpWidth, 160), countdownText, guiBIGFontStyleWhite);
         }
       }
