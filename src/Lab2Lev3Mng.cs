@@ -357,7 +357,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 	public void Update()
 	{
 		Touch tmpTouch = default(Touch);
-		GridCaseImgGUI weightIsClicked = null;
+		GridCaseImgGUI clickedWeight = null;
 		float timeleft;
 		if (!isShowingTutorial)
 		{
@@ -372,19 +372,19 @@ public class Lab2Lev3Mng : MonoBehaviour
 					tmpTouch = Input.touches[0];
 					if (TouchPhase.Began == tmpTouch.phase)
 					{
-						weightIsClicked = CheckWeightClicked(tmpTouch.position.x, tmpTouch.position.y);
-						if (weightIsClicked)
+						clickedWeight = CheckWeightClicked(tmpTouch.position.x, tmpTouch.position.y);
+						if (clickedWeight)
 						{
-							StartCoroutine_Auto(RemoveWeightClicked(weightIsClicked));
+							StartCoroutine_Auto(RemoveWeightClicked(clickedWeight));
 						}
 					}
 				}
 				if (Input.GetMouseButtonDown(0) && 0 == Input.touchCount && !isShowingQuitDialog && !clickLocked)
 				{
-					weightIsClicked = CheckWeightClicked(Input.mousePosition.x, Input.mousePosition.y);
-					if (weightIsClicked)
+					clickedWeight = CheckWeightClicked(Input.mousePosition.x, Input.mousePosition.y);
+					if (clickedWeight)
 					{
-						StartCoroutine_Auto(RemoveWeightClicked(weightIsClicked));
+						StartCoroutine_Auto(RemoveWeightClicked(clickedWeight));
 					}
 				}
 				if (needToSpawnBalance)
