@@ -757,8 +757,8 @@ public class Lab2Lev3Mng : MonoBehaviour
 			{
 				tmpObject = Boo.Lang.Runtime.RuntimeServices.Coerce(tmpObject, typeof(Array));
 			}
-			Array weightArray = (Array)tmpObject;
-			object tmpObject2 = weightArray[1];
+			Array imgArray = (Array)tmpObject;
+			object tmpObject2 = imgArray[1];
 			if (!(tmpObject2 is GridCaseImgGUI))
 			{
 				tmpObject2 = Boo.Lang.Runtime.RuntimeServices.Coerce(tmpObject2, typeof(GridCaseImgGUI));
