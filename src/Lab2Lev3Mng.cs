@@ -1137,19 +1137,19 @@ public class Lab2Lev3Mng : MonoBehaviour
 		{
 			float scoreBgWidth = 400f;
 			float scoreBgHeight = 150f;
-			float scoreBgSubsTmp = 0f;
-			float scoreBgPosXSubTmp = 0f;
+			float scoreBgScaledWidth = 0f;
+			float scoreBgScaledHeight = 0f;
 			if (!(screenWidth >= screenHeight))
 			{
-				scoreBgSubsTmp = scoreBgWidth * (screenWidth / nativeHorizontalResolution);
-				scoreBgPosXSubTmp = scoreBgHeight / scoreBgWidth * scoreBgSubsTmp;
+				scoreBgScaledWidth = scoreBgWidth * (screenWidth / nativeHorizontalResolution);
+				scoreBgScaledHeight = scoreBgHeight / scoreBgWidth * scoreBgScaledWidth;
 			}
 			else
 			{
-				scoreBgPosXSubTmp = scoreBgHeight * (screenHeight / nativeVerticalResolution);
-				scoreBgSubsTmp = scoreBgWidth / scoreBgHeight * scoreBgPosXSubTmp;
+				scoreBgScaledHeight = scoreBgHeight * (screenHeight / nativeVerticalResolution);
+				scoreBgScaledWidth = scoreBgWidth / scoreBgHeight * scoreBgScaledHeight;
 			}
-			GUI.DrawTexture(new Rect((screenStartingX + screenWidth - scoreBgSubsTmp) * (1f / ScaleX), 1450 * (screenHeight / 1920) * (1f / ScaleY), scoreBgSubsTmp * (1f / ScaleX), scoreBgPosXSubTmp * (1f / ScaleX)), scoreBG);
+			GUI.DrawTexture(new Rect((screenStartingX + screenWidth - scoreBgScaledWidth) * (1f / ScaleX), 1450 * (screenHeight / 1920) * (1f / ScaleY), scoreBgScaledWidth * (1f / ScaleX), scoreBgScaledHeight * (1f / ScaleX)), scoreBG);
 			int scorePointLabelWitdh = 190;
 			if (currentPoints > 9)
 			{
@@ -1163,7 +1163,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			{
 				scorePointLabelWitdh += 38;
 			}
-			GUI.Label(new Rect((screenStartingX + screenWidth - (float)scorePointLabelWitdh * (scoreBgSubsTmp / 440f)) * (1f / ScaleX), (1450 * (screenHeight / 1920) + scoreBgPosXSubTmp / 2f - 27.5f * ScaleY) * (1f / ScaleY), scorePointLabelWitdh, 65f), ((object)currentPoints).ToString() + " W", guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + screenWidth - (float)scorePointLabelWitdh * (scoreBgScaledWidth / 440f)) * (1f / ScaleX), (1450 * (screenHeight / 1920) + scoreBgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), scorePointLabelWitdh, 65f), ((object)currentPoints).ToString() + " W", guiFontStyleWhite);
 			if (showScoreUntilTime > (float)0 && !(Time.time >= showScoreUntilTime))
 			{
 				scorePointLabelWitdh = 190;
@@ -1179,23 +1179,23 @@ public class Lab2Lev3Mng : MonoBehaviour
 				{
 					scorePointLabelWitdh += 38;
 				}
-				GUI.Label(new Rect((screenStartingX + screenWidth - scoreBgSubsTmp - (float)scorePointLabelWitdh * (scoreBgSubsTmp / 440f)) * (1f / ScaleX), (1450 * (screenHeight / 1920) + scoreBgPosXSubTmp / 2f - 27.5f * ScaleY) * (1f / ScaleY), scorePointLabelWitdh, 65f), "+ " + ((object)singleAddedPoints).ToString(), guiFontStyleYellow);
+				GUI.Label(new Rect((screenStartingX + screenWidth - scoreBgScaledWidth - (float)scorePointLabelWitdh * (scoreBgScaledWidth / 440f)) * (1f / ScaleX), (1450 * (screenHeight / 1920) + scoreBgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), scorePointLabelWitdh, 65f), "+ " + ((object)singleAddedPoints).ToString(), guiFontStyleYellow);
 			}
 			float clockImgWidth = 166f;
 			float clockImgHeight = 198f;
-			float clockImgSubTmp = 0f;
-			float clockImgSubTmp2 = 0f;
+			float clockImgScaledWidth = 0f;
+			float clockImgScaledHeight = 0f;
 			if (!(screenWidth >= screenHeight))
 			{
-				clockImgSubTmp = clockImgWidth * (screenWidth / nativeHorizontalResolution);
-				clockImgSubTmp2 = clockImgHeight / clockImgWidth * clockImgSubTmp;
+				clockImgScaledWidth = clockImgWidth * (screenWidth / nativeHorizontalResolution);
+				clockImgScaledHeight = clockImgHeight / clockImgWidth * clockImgScaledWidth;
 			}
 			else
 			{
-				clockImgSubTmp2 = clockImgHeight * (screenHeight / nativeVerticalResolution);
-				clockImgSubTmp = clockImgWidth / clockImgHeight * clockImgSubTmp2;
+				clockImgScaledHeight = clockImgHeight * (screenHeight / nativeVerticalResolution);
+				clockImgScaledWidth = clockImgWidth / clockImgHeight * clockImgScaledHeight;
 			}
-			GUI.DrawTexture(new Rect((screenStartingX + 5f * (screenWidth / 1080f)) * (1f / ScaleX), 5 * (screenHeight / 1920) * (1f / ScaleY), clockImgSubTmp * (1f / ScaleX), clockImgSubTmp2 * (1f / ScaleX)), clockImg);
+			GUI.DrawTexture(new Rect((screenStartingX + 5f * (screenWidth / 1080f)) * (1f / ScaleX), 5 * (screenHeight / 1920) * (1f / ScaleY), clockImgScaledWidth * (1f / ScaleX), clockImgScaledHeight * (1f / ScaleX)), clockImg);
 			float timeleft = timerTime - Mathf.Round(Time.time - startTime);
 			if (!(timeleft >= (float)0))
 			{
@@ -1206,7 +1206,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			{
 				timeLabelWidth -= 25;
 			}
-			GUI.Label(new Rect((screenStartingX + 5f * (screenWidth / 1080f) + clockImgSubTmp / 2f - timeLabelWidth / 2 * ScaleX) * (1f / ScaleX), (5 * (screenHeight / 1920) + clockImgSubTmp2 / 2f - 27.5f * ScaleY) * (1f / ScaleY), timeLabelWidth, 55f), ((float)timeleft).ToString() + string.Empty, guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + 5f * (screenWidth / 1080f) + clockImgScaledWidth / 2f - timeLabelWidth / 2 * ScaleX) * (1f / ScaleX), (5 * (screenHeight / 1920) + clockImgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), timeLabelWidth, 55f), ((float)timeleft).ToString() + string.Empty, guiFontStyleWhite);
 			if (!(levelIsDoneTime <= (float)0) && !(Time.time - levelIsDoneTime > 2f) && !isShowingQuitDialog)
 			{
 				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - 250f * (screenWidth / 1080f)) * (1f / ScaleX), (screenHeight / 2f - 80f * (screenHeight / 1920f)) * (1f / ScaleY), 350f, 80f), "TIME IS UP!", guiBIGFontStyleWhite);
