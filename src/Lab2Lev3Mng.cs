@@ -465,7 +465,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			amountOfWeightsForAnswer = amountOfWeights - 1;
 			int weightAnswerMin = amountOfWeightsForAnswer * 1 + 1;
 			int weightAnswerMax = amountOfWeightsForAnswer * 9 - 1;
-			weightAnswer = (int)Random.Range(weightAnswerMin, weightAnswerMax + 1);
+			weightAnswer = Random.Range(weightAnswerMin, weightAnswerMax + 1);
 			for (i = 0; i < (float)amountOfWeightsForAnswer; i++)
 			{
 				int tmpNumber = 0;
@@ -488,12 +488,12 @@ public class Lab2Lev3Mng : MonoBehaviour
 					{
 						tmpMin = 9;
 					}
-					tmpMax = weightAnswer - tmpTotalNumber - 1 * (int)(amountOfWeightsForAnswer - (i + 1));
+					tmpMax = weightAnswer - tmpTotalNumber - 1 * (amountOfWeightsForAnswer - (i + 1));
 					if (tmpMax > (float)9)
 					{
 						tmpMax = 9;
 					}
-					tmpNumber = (int)Random.Range(tmpMin, tmpMax + 1);
+					tmpNumber = Random.Range(tmpMin, tmpMax + 1);
 				}
 				else
 				{
@@ -504,7 +504,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			for (i = 0; i < amountOfWeights - weightNumbers.length; i++)
 			{
 				int tmpNumberToAdd = 0;
-				while (tmpNumberToAdd == (float)0 || IsInArray(weightNumbers, (int)tmpNumberToAdd))
+				while (tmpNumberToAdd == (float)0 || IsInArray(weightNumbers, tmpNumberToAdd))
 				{
 					tmpNumberToAdd = Random.Range(1, 10);
 				}
@@ -516,7 +516,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			for (i = 0; i < weightNumbers.length; i++)
 			{
 				int tmpPosition = -1;
-				while (tmpPosition == -1 || IsInArray(usedPosition, (int)tmpPosition))
+				while (tmpPosition == -1 || IsInArray(usedPosition, tmpPosition))
 				{
 					tmpPosition = Random.Range(0, weightNumbers.length);
 				}
@@ -1206,7 +1206,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			{
 				timeLabelWidth -= 25;
 			}
-			GUI.Label(new Rect((screenStartingX + 5f * (screenWidth / 1080f) + clockImgScaledWidth / 2f - timeLabelWidth / 2 * ScaleX) * (1f / ScaleX), (5 * (screenHeight / 1920) + clockImgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), timeLabelWidth, 55f), ((float)timeleft).ToString() + string.Empty, guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + 5f * (screenWidth / 1080f) + clockImgScaledWidth / 2f - timeLabelWidth / 2 * ScaleX) * (1f / ScaleX), (5 * (screenHeight / 1920) + clockImgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), timeLabelWidth, 55f), timeleft.ToString() + string.Empty, guiFontStyleWhite);
 			if (!(levelIsDoneTime <= (float)0) && !(Time.time - levelIsDoneTime > 2f) && !isShowingQuitDialog)
 			{
 				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - 250f * (screenWidth / 1080f)) * (1f / ScaleX), (screenHeight / 2f - 80f * (screenHeight / 1920f)) * (1f / ScaleY), 350f, 80f), "TIME IS UP!", guiBIGFontStyleWhite);
