@@ -474,8 +474,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 				int tmpTotalNumber = 0;
 				for (int j = 0; j < weightNumbers.length; j++)
 				{
-					int tmp1 = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(weightNumbers[j]);
-					tmpTotalNumber += tmp1;
+					tmpTotalNumber += Boo.Lang.Runtime.RuntimeServices.UnboxInt32(weightNumbers[j]);
 				}
 				if (i + 1 < (float)amountOfWeightsForAnswer)
 				{
@@ -707,8 +706,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 				tmpObject2 = Boo.Lang.Runtime.RuntimeServices.Coerce(tmpObject2, typeof(string));
 			}
 			string tmpnumberstring = (string)tmpObject2;
-			int tmpnumber = UnityBuiltins.parseInt(tmpnumberstring);
-			totalInArray += tmpnumber;
+			totalInArray += UnityBuiltins.parseInt(tmpnumberstring);
 		}
 		if (numberOfWeightMatched)
 		{
