@@ -1130,7 +1130,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 		float ScaleX = screenWidth / nativeHorizontalResolution * 1.5f;
 		float ScaleY = screenHeight / nativeVerticalResolution * 1.5f;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(ScaleX, ScaleY, 1f));
-		GUI.Label(new Rect((screenStartingX + screenWidth - 375f * (screenWidth / 1080f)) * (1f / ScaleX), 75f * ScaleY * (1f / ScaleY), 250f, 65f), "Calculation", guiFontStyleWhite);
+		GUI.Label(new Rect((screenStartingX + screenWidth - 375f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleX), 75f * ScaleY * (1f / ScaleY), 250f, 65f), "Calculation", guiFontStyleWhite);
 		if (!isShowingTutorial)
 		{
 			float scoreBgWidth = 400f;
@@ -1147,7 +1147,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 				scoreBgScaledHeight = scoreBgHeight * (screenHeight / nativeVerticalResolution);
 				scoreBgScaledWidth = scoreBgWidth / scoreBgHeight * scoreBgScaledHeight;
 			}
-			GUI.DrawTexture(new Rect((screenStartingX + screenWidth - scoreBgScaledWidth) * (1f / ScaleX), 1450 * (screenHeight / 1920) * (1f / ScaleY), scoreBgScaledWidth * (1f / ScaleX), scoreBgScaledHeight * (1f / ScaleX)), scoreBG);
+			GUI.DrawTexture(new Rect((screenStartingX + screenWidth - scoreBgScaledWidth) * (1f / ScaleX), 1450 * (screenHeight / nativeVerticalResolution) * (1f / ScaleY), scoreBgScaledWidth * (1f / ScaleX), scoreBgScaledHeight * (1f / ScaleX)), scoreBG);
 			int scorePointLabelWitdh = 190;
 			if (currentPoints > 9)
 			{
@@ -1161,7 +1161,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			{
 				scorePointLabelWitdh += 38;
 			}
-			GUI.Label(new Rect((screenStartingX + screenWidth - (float)scorePointLabelWitdh * (scoreBgScaledWidth / 440f)) * (1f / ScaleX), (1450 * (screenHeight / 1920) + scoreBgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), scorePointLabelWitdh, 65f), ((object)currentPoints).ToString() + " W", guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + screenWidth - (float)scorePointLabelWitdh * (scoreBgScaledWidth / 440f)) * (1f / ScaleX), (1450 * (screenHeight / nativeVerticalResolution) + scoreBgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), scorePointLabelWitdh, 65f), ((object)currentPoints).ToString() + " W", guiFontStyleWhite);
 			if (showScoreUntilTime > (float)0 && !(Time.time >= showScoreUntilTime))
 			{
 				scorePointLabelWitdh = 190;
@@ -1177,7 +1177,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 				{
 					scorePointLabelWitdh += 38;
 				}
-				GUI.Label(new Rect((screenStartingX + screenWidth - scoreBgScaledWidth - (float)scorePointLabelWitdh * (scoreBgScaledWidth / 440f)) * (1f / ScaleX), (1450 * (screenHeight / 1920) + scoreBgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), scorePointLabelWitdh, 65f), "+ " + ((object)singleAddedPoints).ToString(), guiFontStyleYellow);
+				GUI.Label(new Rect((screenStartingX + screenWidth - scoreBgScaledWidth - (float)scorePointLabelWitdh * (scoreBgScaledWidth / 440f)) * (1f / ScaleX), (1450 * (screenHeight / nativeVerticalResolution) + scoreBgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), scorePointLabelWitdh, 65f), "+ " + ((object)singleAddedPoints).ToString(), guiFontStyleYellow);
 			}
 			float clockImgWidth = 166f;
 			float clockImgHeight = 198f;
@@ -1193,7 +1193,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 				clockImgScaledHeight = clockImgHeight * (screenHeight / nativeVerticalResolution);
 				clockImgScaledWidth = clockImgWidth / clockImgHeight * clockImgScaledHeight;
 			}
-			GUI.DrawTexture(new Rect((screenStartingX + 5f * (screenWidth / 1080f)) * (1f / ScaleX), 5 * (screenHeight / 1920) * (1f / ScaleY), clockImgScaledWidth * (1f / ScaleX), clockImgScaledHeight * (1f / ScaleX)), clockImg);
+			GUI.DrawTexture(new Rect((screenStartingX + 5f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleX), 5 * (screenHeight / nativeVerticalResolution) * (1f / ScaleY), clockImgScaledWidth * (1f / ScaleX), clockImgScaledHeight * (1f / ScaleX)), clockImg);
 			float timeleft = timerTime - Mathf.Round(Time.time - startTime);
 			if (!(timeleft >= (float)0))
 			{
@@ -1204,10 +1204,10 @@ public class Lab2Lev3Mng : MonoBehaviour
 			{
 				timeLabelWidth -= 25;
 			}
-			GUI.Label(new Rect((screenStartingX + 5f * (screenWidth / 1080f) + clockImgScaledWidth / 2f - timeLabelWidth / 2 * ScaleX) * (1f / ScaleX), (5 * (screenHeight / 1920) + clockImgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), timeLabelWidth, 55f), timeleft.ToString() + string.Empty, guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + 5f * (screenWidth / nativeHorizontalResolution) + clockImgScaledWidth / 2f - timeLabelWidth / 2 * ScaleX) * (1f / ScaleX), (5 * (screenHeight / nativeVerticalResolution) + clockImgScaledHeight / 2f - 27.5f * ScaleY) * (1f / ScaleY), timeLabelWidth, 55f), timeleft.ToString() + string.Empty, guiFontStyleWhite);
 			if (!(levelIsDoneTime <= (float)0) && !(Time.time - levelIsDoneTime > 2f) && !isShowingQuitDialog)
 			{
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - 250f * (screenWidth / 1080f)) * (1f / ScaleX), (screenHeight / 2f - 80f * (screenHeight / 1920f)) * (1f / ScaleY), 350f, 80f), "TIME IS UP!", guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - 250f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleX), (screenHeight / 2f - 80f * (screenHeight / nativeVerticalResolution)) * (1f / ScaleY), 350f, 80f), "TIME IS UP!", guiBIGFontStyleWhite);
 			}
 			if (!(showInARowTime <= (float)0) && !(Time.time - showInARowTime > 0.5f) && !isShowingQuitDialog)
 			{
@@ -1216,7 +1216,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 				{
 					inARowLabelWitdh += 50;
 				}
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - 260f * (screenWidth / 1080f)) * (1f / ScaleX), (screenHeight / 2f - 400f * (screenHeight / 1920f)) * (1f / ScaleY), inARowLabelWitdh, 80f), ((object)amountOfCompleteInARow).ToString() + " IN A ROW!", guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - 260f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleX), (screenHeight / 2f - 400f * (screenHeight / nativeVerticalResolution)) * (1f / ScaleY), inARowLabelWitdh, 80f), ((object)amountOfCompleteInARow).ToString() + " IN A ROW!", guiBIGFontStyleWhite);
 			}
 		}
 		else
@@ -1226,9 +1226,9 @@ public class Lab2Lev3Mng : MonoBehaviour
 			GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(ScaleX, ScaleY, 1f));
 			if (showCountdownStarTime == (float)0)
 			{
-				GUI.Label(new Rect((screenStartingX + 20f * (screenWidth / 1080f)) * (1f / ScaleX), 75f * ScaleY * (1f / ScaleY), 220f, 65f), "Tutorial", guiFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + 20f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleX), 75f * ScaleY * (1f / ScaleY), 220f, 65f), "Tutorial", guiFontStyleWhite);
 				Rect buttonOriginalInset = instantiatedStartButtonScript.GetOriginalPixelInset();
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - 535f * (screenWidth / 1080f)) * (1f / ScaleX), ((float)Screen.height - (buttonOriginalInset.y + buttonOriginalInset.height) - 85f * (Screen.height / nativeVerticalResolution)) * (1f / ScaleY), 900f, 65f), "Remove one weight to match the total", guiFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - 535f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleX), ((float)Screen.height - (buttonOriginalInset.y + buttonOriginalInset.height) - 85f * (Screen.height / nativeVerticalResolution)) * (1f / ScaleY), 900f, 65f), "Remove one weight to match the total", guiFontStyleWhite);
 			}
 			ScaleX = screenWidth / nativeHorizontalResolution * 3f;
 			ScaleY = screenHeight / nativeVerticalResolution * 3f;
@@ -1247,7 +1247,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 					tmpString = "GO !";
 				}
 				countdownLabelWitdh = tmpString.Length * 80;
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - (float)countdownLabelWitdh / 2f * (screenWidth / 1080f)) * (1f / ScaleX), (Screen.height / 2 - 240f * (screenWidth / 1080f)) * (1f / ScaleY), countdownLabelWitdh, 160f), tmpString, guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2f - (float)countdownLabelWitdh / 2f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleX), (Screen.height / 2 - 240f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleY), countdownLabelWitdh, 160f), tmpString, guiBIGFontStyleWhite);
 			}
 		}
 		ScaleX = screenWidth / nativeHorizontalResolution * 1.5f;
@@ -1289,7 +1289,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 				originalPixelInset = imgScript.GetPixelInset();
 				if (!isShowingQuitDialog)
 				{
-					GUI.Label(new Rect((originalPixelInset.x + originalPixelInset.width / 2f - (float)fontSize * (screenWidth / 1080f) / 2f) * (1f / ScaleX), ((float)Screen.height - (originalPixelInset.y + originalPixelInset.height / 2f) - 34f * (originalPixelInset.height / 151f)) * (1f / ScaleY), fontSize, 60f), tmpNumberString, guiFontStyleBlack);
+					GUI.Label(new Rect((originalPixelInset.x + originalPixelInset.width / 2f - (float)fontSize * (screenWidth / nativeHorizontalResolution) / 2f) * (1f / ScaleX), ((float)Screen.height - (originalPixelInset.y + originalPixelInset.height / 2f) - 34f * (originalPixelInset.height / 151f)) * (1f / ScaleY), fontSize, 60f), tmpNumberString, guiFontStyleBlack);
 				}
 			}
 		}
@@ -1301,7 +1301,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			originalPixelInset = imgScript.GetPixelInset();
 			if (!isShowingQuitDialog)
 			{
-				GUI.Label(new Rect((originalPixelInset.x + originalPixelInset.width / 2f - (float)fontSize * (screenWidth / 1080f) / 2f) * (1f / ScaleX), ((float)Screen.height - (originalPixelInset.y + originalPixelInset.height / 2f) - 0f * (originalPixelInset.height / 404f)) * (1f / ScaleY), fontSize, 60f), tmpNumberString, guiFontStyleBlack);
+				GUI.Label(new Rect((originalPixelInset.x + originalPixelInset.width / 2f - (float)fontSize * (screenWidth / nativeHorizontalResolution) / 2f) * (1f / ScaleX), ((float)Screen.height - (originalPixelInset.y + originalPixelInset.height / 2f) - 0f * (originalPixelInset.height / 404f)) * (1f / ScaleY), fontSize, 60f), tmpNumberString, guiFontStyleBlack);
 			}
 		}
 	}
