@@ -1186,14 +1186,14 @@ public class Lab2Lev4Mng : MonoBehaviour {
 	public virtual void OnGUI() {
 		
 		//Base screen measurement
-		float currentWidth = (screenWidth / nativeHorizontalResolution) * 1.5f;
-		float currentHeight = (screenHeight / nativeVerticalResolution) * 1.5f;
+		float scaleX = (screenWidth / nativeHorizontalResolution) * 1.5f;
+		float scaleY = (screenHeight / nativeVerticalResolution) * 1.5f;
 		
 		//Set the GUI matrix so the GUI will be scaled in all screen resolutions
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(currentWidth, currentHeight, 1)); 
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1)); 
 		
 		
-		GUI.Label(new Rect((screenStartingX + screenWidth - (200 * (screenWidth / 1080))) * (1 / currentWidth), 75 * currentHeight * (1 / currentHeight), 150, 65), "Visual", guiFontStyleWhite);
+		GUI.Label(new Rect((screenStartingX + screenWidth - (200 * (screenWidth / 1080))) * (1 / scaleX), 75 * scaleY * (1 / scaleY), 150, 65), "Visual", guiFontStyleWhite);
 
 		if(!isShowingTutorial)
 		{
@@ -1221,7 +1221,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 			
 			
 			
-			GUI.DrawTexture(new Rect((screenStartingX + screenWidth - tmpWidth) * (1 / currentWidth), 1450 * (screenHeight / 1920) * (1 / currentHeight), tmpWidth * (1 / currentWidth), tmpHeight * (1 / currentWidth)), scoreBG);
+			GUI.DrawTexture(new Rect((screenStartingX + screenWidth - tmpWidth) * (1 / scaleX), 1450 * (screenHeight / 1920) * (1 / scaleY), tmpWidth * (1 / scaleX), tmpHeight * (1 / scaleX)), scoreBG);
 			
 			
 			//Score
@@ -1244,7 +1244,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 				scoreSlotWidth += 38;
 			}
 	
-			GUI.Label(new Rect((screenStartingX + screenWidth - (scoreSlotWidth * (tmpWidth/440))) * (1 / currentWidth), (1450 * (screenHeight / 1920) + tmpHeight/2 - (27.5f * (currentHeight))) * (1 / currentHeight), scoreSlotWidth, 65), (currentPoints +" W"), guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + screenWidth - (scoreSlotWidth * (tmpWidth/440))) * (1 / scaleX), (1450 * (screenHeight / 1920) + tmpHeight/2 - (27.5f * (scaleY))) * (1 / scaleY), scoreSlotWidth, 65), (currentPoints +" W"), guiFontStyleWhite);
 
 			
 			
@@ -1269,7 +1269,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 					addedScoreSlotWidth += 38;
 				}
 		
-				GUI.Label(new Rect((screenStartingX + screenWidth - tmpWidth - (addedScoreSlotWidth * (tmpWidth/440))) * (1 / currentWidth), (1450 * (screenHeight / 1920) + tmpHeight/2 - (27.5f * (currentHeight))) * (1 / currentHeight), addedScoreSlotWidth, 65), ("+ " + singleAddedPoints), guiFontStyleYellow);
+				GUI.Label(new Rect((screenStartingX + screenWidth - tmpWidth - (addedScoreSlotWidth * (tmpWidth/440))) * (1 / scaleX), (1450 * (screenHeight / 1920) + tmpHeight/2 - (27.5f * (scaleY))) * (1 / scaleY), addedScoreSlotWidth, 65), ("+ " + singleAddedPoints), guiFontStyleYellow);
 				}
 	
 				
@@ -1299,7 +1299,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 				tmpLittleRobotWidth = (originalImgLittleRobotWidth /originalImgLittleRobotHeight) * tmpLittleRobotHeight;
 			}
 
-			GUI.DrawTexture(new Rect((screenStartingX + 5 * (screenWidth / 1080)) * (1 / currentWidth), 5 * (screenHeight / 1920) * (1 / currentHeight), tmpLittleRobotWidth * (1 / currentWidth), tmpLittleRobotHeight * (1 / currentWidth)), clockImg);
+			GUI.DrawTexture(new Rect((screenStartingX + 5 * (screenWidth / 1080)) * (1 / scaleX), 5 * (screenHeight / 1920) * (1 / scaleY), tmpLittleRobotWidth * (1 / scaleX), tmpLittleRobotHeight * (1 / scaleX)), clockImg);
 			
 				//Time
 			var tmpTimerFont = timerTime - Mathf.Round(Time.time -startTime);
@@ -1316,11 +1316,11 @@ public class Lab2Lev4Mng : MonoBehaviour {
 				tmpTimeSlotWidth += -25;
 			}
 			
-			GUI.Label(new Rect((screenStartingX + 5 * (screenWidth / 1080) + (tmpLittleRobotWidth/2) - ((tmpTimeSlotWidth/2) * currentWidth))* (1 / currentWidth) , ((5 * (screenHeight / 1920) + (tmpLittleRobotHeight/2) - (27.5f * currentHeight)))* (1 / currentHeight), tmpTimeSlotWidth, 55), (tmpTimerFont + ""), guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + 5 * (screenWidth / 1080) + (tmpLittleRobotWidth/2) - ((tmpTimeSlotWidth/2) * scaleX))* (1 / scaleX) , ((5 * (screenHeight / 1920) + (tmpLittleRobotHeight/2) - (27.5f * scaleY)))* (1 / scaleY), tmpTimeSlotWidth, 55), (tmpTimerFont + ""), guiFontStyleWhite);
 			
 			if(levelIsDoneTime > 0 && (Time.time - levelIsDoneTime) <= 2 && !isShowingQuitDialog)
 			{
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 250 * (screenWidth/1080)) * (1 / currentWidth), (screenHeight/2 - 80 * (screenHeight/1920)) * (1 / currentHeight), 350, 80),"TIME IS UP!", guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 250 * (screenWidth/1080)) * (1 / scaleX), (screenHeight/2 - 80 * (screenHeight/1920)) * (1 / scaleY), 350, 80),"TIME IS UP!", guiBIGFontStyleWhite);
 			}
 			
 			if(showInARowTime > 0 && (Time.time - showInARowTime) <= 0.5f && !isShowingQuitDialog)
@@ -1332,33 +1332,33 @@ public class Lab2Lev4Mng : MonoBehaviour {
 					tmpInARowFontWidth += 50;
 				}
 				
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 260 * (screenWidth/1080)) * (1 / currentWidth), (screenHeight/2 - 350 * (screenHeight/1920)) * (1 / currentHeight), tmpInARowFontWidth, 80), (amountOfCompleteInARow + " IN A ROW!"), guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 260 * (screenWidth/1080)) * (1 / scaleX), (screenHeight/2 - 350 * (screenHeight/1920)) * (1 / scaleY), tmpInARowFontWidth, 80), (amountOfCompleteInARow + " IN A ROW!"), guiBIGFontStyleWhite);
 			}
 		}
 		else{
 			//Tutorial
 			
-			 currentWidth = (screenWidth / nativeHorizontalResolution) * 1.5f;
-			 currentHeight = (screenHeight / nativeVerticalResolution) * 1.5f;
+			 scaleX = (screenWidth / nativeHorizontalResolution) * 1.5f;
+			 scaleY = (screenHeight / nativeVerticalResolution) * 1.5f;
 		
 			//Set the GUI matrix so the GUI will be scaled in all screen resolutions
-			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(currentWidth, currentHeight, 1)); 
+			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1)); 
 		
 			if(showCountdownStarTime == 0)
 			{
 				
-				GUI.Label(new Rect((screenStartingX + 20 * (screenWidth/1080)) * (1 / currentWidth), 75 * currentHeight * (1 / currentHeight), 220, 65), "Tutorial", guiFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + 20 * (screenWidth/1080)) * (1 / scaleX), 75 * scaleY * (1 / scaleY), 220, 65), "Tutorial", guiFontStyleWhite);
 				
 				var startButtonDimension = instantiatedStartButtonScript.GetOriginalPixelInset();
 				
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 395 * (screenWidth / 1080)) * (1/currentWidth), (Screen.height - (startButtonDimension.y + startButtonDimension.height) - (85 * (Screen.height/nativeVerticalResolution))) * (1/currentHeight), 900, 65), "Find the matching image" , guiFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 395 * (screenWidth / 1080)) * (1/scaleX), (Screen.height - (startButtonDimension.y + startButtonDimension.height) - (85 * (Screen.height/nativeVerticalResolution))) * (1/scaleY), 900, 65), "Find the matching image" , guiFontStyleWhite);
 			}
 			
-			currentWidth = (screenWidth / nativeHorizontalResolution) * 3;
-			currentHeight = (screenHeight / nativeVerticalResolution) * 3;
+			scaleX = (screenWidth / nativeHorizontalResolution) * 3;
+			scaleY = (screenHeight / nativeVerticalResolution) * 3;
 		
 			//Set the GUI matrix so the GUI will be scaled in all screen resolutions
-			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(currentWidth, currentHeight, 1)); 
+			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1)); 
 			
 
 			
@@ -1377,7 +1377,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 				}
 				
 				tmpTimeCountdownFontWidth = (tmpCountdown.Length) * 80;
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - (tmpTimeCountdownFontWidth / 2) * (screenWidth / 1080)) * (1 / currentWidth), (Screen.height / 2 - (240 * (screenWidth / 1080))) * (1 / currentHeight), tmpTimeCountdownFontWidth, 160), tmpCountdown, guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - (tmpTimeCountdownFontWidth / 2) * (screenWidth / 1080)) * (1 / scaleX), (Screen.height / 2 - (240 * (screenWidth / 1080))) * (1 / scaleY), tmpTimeCountdownFontWidth, 160), tmpCountdown, guiBIGFontStyleWhite);
 			}
 		}
 	}
