@@ -1302,21 +1302,21 @@ public class Lab2Lev4Mng : MonoBehaviour {
 			GUI.DrawTexture(new Rect((screenStartingX + 5 * (screenWidth / 1080)) * (1 / scaleX), 5 * (screenHeight / 1920) * (1 / scaleY), tmpLittleRobotWidth * (1 / scaleX), tmpLittleRobotHeight * (1 / scaleX)), clockImg);
 			
 				//Time
-			var tmpTimerFont = timerTime - Mathf.Round(Time.time -startTime);
+			var tmpTimeLeft = timerTime - Mathf.Round(Time.time -startTime);
 			
-			if(tmpTimerFont < 0)
-				tmpTimerFont = 0;
+			if(tmpTimeLeft < 0)
+				tmpTimeLeft = 0;
 		
 					
 
 			var tmpTimeSlotWidth = 50;
 			
-			if(tmpTimerFont < 10)
+			if(tmpTimeLeft < 10)
 			{
 				tmpTimeSlotWidth += -25;
 			}
 			
-			GUI.Label(new Rect((screenStartingX + 5 * (screenWidth / 1080) + (tmpLittleRobotWidth/2) - ((tmpTimeSlotWidth/2) * scaleX))* (1 / scaleX) , ((5 * (screenHeight / 1920) + (tmpLittleRobotHeight/2) - (27.5f * scaleY)))* (1 / scaleY), tmpTimeSlotWidth, 55), (tmpTimerFont + ""), guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + 5 * (screenWidth / 1080) + (tmpLittleRobotWidth/2) - ((tmpTimeSlotWidth/2) * scaleX))* (1 / scaleX) , ((5 * (screenHeight / 1920) + (tmpLittleRobotHeight/2) - (27.5f * scaleY)))* (1 / scaleY), tmpTimeSlotWidth, 55), (tmpTimeLeft + ""), guiFontStyleWhite);
 			
 			if(levelIsDoneTime > 0 && (Time.time - levelIsDoneTime) <= 2 && !isShowingQuitDialog)
 			{
