@@ -1193,7 +1193,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1)); 
 		
 		
-		GUI.Label(new Rect((screenStartingX + screenWidth - (200 * (screenWidth / 1080))) * (1 / scaleX), 75 * scaleY * (1 / scaleY), 150, 65), "Visual", guiFontStyleWhite);
+		GUI.Label(new Rect((screenStartingX + screenWidth - (200 * (screenWidth / nativeHorizontalResolution))) * (1 / scaleX), 75 * scaleY * (1 / scaleY), 150, 65), "Visual", guiFontStyleWhite);
 
 		if(!isShowingTutorial)
 		{
@@ -1221,7 +1221,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 			
 			
 			
-			GUI.DrawTexture(new Rect((screenStartingX + screenWidth - tmpWidth) * (1 / scaleX), 1450 * (screenHeight / 1920) * (1 / scaleY), tmpWidth * (1 / scaleX), tmpHeight * (1 / scaleX)), scoreBG);
+			GUI.DrawTexture(new Rect((screenStartingX + screenWidth - tmpWidth) * (1 / scaleX), 1450 * (screenHeight / nativeVerticalResolution) * (1 / scaleY), tmpWidth * (1 / scaleX), tmpHeight * (1 / scaleX)), scoreBG);
 			
 			
 			//Score
@@ -1244,7 +1244,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 				scoreSlotWidth += 38;
 			}
 	
-			GUI.Label(new Rect((screenStartingX + screenWidth - (scoreSlotWidth * (tmpWidth/440))) * (1 / scaleX), (1450 * (screenHeight / 1920) + tmpHeight/2 - (27.5f * (scaleY))) * (1 / scaleY), scoreSlotWidth, 65), (currentPoints +" W"), guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + screenWidth - (scoreSlotWidth * (tmpWidth/440))) * (1 / scaleX), (1450 * (screenHeight / nativeVerticalResolution) + tmpHeight/2 - (27.5f * (scaleY))) * (1 / scaleY), scoreSlotWidth, 65), (currentPoints +" W"), guiFontStyleWhite);
 
 			
 			
@@ -1269,7 +1269,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 					addedScoreSlotWidth += 38;
 				}
 		
-				GUI.Label(new Rect((screenStartingX + screenWidth - tmpWidth - (addedScoreSlotWidth * (tmpWidth/440))) * (1 / scaleX), (1450 * (screenHeight / 1920) + tmpHeight/2 - (27.5f * (scaleY))) * (1 / scaleY), addedScoreSlotWidth, 65), ("+ " + singleAddedPoints), guiFontStyleYellow);
+				GUI.Label(new Rect((screenStartingX + screenWidth - tmpWidth - (addedScoreSlotWidth * (tmpWidth/440))) * (1 / scaleX), (1450 * (screenHeight / nativeVerticalResolution) + tmpHeight/2 - (27.5f * (scaleY))) * (1 / scaleY), addedScoreSlotWidth, 65), ("+ " + singleAddedPoints), guiFontStyleYellow);
 				}
 	
 				
@@ -1299,7 +1299,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 				tmpLittleRobotWidth = (originalImgLittleRobotWidth /originalImgLittleRobotHeight) * tmpLittleRobotHeight;
 			}
 
-			GUI.DrawTexture(new Rect((screenStartingX + 5 * (screenWidth / 1080)) * (1 / scaleX), 5 * (screenHeight / 1920) * (1 / scaleY), tmpLittleRobotWidth * (1 / scaleX), tmpLittleRobotHeight * (1 / scaleX)), clockImg);
+			GUI.DrawTexture(new Rect((screenStartingX + 5 * (screenWidth / nativeHorizontalResolution)) * (1 / scaleX), 5 * (screenHeight / nativeVerticalResolution) * (1 / scaleY), tmpLittleRobotWidth * (1 / scaleX), tmpLittleRobotHeight * (1 / scaleX)), clockImg);
 			
 				//Time
 			var tmpTimeLeft = timerTime - Mathf.Round(Time.time -startTime);
@@ -1316,11 +1316,11 @@ public class Lab2Lev4Mng : MonoBehaviour {
 				tmpTimeSlotWidth += -25;
 			}
 			
-			GUI.Label(new Rect((screenStartingX + 5 * (screenWidth / 1080) + (tmpLittleRobotWidth/2) - ((tmpTimeSlotWidth/2) * scaleX))* (1 / scaleX) , ((5 * (screenHeight / 1920) + (tmpLittleRobotHeight/2) - (27.5f * scaleY)))* (1 / scaleY), tmpTimeSlotWidth, 55), (tmpTimeLeft + ""), guiFontStyleWhite);
+			GUI.Label(new Rect((screenStartingX + 5 * (screenWidth / nativeHorizontalResolution) + (tmpLittleRobotWidth/2) - ((tmpTimeSlotWidth/2) * scaleX))* (1 / scaleX) , ((5 * (screenHeight / nativeVerticalResolution) + (tmpLittleRobotHeight/2) - (27.5f * scaleY)))* (1 / scaleY), tmpTimeSlotWidth, 55), (tmpTimeLeft + ""), guiFontStyleWhite);
 			
 			if(levelIsDoneTime > 0 && (Time.time - levelIsDoneTime) <= 2 && !isShowingQuitDialog)
 			{
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 250 * (screenWidth/1080)) * (1 / scaleX), (screenHeight/2 - 80 * (screenHeight/1920)) * (1 / scaleY), 350, 80),"TIME IS UP!", guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 250 * (screenWidth/nativeHorizontalResolution)) * (1 / scaleX), (screenHeight/2 - 80 * (screenHeight/nativeVerticalResolution)) * (1 / scaleY), 350, 80),"TIME IS UP!", guiBIGFontStyleWhite);
 			}
 			
 			if(showInARowTime > 0 && (Time.time - showInARowTime) <= 0.5f && !isShowingQuitDialog)
@@ -1332,7 +1332,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 					tmpInARowFontWidth += 50;
 				}
 				
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 260 * (screenWidth/1080)) * (1 / scaleX), (screenHeight/2 - 350 * (screenHeight/1920)) * (1 / scaleY), tmpInARowFontWidth, 80), (amountOfCompleteInARow + " IN A ROW!"), guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 260 * (screenWidth/nativeHorizontalResolution)) * (1 / scaleX), (screenHeight/2 - 350 * (screenHeight/nativeVerticalResolution)) * (1 / scaleY), tmpInARowFontWidth, 80), (amountOfCompleteInARow + " IN A ROW!"), guiBIGFontStyleWhite);
 			}
 		}
 		else{
@@ -1347,11 +1347,11 @@ public class Lab2Lev4Mng : MonoBehaviour {
 			if(showCountdownStarTime == 0)
 			{
 				
-				GUI.Label(new Rect((screenStartingX + 20 * (screenWidth/1080)) * (1 / scaleX), 75 * scaleY * (1 / scaleY), 220, 65), "Tutorial", guiFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + 20 * (screenWidth/nativeHorizontalResolution)) * (1 / scaleX), 75 * scaleY * (1 / scaleY), 220, 65), "Tutorial", guiFontStyleWhite);
 				
 				var startButtonDimension = instantiatedStartButtonScript.GetOriginalPixelInset();
 				
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 395 * (screenWidth / 1080)) * (1/scaleX), (Screen.height - (startButtonDimension.y + startButtonDimension.height) - (85 * (Screen.height/nativeVerticalResolution))) * (1/scaleY), 900, 65), "Find the matching image" , guiFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - 395 * (screenWidth / nativeHorizontalResolution)) * (1/scaleX), (Screen.height - (startButtonDimension.y + startButtonDimension.height) - (85 * (Screen.height/nativeVerticalResolution))) * (1/scaleY), 900, 65), "Find the matching image" , guiFontStyleWhite);
 			}
 			
 			scaleX = (screenWidth / nativeHorizontalResolution) * 3;
@@ -1377,7 +1377,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 				}
 				
 				tmpTimeCountdownFontWidth = (tmpCountdown.Length) * 80;
-				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - (tmpTimeCountdownFontWidth / 2) * (screenWidth / 1080)) * (1 / scaleX), (Screen.height / 2 - (240 * (screenWidth / 1080))) * (1 / scaleY), tmpTimeCountdownFontWidth, 160), tmpCountdown, guiBIGFontStyleWhite);
+				GUI.Label(new Rect((screenStartingX + screenWidth / 2 - (tmpTimeCountdownFontWidth / 2) * (screenWidth / nativeHorizontalResolution)) * (1 / scaleX), (Screen.height / 2 - (240 * (screenWidth / nativeHorizontalResolution))) * (1 / scaleY), tmpTimeCountdownFontWidth, 160), tmpCountdown, guiBIGFontStyleWhite);
 			}
 		}
 	}
