@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour
 	[NonSerialized]
 	private AudioSource selectedSongLoop;
 	[NonSerialized]
-	private float selectedSondLoopTime;
+	private float selectedSongLoopTime;
 	[NonSerialized]
 	private bool songHasChanged;
 	[NonSerialized]
@@ -204,7 +204,7 @@ public class GameManager : MonoBehaviour
 	
 	public virtual void SetLoopToStart(AudioSource musicToStart, float timeToAdd)
 	{
-		selectedSondLoopTime = UnityEngine.Time.realtimeSinceStartup + timeToAdd;
+		selectedSongLoopTime = UnityEngine.Time.realtimeSinceStartup + timeToAdd;
 		selectedSongLoop = musicToStart;
 		maxMusicVolume = 0.65f;
 	}
@@ -530,7 +530,7 @@ public class GameManager : MonoBehaviour
 		if (isMusicOn && songHasIntro && selectedSongLoop != null)
 		{
 			selectedSong = selectedSongLoop;
-			selectedSondLoopTime = 0;
+			selectedSongLoopTime = 0;
 		}
 		ManageMusicToggle();
 		SaveData();
@@ -612,14 +612,14 @@ public class GameManager : MonoBehaviour
 		}
 		newSongVolume = pNewSongVolume;
 		doFadeOutMusic = true;
-		selectedSondLoopTime = 0;
+		selectedSongLoopTime = 0;
 	}
 	
 	public virtual void Update()
 	{
-		if (!(selectedSondLoopTime <= 0) && !(UnityEngine.Time.time < selectedSondLoopTime))
+		if (!(selectedSongLoopTime <= 0) && !(UnityEngine.Time.time < selectedSongLoopTime))
 		{
-			selectedSondLoopTime = 0;
+			selectedSongLoopTime = 0;
 			this.ChangeMusic(selectedSongLoop, 0, maxMusicVolume);
 		}
 		if (needToCheckPurchase)
@@ -949,13 +949,13 @@ public class GameManager : MonoBehaviour
 			loadedSceneName = Application.loadedLevelName;
 			if (songHasChanged)
 			{
-				selectedSondLoopTime = 0;
+				selectedSongLoopTime = 0;
 				if (isMusicOn)
 				{
 					this.ChangeMusic(tmpAudioSource, 0, maxMusicVolume);
 					if (songHasIntro)
 					{
-						selectedSondLoopTime = UnityEngine.Time.time + songIntroTime;
+						selectedSongLoopTime = UnityEngine.Time.time + songIntroTime;
 					}
 				}
 			}
