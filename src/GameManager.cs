@@ -972,9 +972,9 @@ public class GameManager : MonoBehaviour
 		}
 	}
 	
-	public virtual void instantiateSceneObject(Transform @object)
+	public virtual void instantiateSceneObject(Transform scenePrefab)
 	{
-		instantiatedSceneObject = (Transform)UnityEngine.Object.Instantiate(@object, this.transform.position, this.transform.rotation);
+		instantiatedSceneObject = (Transform)UnityEngine.Object.Instantiate(scenePrefab, this.transform.position, this.transform.rotation);
 		instantiatedSceneObject.SendMessage("SetGameManager", gameObject);
 	}
 	
