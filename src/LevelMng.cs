@@ -262,8 +262,8 @@ public class LevelMng : MonoBehaviour {
 			
 				//Get avg score per run
 				float tmpCurTotalScore = gameManagerScript.GetTotalCurrentScore();
-				float tmpOldValue = ((float)gameManagerScript.GetNumberOfGamesPlayed())/((int)gameManagerScript.GetNumberOfGamesPlayed()+1);
-				float tmpCurValue = 1f/((int)gameManagerScript.GetNumberOfGamesPlayed()+1);
+				float tmpOldValue = ((float)gameManagerScript.GetNumberOfGamesPlayed())/(gameManagerScript.GetNumberOfGamesPlayed()+1);
+				float tmpCurValue = 1f/(gameManagerScript.GetNumberOfGamesPlayed()+1);
 			
 				gameManagerScript.SetAvgScorePerRun((int)(tmpCurTotalScore*tmpCurValue + gameManagerScript.GetAvgScorePerRun()*tmpOldValue));
 			
