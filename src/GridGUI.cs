@@ -99,9 +99,9 @@ public class GridGUI : MonoBehaviour
 	public virtual int GetNumberPosition() {
 		int	result;
 		result = 9;
-		int	generatedNumberCase;
-		generatedNumberCase = gridSelected;
-		if (generatedNumberCase == 0) result = 9; else if (generatedNumberCase == 1) result = 12; else if (generatedNumberCase == 2) result = 16; else if (generatedNumberCase == 3) result = 20; else if (generatedNumberCase == 4) result = 25;
+		int	selectedGrid;
+		selectedGrid = gridSelected;
+		if (selectedGrid == 0) result = 9; else if (selectedGrid == 1) result = 12; else if (selectedGrid == 2) result = 16; else if (selectedGrid == 3) result = 20; else if (selectedGrid == 4) result = 25;
 		return result;
 	}
 
