@@ -46,18 +46,14 @@ public class GridGUI : MonoBehaviour
 	public virtual void SetGridNumber(int tmpGrid) {
 		if (tmpGrid < gridArray.length) {
 			gridSelected = tmpGrid;
-			Texture	tmpTexture;
-			tmpTexture = (Texture)gridArray[gridSelected];
-			myGuiTexture.texture = tmpTexture;
+			myGuiTexture.texture = (Texture)gridArray[gridSelected];
 		}
 	}
 
 	public virtual void SelectNextGrid() {
 		if (gridSelected + 1 < gridArray.length) {
 			gridSelected = gridSelected + 1;
-			Texture	tmpTexture;
-			tmpTexture = (Texture)gridArray[gridSelected];
-			myGuiTexture.texture = tmpTexture;
+			myGuiTexture.texture = (Texture)gridArray[gridSelected];
 		}
 	}
 
