@@ -121,12 +121,12 @@ public class ResultsMng : MonoBehaviour
         ResultsImgScript.SetShowHideInterval(0.2f);
         ResultsImgScript.SetPositionZ(9);
         ResultsImgScript.SetNoBumping();
-        Rect resYass = new Rect(0, 550 * (Screen.height / nativeVerticalResolution), 1000, 1200);
-        ResultsImgScript.SetPixelInset(resYass);
-        resYass.x = screenStartingX + (screenWidth / 2) - (ResultsImgScript.GetWidthInScreen() / 2) + (40*(ResultsImgScript.GetWidthInScreen() / 1000));
-        resYass.y = Screen.height - ResultsImgScript.GetHeightInScreen() - (200 * (Screen.height / nativeVerticalResolution));
-        ResultsImgScript.SetPixelInset(resYass);
-        resYass = ResultsImgScript.GetOriginalPixelInset();
+        Rect resultsPixelInset = new Rect(0, 550 * (Screen.height / nativeVerticalResolution), 1000, 1200);
+        ResultsImgScript.SetPixelInset(resultsPixelInset);
+        resultsPixelInset.x = screenStartingX + (screenWidth / 2) - (ResultsImgScript.GetWidthInScreen() / 2) + (40*(ResultsImgScript.GetWidthInScreen() / 1000));
+        resultsPixelInset.y = Screen.height - ResultsImgScript.GetHeightInScreen() - (200 * (Screen.height / nativeVerticalResolution));
+        ResultsImgScript.SetPixelInset(resultsPixelInset);
+        resultsPixelInset = ResultsImgScript.GetOriginalPixelInset();
 
 
         //INIT TEXTBUBBLE
@@ -136,7 +136,7 @@ public class ResultsMng : MonoBehaviour
         TextBubbleScript.SetShowHideInterval(0.2f);
         TextBubbleScript.SetPositionZ(10);
         TextBubbleScript.SetNoBumping();
-        Rect textBubRect = new Rect(resYass.x + (50 * (screenWidth / nativeHorizontalResolution)), (resYass.y + (350 * (resYass.height / 1200))), 433, 383);
+        Rect textBubRect = new Rect(resultsPixelInset.x + (50 * (screenWidth / nativeHorizontalResolution)), (resultsPixelInset.y + (350 * (resultsPixelInset.height / 1200))), 433, 383);
         TextBubbleScript.SetPixelInset(textBubRect);
 
 
@@ -152,7 +152,7 @@ public class ResultsMng : MonoBehaviour
         Rect nextButtonPos = new Rect(0, 0, 400, 175);
         NextButtonGUIScript.SetPixelInset(nextButtonPos);
         nextButtonPos.x = screenStartingX + (screenWidth / 2) + (ResultsImgScript.GetWidthInScreen() / 2) - NextButtonGUIScript.GetWidthInScreen() - 15;
-        nextButtonPos.y = (resYass.y) - NextButtonGUIScript.GetHeightInScreen();
+        nextButtonPos.y = (resultsPixelInset.y) - NextButtonGUIScript.GetHeightInScreen();
         NextButtonGUIScript.SetPixelInset(nextButtonPos);
         //-----------                          END INIT NEXT BUTTON
 
@@ -168,8 +168,8 @@ public class ResultsMng : MonoBehaviour
 
         Rect shareButtonPos = new Rect(0, 0, 400, 175);
         ShareButtonGUIScript.SetPixelInset(shareButtonPos);
-        shareButtonPos.x = resYass.x+10;
-        shareButtonPos.y = (resYass.y) - ShareButtonGUIScript.GetHeightInScreen();
+        shareButtonPos.x = resultsPixelInset.x+10;
+        shareButtonPos.y = (resultsPixelInset.y) - ShareButtonGUIScript.GetHeightInScreen();
         ShareButtonGUIScript.SetPixelInset(shareButtonPos);
         //-----------                          END INIT SHARE BUTTON
     }
