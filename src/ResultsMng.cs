@@ -260,13 +260,13 @@ public class ResultsMng : MonoBehaviour
 
 
     public void OnGUI() {
-        float newWidth = screenWidth / nativeHorizontalResolution * 1.5f;
-        float newHeight = screenHeight / nativeVerticalResolution * 1.5f;
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(newWidth, newHeight, 1));
+        float horizontalMatrixRatio = screenWidth / nativeHorizontalResolution * 1.5f;
+        float verticalMatrixRatio = screenHeight / nativeVerticalResolution * 1.5f;
+        GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(horizontalMatrixRatio, verticalMatrixRatio, 1));
         Rect resImgRect = ResultsImgScript.GetOriginalPixelInset();
         if (resImgRect.width > 0 && showScore) {
             //FINAL RESULTS
-            GUI.Label(new Rect((resImgRect.x + (20 * (screenWidth / nativeHorizontalResolution))) * (1 / newWidth), (Screen.height - (resImgRect.y + resImgRect.height) - (150 * (screenHeight / nativeVerticalResolution))) * (1 / newHeight), 500, 100), "Final Results", guiBIGFontStyleWhite);
+            GUI.Label(new Rect((resImgRect.x + (20 * (screenWidth / nativeHorizontalResolution))) * (1 / horizontalMatrixRatio), (Screen.height - (resImgRect.y + resImgRect.height) - (150 * (screenHeight / nativeVerticalResolution))) * (1 / verticalMatrixRatio), 500, 100), "Final Results", guiBIGFontStyleWhite);
 
             int currentScore = 0, highestScore = 0;
             if (levelManagerScript.GetIsInTest()) {
@@ -290,8 +290,8 @@ public class ResultsMng : MonoBehaviour
             if (highestScore > 99) WidthOfText2 += 57;
             if (highestScore > 999) WidthOfText2 += 57;
 
-            GUI.Label(new Rect((resImgRect.x + resImgRect.width - WidthOfText1 * resImgRect.width / 1000f) * (1 / newWidth), (Screen.height - resImgRect.y - 1075 * resImgRect.height / 1200f) * (1 / newHeight), WidthOfText1, 100), currentScore + " Watts", guiBIGFontStyleWhite);
-            GUI.Label(new Rect((resImgRect.x + resImgRect.width - WidthOfText2 * resImgRect.width / 1000f) * (1 / newWidth), (Screen.height - resImgRect.y - 850 * resImgRect.height / 1200f) * (1 / newHeight), WidthOfText2, 100), highestScore + " Watts", guiBIGFontStyleWhite);
+            GUI.Label(new Rect((resImgRect.x + resImgRect.width - WidthOfText1 * resImgRect.width / 1000f) * (1 / horizontalMatrixRatio), (Screen.height - resImgRect.y - 1075 * resImgRect.height / 1200f) * (1 / verticalMatrixRatio), WidthOfText1, 100), currentScore + " Watts", guiBIGFontStyleWhite);
+            GUI.Label(new Rect((resImgRect.x + resImgRect.width - WidthOfText2 * resImgRect.width / 1000f) * (1 / horizontalMatrixRatio), (Screen.height - resImgRect.y - 850 * resImgRect.height / 1200f) * (1 / verticalMatrixRatio), WidthOfText2, 100), highestScore + " Watts", guiBIGFontStyleWhite);
         }
     }
 
