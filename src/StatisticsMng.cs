@@ -95,16 +95,16 @@ public class StatisticsMng : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Touch auxTouchAsGameObject;
-		auxTouchAsGameObject = new Touch();
+		Touch touch;
+		touch = new Touch();
 		if (Input.touchCount > 0)
 		{
-			auxTouchAsGameObject = Input.touches[0];
-			if (auxTouchAsGameObject.phase == TouchPhase.Ended)
+			touch = Input.touches[0];
+			if (touch.phase == TouchPhase.Ended)
 			{
-				if (this.backButtonScript.isClickInImage(auxTouchAsGameObject.position.x, auxTouchAsGameObject.position.y))	this.BackButton();
-				if (this.leaderboardButtonScript.isClickInImage(auxTouchAsGameObject.position.x, auxTouchAsGameObject.position.y))	this.LeaderBoard();
-				if (this.shareButtonScript.isClickInImage(auxTouchAsGameObject.position.x, auxTouchAsGameObject.position.y))	this.ShareBtn();
+				if (this.backButtonScript.isClickInImage(touch.position.x, touch.position.y))	this.BackButton();
+				if (this.leaderboardButtonScript.isClickInImage(touch.position.x, touch.position.y))	this.LeaderBoard();
+				if (this.shareButtonScript.isClickInImage(touch.position.x, touch.position.y))	this.ShareBtn();
 			}
 		}
 		if (Input.GetMouseButtonUp(0) && Input.touchCount == 0)
