@@ -29,12 +29,12 @@ public class StatisticsMng : MonoBehaviour
 		this.guiBIGFontStyleWhite.normal.textColor = new Color(1, 1, 1);
 		if (Screen.width < Screen.height)
 		{
-			this.screenWidth = (float)this.nativeHorizontalResolution * ((float)Screen.width / this.nativeHorizontalResolution);
+			this.screenWidth = this.nativeHorizontalResolution * ((float)Screen.width / this.nativeHorizontalResolution);
 			this.screenHeight = this.nativeVerticalResolution / this.nativeHorizontalResolution * this.screenWidth;
 		}
 		else
 		{
-			this.screenHeight = (float)this.nativeVerticalResolution * ((float)Screen.height / this.nativeVerticalResolution);
+			this.screenHeight = this.nativeVerticalResolution * ((float)Screen.height / this.nativeVerticalResolution);
 			this.screenWidth = this.nativeHorizontalResolution / this.nativeVerticalResolution * this.screenHeight;
 		}
 		this.screenStartingX = Screen.width / 2 - this.screenWidth / 2;
