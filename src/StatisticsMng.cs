@@ -39,7 +39,7 @@ public class StatisticsMng : MonoBehaviour
 		}
 		this.screenStartingX = Screen.width / 2 - this.screenWidth / 2;
 		this.statsMain = (GameObject)UnityEngine.Object.Instantiate(this.GridCaseImgGUIPrefab, this.GridCaseImgGUIPrefab.transform.position, this.GridCaseImgGUIPrefab.transform.rotation);
-		this.statsMainScript = (GridCaseImgGUI)((Component)this.statsMain.transform).GetComponent(typeof(GridCaseImgGUI));
+		this.statsMainScript = (GridCaseImgGUI)this.statsMain.transform.GetComponent(typeof(GridCaseImgGUI));
 		this.statsMainScript.SetShowHideInterval(0.1f);
 		this.statsMainScript.SetCenterX();
 		this.statsMainScript.SetPositionZ(10);
@@ -52,7 +52,7 @@ public class StatisticsMng : MonoBehaviour
 		this.statsMainScript.SetImg(this.statsMainImg);
 		this.statsMainScript.ShowImg();
 		this.leaderboardButton = (Transform)UnityEngine.Object.Instantiate(this.buttonGUI, this.buttonGUI.position, this.buttonGUI.rotation);
-		this.leaderboardButtonScript = (ButtonGUI)((Component)this.leaderboardButton).GetComponent(typeof(ButtonGUI));
+		this.leaderboardButtonScript = (ButtonGUI)this.leaderboardButton.GetComponent(typeof(ButtonGUI));
 		this.leaderboardButtonScript.SetUnpressedImg(this.leaderboardUnpressed);
 		this.leaderboardButtonScript.SetPressedImg(this.leaderboardPressed);
 		this.leaderboardButtonScript.DoNotChangeOffset();
@@ -64,7 +64,7 @@ public class StatisticsMng : MonoBehaviour
 		this.leaderboardButtonScript.SetPixelInset(leadButtonNewPixelInsetTmp);
 		this.leaderboardButtonScript.ShowImg();
 		this.backButton = (Transform)UnityEngine.Object.Instantiate(this.buttonGUI, this.buttonGUI.position, this.buttonGUI.rotation);
-		this.backButtonScript = (ButtonGUI)((Component)this.backButton).GetComponent(typeof(ButtonGUI));
+		this.backButtonScript = (ButtonGUI)this.backButton.GetComponent(typeof(ButtonGUI));
 		this.backButtonScript.SetUnpressedImg(this.backUnpressed);
 		this.backButtonScript.SetPressedImg(this.backPressed);
 		this.backButtonScript.DoNotChangeOffset();
@@ -78,7 +78,7 @@ public class StatisticsMng : MonoBehaviour
 		this.backButtonScript.SetPixelInset(backButtonNewPixelInsetTmp);
 		this.backButtonScript.ShowImg();
 		this.shareButton = (Transform)UnityEngine.Object.Instantiate(this.buttonGUI, this.buttonGUI.position, this.buttonGUI.rotation);
-		this.shareButtonScript = (ButtonGUI)((Component)this.shareButton).GetComponent(typeof(ButtonGUI));
+		this.shareButtonScript = (ButtonGUI)this.shareButton.GetComponent(typeof(ButtonGUI));
 		this.shareButtonScript.SetUnpressedImg(this.shareUnpressed);
 		this.shareButtonScript.SetPressedImg(this.sharePressed);
 		this.shareButtonScript.DoNotChangeOffset();
