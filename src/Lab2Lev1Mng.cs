@@ -109,7 +109,7 @@ public class Lab2Lev1Mng : MonoBehaviour
     private float showScoreUntilTime = 0f;
 
     private bool isShowingTutorial = true;
-    private float showCountdownStarTime = 0f;
+    private float showCountdownStartTime = 0f;
 
     private bool isShowingQuitDialog = false;
     private bool hasShownScoreBoard = false;
@@ -431,14 +431,14 @@ public class Lab2Lev1Mng : MonoBehaviour
                 }
             }
 
-            if (showCountdownStarTime > 0 && Time.time - showCountdownStarTime > 4)
+            if (showCountdownStartTime > 0 && Time.time - showCountdownStartTime > 4)
             {
                 gameManagerScript.ChangeMusic(gameManagerScript.GetLevelLoopAudio(), 0f, 0.65f);
 
                 isShowingTutorial = false;
             }
 
-            if (showCountdownStarTime == 0 && tutorialCoroutineStarted == false)
+            if (showCountdownStartTime == 0 && tutorialCoroutineStarted == false)
             {
                 StartCoroutine_Auto(ShowTutorial());
 
@@ -728,7 +728,7 @@ public class Lab2Lev1Mng : MonoBehaviour
             startBeepsAudio.Play();
         }
 
-        showCountdownStarTime = Time.time;
+        showCountdownStartTime = Time.time;
     }
 
     public virtual IEnumerator ShowTutorial()
@@ -1225,7 +1225,7 @@ public class Lab2Lev1Mng : MonoBehaviour
         }
         else
         {
-            if (showCountdownStarTime == 0)
+            if (showCountdownStartTime == 0)
             {
                 GUI.Label(
                     new Rect(((screenStartingX + 20 * (screenWidth / nativeHorizontalResolution))) * (1 / guiScaleW),
@@ -1249,11 +1249,11 @@ public class Lab2Lev1Mng : MonoBehaviour
             GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity,
                 new Vector3(guiScaleW, guiScaleH, 1));
 
-            if (showCountdownStarTime > 0 && !isShowingQuitDialog)
+            if (showCountdownStartTime > 0 && !isShowingQuitDialog)
             {
                 string showText = string.Empty;
                 int countdownTextWidth = 0;
-                float timeToShow = 3 - Mathf.Floor((Time.time) - showCountdownStarTime);
+                float timeToShow = 3 - Mathf.Floor((Time.time) - showCountdownStartTime);
 
                 if (timeToShow < 1)
                 {

@@ -114,7 +114,7 @@ private float showScoreInterval = 2f;
 private float showScoreUntilTime = 0;
 
 private bool isShowingTutorial = true;
-private float showCountdownStarTime = 0;
+private float showCountdownStartTime = 0;
 private bool isShowingQuitDialog = false;
 private bool hasShownScoreBoard = false;
 private bool tutorialCoroutineStarted = false; // Used to prevent the coroutine to launch twice.
@@ -459,13 +459,13 @@ private LevelMng levelManagerScript;
       }
 
       // We start the game.
-      if(showCountdownStarTime > 0 && Time.time - showCountdownStarTime > 4) {
+      if(showCountdownStartTime > 0 && Time.time - showCountdownStartTime > 4) {
         gameManagerScript.ChangeMusic(gameManagerScript.GetLevelLoopAudio(), 0, 0.65f);
         isShowingTutorial = false;
       }
 
       // We have been here twice (tutorial + start countdown).
-      if(showCountdownStarTime == 0 && tutorialCoroutineStarted == false) {
+      if(showCountdownStartTime == 0 && tutorialCoroutineStarted == false) {
         StartCoroutine(ShowTutorial());
         tutorialCoroutineStarted = true;
       }
@@ -789,7 +789,7 @@ private LevelMng levelManagerScript;
     if(gameManagerScript.GetIsSoundOn()) // Start sound is on.
       startBeepsAudio.Play();
 
-      showCountdownStarTime = Time.time; // 4 seconds.
+      showCountdownStartTime = Time.time; // 4 seconds.
   }
 
   // ShowTutorial is the function that will show the tutorial before starting the game.
@@ -1129,7 +1129,7 @@ private LevelMng levelManagerScript;
         // We aplly the enlargement.
         GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeWithHeight, 1));
         
-        if(showCountdownStarTime == 0) {
+        if(showCountdownStartTime == 0) {
           GUI.Label(new Rect((screenStartingX + 20 * (screenWidth / nativeHorizontalResolution)) * (1 / screenResizeWithWidth), 
                              75 * screenResizeWithHeight * (1 / screenResizeWithHeight), 
                              220, 65), "Tutorial", guiFontStyleWhite);
@@ -1148,11 +1148,11 @@ private LevelMng levelManagerScript;
         GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(screenResizeWithWidth, screenResizeWithHeight, 1));
         
         // Display the countdown.
-        if(showCountdownStarTime > 0 && isShowingQuitDialog == false) {
+        if(showCountdownStartTime > 0 && isShowingQuitDialog == false) {
           string countdownText = string.Empty;
           int tmpWidth = 0;
           
-          float countDownTime = 3 - Mathf.Floor(Time.time - showCountdownStarTime);
+          float countDownTime = 3 - Mathf.Floor(Time.time - showCountdownStartTime);
           
           if(countDownTime < 1)
             countdownText = "GO !";

@@ -133,7 +133,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 
 	private bool isShowingTutorial;
 
-	private float showCountdownStarTime;
+	private float showCountdownStartTime;
 
 	private bool isShowingQuitDialog;
 
@@ -417,12 +417,12 @@ public class Lab2Lev3Mng : MonoBehaviour
 				instantiatedStartButtonScript.HideImg();
 				StartCoroutine_Auto(StartCountDown());
 			}
-			if (showCountdownStarTime > (float)0 && Time.time - showCountdownStarTime > 4f)
+			if (showCountdownStartTime > (float)0 && Time.time - showCountdownStartTime > 4f)
 			{
 				gameManagerScript.ChangeMusic(gameManagerScript.GetLevelLoopAudio(), (float)0, 0.65f);
 				isShowingTutorial = false;
 			}
-			if (showCountdownStarTime == (float)0 && !tutorialCoroutineStarted)
+			if (showCountdownStartTime == (float)0 && !tutorialCoroutineStarted)
 			{
 				StartCoroutine_Auto(ShowTutorial());
 				tutorialCoroutineStarted = true;
@@ -824,7 +824,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 		{
 			startBeepsAudio.Play();
 		}
-		showCountdownStarTime = Time.time;
+		showCountdownStartTime = Time.time;
 	}
 
 	public IEnumerator ShowTutorial()
@@ -1224,7 +1224,7 @@ public class Lab2Lev3Mng : MonoBehaviour
 			ScaleX = screenWidth / nativeHorizontalResolution * 1.3f;
 			ScaleY = screenHeight / nativeVerticalResolution * 1.3f;
 			GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(ScaleX, ScaleY, 1f));
-			if (showCountdownStarTime == (float)0)
+			if (showCountdownStartTime == (float)0)
 			{
 				GUI.Label(new Rect((screenStartingX + 20f * (screenWidth / nativeHorizontalResolution)) * (1f / ScaleX), 75f * ScaleY * (1f / ScaleY), 220f, 65f), "Tutorial", guiFontStyleWhite);
 				Rect buttonOriginalInset = instantiatedStartButtonScript.GetOriginalPixelInset();
@@ -1233,11 +1233,11 @@ public class Lab2Lev3Mng : MonoBehaviour
 			ScaleX = screenWidth / nativeHorizontalResolution * 3f;
 			ScaleY = screenHeight / nativeVerticalResolution * 3f;
 			GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(ScaleX, ScaleY, 1f));
-			if (showCountdownStarTime > (float)0 && !isShowingQuitDialog)
+			if (showCountdownStartTime > (float)0 && !isShowingQuitDialog)
 			{
 				string tmpString = string.Empty;
 				int countdownLabelWitdh = 0;
-				float startingCountDownFloat = 3f - Mathf.Floor(Time.time - showCountdownStarTime);
+				float startingCountDownFloat = 3f - Mathf.Floor(Time.time - showCountdownStartTime);
 				if (startingCountDownFloat >= (float)1)
 				{
 					tmpString = ((int)startingCountDownFloat).ToString() + string.Empty;

@@ -133,7 +133,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 
 	//Tutorial
 	private bool isShowingTutorial = true;
-	private float showCountdownStarTime;
+	private float showCountdownStartTime;
 
 	//QuitDialog
 	private bool isShowingQuitDialog;
@@ -604,13 +604,13 @@ public class Lab2Lev4Mng : MonoBehaviour {
 			}
 	
 			//hide tutorial and show cpu
-			if(showCountdownStarTime > 0 && (Time.time - showCountdownStarTime) >4)
+			if(showCountdownStartTime > 0 && (Time.time - showCountdownStartTime) >4)
 			{
 				gameManagerScript.ChangeMusic(gameManagerScript.GetLevelLoopAudio(),0,0.65f);
 				isShowingTutorial = false;
 			}
 	
-			if(showCountdownStarTime == 0 && !tutorialCoroutineStarted)
+			if(showCountdownStartTime == 0 && !tutorialCoroutineStarted)
 			{
 				StartCoroutine(ShowTutorial());
 				tutorialCoroutineStarted = true;
@@ -912,7 +912,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.3f);
 		if(gameManagerScript.GetIsSoundOn()) startBeepsAudio.Play();
-		showCountdownStarTime = Time.time;
+		showCountdownStartTime = Time.time;
 		
 	}
 	
@@ -1344,7 +1344,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 			//Set the GUI matrix so the GUI will be scaled in all screen resolutions
 			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1)); 
 		
-			if(showCountdownStarTime == 0)
+			if(showCountdownStartTime == 0)
 			{
 				
 				GUI.Label(new Rect((screenStartingX + 20 * (screenWidth/nativeHorizontalResolution)) * (1 / scaleX), 75 * scaleY * (1 / scaleY), 220, 65), "Tutorial", guiFontStyleWhite);
@@ -1363,11 +1363,11 @@ public class Lab2Lev4Mng : MonoBehaviour {
 
 			
 			
-			if(showCountdownStarTime > 0 && !isShowingQuitDialog){
+			if(showCountdownStartTime > 0 && !isShowingQuitDialog){
 				var tmpCountdown = "";
 			
 				var tmpTimeCountdownFontWidth = 0;
-				var countdownNumber = 3 - Mathf.Floor((Time.time - showCountdownStarTime));
+				var countdownNumber = 3 - Mathf.Floor((Time.time - showCountdownStartTime));
 				
 				if(countdownNumber >= 1)
 				{
