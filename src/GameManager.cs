@@ -561,7 +561,7 @@ public class GameManager : MonoBehaviour
 		SaveData();
 	}
 	
-	public virtual bool getHasShowRateIt()
+	public virtual bool getHasShownRateIt()
 	{
 		return hasShownRateIt;
 	}

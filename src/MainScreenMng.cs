@@ -291,7 +291,7 @@ public class MainScreenMng : MonoBehaviour
             if (gameManagerScript.isRateItActivated())
             {
                 gameManagerScript.deactivateRateIt();
-                if (!gameManagerScript.getHasShowRateIt())
+                if (!gameManagerScript.getHasShownRateIt())
                 {
                     hasShownRateIt = true;
                     RateItGUIScript.ShowImg();
