@@ -102,11 +102,11 @@ public class GridCaseImgGUI : MonoBehaviour
 		return result;
 	}
 
-	public virtual void isErrorMsg() {
+	public virtual void SetErrorImg() {
 		myGuiTexture.texture = imgX;
 	}
 
-	public virtual void isCheckMsg() {
+	public virtual void SetCheckImg() {
 		myGuiTexture.texture = imgCheck;
 	}
 

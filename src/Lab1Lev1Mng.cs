@@ -136,10 +136,10 @@ public class Lab1Lev1Mng : MonoBehaviour
 		this.CreateGridCaseImgPool();
 		this.gridImgError = (GameObject) GameObject.Instantiate((Object) this.GridCaseImgGUIPrefab, this.GridCaseImgGUIPrefab.transform.position, this.GridCaseImgGUIPrefab.transform.rotation);
 		this.gridImgErrorScript = (GridCaseImgGUI) this.gridImgError.transform.GetComponent(typeof(GridCaseImgGUI));
-		this.gridImgErrorScript.isErrorMsg();
+		this.gridImgErrorScript.SetErrorImg();
 		this.gridImgSuccess = (GameObject) GameObject.Instantiate((Object) this.GridCaseImgGUIPrefab, this.GridCaseImgGUIPrefab.transform.position, this.GridCaseImgGUIPrefab.transform.rotation);
 		this.gridImgSuccessScript = (GridCaseImgGUI) this.gridImgSuccess.transform.GetComponent(typeof(GridCaseImgGUI));
-		this.gridImgSuccessScript.isCheckMsg();
+		this.gridImgSuccessScript.SetCheckImg();
 		this.needToSpawnGrid = true;
 		this.gridPixelInset = this.instantiatedGridGUIScript.GetOriginalPixelInset();
 		this.instantiatedStartButton = (Transform) GameObject.Instantiate((Object) this.buttonGUI, this.buttonGUI.position, this.buttonGUI.rotation);

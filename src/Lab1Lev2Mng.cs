@@ -186,7 +186,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 		gridImgErrorScript.SetCenterX();
 		gridImgErrorScript.SetPositionZ(10);
 		gridImgErrorScript.SetPixelInset(new Rect(0,(1300 * (Screen.height/nativeVerticalResolution)),256,256));
-		gridImgErrorScript.isErrorMsg();
+		gridImgErrorScript.SetErrorImg();
 		
 		
 		gridImgSuccess = (GameObject)Instantiate(GridCaseImgGUIPrefab,GridCaseImgGUIPrefab.transform.position,GridCaseImgGUIPrefab.transform.rotation);
@@ -195,7 +195,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 		gridImgSuccessScript.SetCenterX();
 		gridImgSuccessScript.SetPositionZ(10);
 		gridImgSuccessScript.SetPixelInset(new Rect(0,(1300 * (Screen.height/nativeVerticalResolution)),256,256));
-		gridImgSuccessScript.isCheckMsg();
+		gridImgSuccessScript.SetCheckImg();
 		
 		instantiatedCalculator = (GameObject)Instantiate(GridCaseImgGUIPrefab,GridCaseImgGUIPrefab.transform.position,GridCaseImgGUIPrefab.transform.rotation);
 		instantiatedCalculatorScript = instantiatedCalculator.GetComponent<GridCaseImgGUI>();

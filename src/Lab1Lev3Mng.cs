@@ -134,14 +134,14 @@ public class Lab1Lev3Mng : MonoBehaviour
 		gridImgErrorScript.SetCenterX();
 		gridImgErrorScript.SetPositionZ((float) 10);
 		gridImgErrorScript.SetPixelInset(new Rect((float) 0, 1300 * (UnityEngine.Screen.height / nativeVerticalResolution), (float) 256, (float) 256));
-		gridImgErrorScript.isErrorMsg();
+		gridImgErrorScript.SetErrorImg();
 		gridImgSuccess = (GameObject) UnityEngine.Object.Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
 		gridImgSuccessScript = (GridCaseImgGUI) gridImgSuccess.transform.GetComponent(typeof(GridCaseImgGUI));
 		gridImgSuccessScript.SetShowHideInterval((float) 0.1);
 		gridImgSuccessScript.SetCenterX();
 		gridImgSuccessScript.SetPositionZ((float) 10);
 		gridImgSuccessScript.SetPixelInset(new Rect((float) 0, 1300 * (UnityEngine.Screen.height / nativeVerticalResolution), (float) 256, (float) 256));
-		gridImgSuccessScript.isCheckMsg();
+		gridImgSuccessScript.SetCheckImg();
 		instantiatedCalculator = (GameObject) UnityEngine.Object.Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
 		instantiatedCalculatorScript = (GridCaseImgGUI) instantiatedCalculator.GetComponent(typeof(GridCaseImgGUI));
 		instantiatedCalculatorScript.SetImg(calculatorTexture);

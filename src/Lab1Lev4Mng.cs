@@ -157,14 +157,14 @@ public class Lab1Lev4Mng : MonoBehaviour
         this.gridImgErrorScript.SetCenterX();
         this.gridImgErrorScript.SetPositionZ(10);
         this.gridImgErrorScript.SetPixelInset(new Rect(0, (850 * (Screen.height / this.nativeVerticalResolution)), 256, 256));
-        this.gridImgErrorScript.isErrorMsg();
+        this.gridImgErrorScript.SetErrorImg();
         this.gridImgSuccess = ((GameObject)(UnityEngine.Object.Instantiate(this.GridCaseImgGUIPrefab, this.GridCaseImgGUIPrefab.transform.position, this.GridCaseImgGUIPrefab.transform.rotation)));
         this.gridImgSuccessScript = ((GridCaseImgGUI)(this.gridImgSuccess.transform.GetComponent(typeof(GridCaseImgGUI))));
         this.gridImgSuccessScript.SetShowHideInterval(0.1f);
         this.gridImgSuccessScript.SetCenterX();
         this.gridImgSuccessScript.SetPositionZ(10);
         this.gridImgSuccessScript.SetPixelInset(new Rect(0, (850 * (Screen.height / this.nativeVerticalResolution)), 256, 256));
-        this.gridImgSuccessScript.isCheckMsg();
+        this.gridImgSuccessScript.SetCheckImg();
         this.instantiatedStartButton = ((Transform)(UnityEngine.Object.Instantiate(this.buttonGUI, this.buttonGUI.position, this.buttonGUI.rotation)));
         this.instantiatedStartButtonScript = ((ButtonGUI)(this.instantiatedStartButton.GetComponent(typeof(ButtonGUI))));
         this.instantiatedStartButtonScript.SetUnpressedImg(this.startUnpressed);

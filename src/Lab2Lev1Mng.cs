@@ -183,7 +183,7 @@ public class Lab2Lev1Mng : MonoBehaviour
 
         gridImgErrorScript.SetPixelInset(new Rect(0, 850 * (Screen.height / nativeVerticalResolution), 256, 256));
 
-        gridImgErrorScript.isErrorMsg();
+        gridImgErrorScript.SetErrorImg();
 
         gridImgSuccess = (GameObject) Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position,
             GridCaseImgGUIPrefab.transform.rotation);
@@ -195,7 +195,7 @@ public class Lab2Lev1Mng : MonoBehaviour
 
         gridImgSuccessScript.SetPixelInset(new Rect(0, 850 * (Screen.height / nativeVerticalResolution), 256, 256));
 
-        gridImgSuccessScript.isCheckMsg();
+        gridImgSuccessScript.SetCheckImg();
 
         instantiatedStartButton = (Transform) Instantiate(buttonGUI, buttonGUI.position, buttonGUI.rotation);
         instantiatedStartButtonScript =

@@ -224,7 +224,7 @@ private LevelMng levelManagerScript;
     gridImgErrorScript.SetCenterX(); // Get the image in the center of the screen.
     gridImgErrorScript.SetPositionZ(10);
     gridImgErrorScript.SetPixelInset(new Rect(0, 850 * (Screen.height / nativeVerticalResolution), 256, 256));
-    gridImgErrorScript.isErrorMsg();
+    gridImgErrorScript.SetErrorImg();
 
     // We instantiate the success image.
     gridImgSuccess = (GameObject)Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
@@ -233,7 +233,7 @@ private LevelMng levelManagerScript;
     gridImgSuccessScript.SetCenterX(); // Get the image in the center of the screen.
     gridImgSuccessScript.SetPositionZ(10);
     gridImgSuccessScript.SetPixelInset(new Rect(0, 850 * (Screen.height / nativeVerticalResolution), 256, 256));
-    gridImgSuccessScript.isCheckMsg();
+    gridImgSuccessScript.SetCheckImg();
 
     // Instantiate the start button.
     instantiatedStartButton = (Transform)Instantiate(buttonGUI, buttonGUI.position, buttonGUI.rotation);

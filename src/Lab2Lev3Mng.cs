@@ -227,14 +227,14 @@ public class Lab2Lev3Mng : MonoBehaviour
 		gridImgErrorScript.SetCenterX();
 		gridImgErrorScript.SetPositionZ(10f);
 		gridImgErrorScript.SetPixelInset(new Rect(0f, 850 * (Screen.height / nativeVerticalResolution), 256f, 256f));
-		gridImgErrorScript.isErrorMsg();
+		gridImgErrorScript.SetErrorImg();
 		gridImgSuccess = (GameObject)Object.Instantiate(GridCaseImgGUIPrefab, GridCaseImgGUIPrefab.transform.position, GridCaseImgGUIPrefab.transform.rotation);
 		gridImgSuccessScript = (GridCaseImgGUI)gridImgSuccess.transform.GetComponent(typeof(GridCaseImgGUI));
 		gridImgSuccessScript.SetShowHideInterval(0.1f);
 		gridImgSuccessScript.SetCenterX();
 		gridImgSuccessScript.SetPositionZ(10f);
 		gridImgSuccessScript.SetPixelInset(new Rect(0f, 850 * (Screen.height / nativeVerticalResolution), 256f, 256f));
-		gridImgSuccessScript.isCheckMsg();
+		gridImgSuccessScript.SetCheckImg();
 		instantiatedStartButton = (Transform)Object.Instantiate(buttonGUI, buttonGUI.position, buttonGUI.rotation);
 		instantiatedStartButtonScript = (ButtonGUI)instantiatedStartButton.GetComponent(typeof(ButtonGUI));
 		instantiatedStartButtonScript.SetUnpressedImg(startUnpressed);

@@ -226,7 +226,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 		gridImgErrorScript.SetCenterX();
 		gridImgErrorScript.SetPositionZ(10);
 		gridImgErrorScript.SetPixelInset(new Rect(0, 850 * (Screen.height / nativeVerticalResolution), 256, 256));
-		gridImgErrorScript.isErrorMsg();
+		gridImgErrorScript.SetErrorImg();
 
 		//---Gridimage
 		//GameObject Success image
@@ -236,7 +236,7 @@ public class Lab2Lev4Mng : MonoBehaviour {
 		gridImgSuccessScript.SetCenterX();
 		gridImgSuccessScript.SetPositionZ(10);
 		gridImgSuccessScript.SetPixelInset(new Rect(0, 850 * (Screen.height / nativeVerticalResolution), 256, 256));
-		gridImgSuccessScript.isCheckMsg();
+		gridImgSuccessScript.SetCheckImg();
 
 		//Instantiate start button
 		instantiatedStartButton = (Transform)Object.Instantiate(buttonGUI, buttonGUI.position, buttonGUI.rotation);
