@@ -506,6 +506,11 @@ public class Lab2Lev1Mng : MonoBehaviour
 
     public virtual IEnumerator ShowSequence()
     {
+        if (levelIsDone)
+        {
+            yield break;
+        }
+
         clickLocked = true;
 
         generateSequence();
