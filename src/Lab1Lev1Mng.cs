@@ -1371,7 +1371,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 				GUI.Label(new Rect((this.screenStartingX + 5 * (this.screenWidth / this.nativeHorizontalResolution) + tmpWidth2 / 2 - (tmpTimeWidth / 2 * tmpXMatrix)) * (1 / tmpXMatrix), (5 * (this.screenHeight / this.nativeVerticalResolution) + tmpHeight2 / 2 - (27.5f * tmpYMatrix)) * (1 / tmpYMatrix), tmpTimeWidth, 55), tmpSecondsLeft + string.Empty, this.guiFontStyleWhite);
 				if (!(this.levelIsDoneTime <= 0) && !(Time.time - this.levelIsDoneTime > 2f) && !this.isShowingQuitDialog)
 				{
-					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (250f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), (this.screenHeight - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), 350, 80), "TIME IS UP!", this.guiBIGFontStyleWhite);
+					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (250f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), 350, 80), "TIME IS UP!", this.guiBIGFontStyleWhite);
 				}
 				if (!(this.showInARowTime <= 0) && !(Time.time - this.showInARowTime > 0.5f) && !this.isShowingQuitDialog)
 				{
@@ -1380,7 +1380,7 @@ public class Lab1Lev1Mng : MonoBehaviour
 					{
 						tmpStringWidth = checked(tmpStringWidth + 50);
 					}
-					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (260f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), (this.screenHeight - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), tmpStringWidth, 80), this.amountOfCompleteInARow + " IN A ROW!", this.guiBIGFontStyleWhite);
+					GUI.Label(new Rect((this.gridPixelInset.x + (this.gridPixelInset.width / 2) - (260f * (this.screenWidth / this.nativeHorizontalResolution))) * (1 / tmpXMatrix), ((float) Screen.height - this.gridPixelInset.y - (this.gridPixelInset.height / 2) - (80f * (this.screenHeight / this.nativeVerticalResolution))) * (1 / tmpYMatrix), tmpStringWidth, 80), this.amountOfCompleteInARow + " IN A ROW!", this.guiBIGFontStyleWhite);
 				}
 			}
 			else
