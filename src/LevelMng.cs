@@ -454,7 +454,7 @@ public class LevelMng : MonoBehaviour {
 						StartCoroutine_Auto(HideQuitDialog());
 					}
 				}
-				if(closeButtonGUIScript.isClickInImage(TouchInfos.position.x, TouchInfos.position.y)) {
+				if(!QuitDialogGUIScript.IsShowing() && closeButtonGUIScript.isClickInImage(TouchInfos.position.x, TouchInfos.position.y)) {
 					StartCoroutine_Auto(ShowQuitDialog());
 				}
 			}
@@ -474,7 +474,7 @@ public class LevelMng : MonoBehaviour {
 						StartCoroutine_Auto(HideQuitDialog());
 					}
 				}
-				if(closeButtonGUIScript.isClickInImage(Input.mousePosition.x, Input.mousePosition.y)) {
+				if(!QuitDialogGUIScript.IsShowing() && closeButtonGUIScript.isClickInImage(Input.mousePosition.x, Input.mousePosition.y)) {
 					StartCoroutine_Auto(ShowQuitDialog());
 				}
 			}
