@@ -496,6 +496,10 @@ public class Lab1Lev3Mng : MonoBehaviour
 				StartCoroutine_Auto(GenerateBubbles());
 			}
 			yield return new WaitForSeconds((float) 1);
+			if (startIsClicked)
+			{
+				yield break;
+			}
 			UnityScript.Lang.Array tmpBubbleInfo = (UnityScript.Lang.Array) Boo.Lang.Runtime.RuntimeServices.Coerce(bubblesInfo[0], typeof(UnityScript.Lang.Array));
 			UnityScript.Lang.Array tmpBubbleArray = (UnityScript.Lang.Array) Boo.Lang.Runtime.RuntimeServices.Coerce(tmpBubbleInfo[0], typeof(UnityScript.Lang.Array));
 			GridCaseImgGUI tmpBubbleScript = (GridCaseImgGUI) Boo.Lang.Runtime.RuntimeServices.Coerce(tmpBubbleArray[1], typeof(GridCaseImgGUI));
