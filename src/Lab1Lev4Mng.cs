@@ -733,6 +733,10 @@ public class Lab1Lev4Mng : MonoBehaviour
     public virtual IEnumerator GenerateBubblesWithDelay()
     {
         yield return new WaitForSeconds(0.5f);
+        if (this.levelIsDone)
+        {
+            yield break;
+        }
         this.StartCoroutine_Auto(this.GenerateBubbles());
     }
     
