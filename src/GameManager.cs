@@ -204,7 +204,7 @@ public class GameManager : MonoBehaviour
 	
 	public virtual void SetLoopToStart(AudioSource musicToStart, float timeToAdd)
 	{
-		selectedSongLoopTime = UnityEngine.Time.realtimeSinceStartup + timeToAdd;
+		selectedSongLoopTime = UnityEngine.Time.time + timeToAdd;
 		selectedSongLoop = musicToStart;
 		maxMusicVolume = 0.65f;
 	}
