@@ -447,11 +447,11 @@ public class Lab1Lev2Mng : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator CheckCubeAnswers(){
+		if(numberSelected.Length == 0) yield break;
+		int tmpAnswer = UnityBuiltins.parseInt(numberSelected);
 		while(!generateCubeDone){
 			yield return new WaitForSeconds(0.1f);
 		}
-		if(numberSelected.Length == 0) yield break;
-		int tmpAnswer = UnityBuiltins.parseInt(numberSelected);
 		yield return new WaitForSeconds(0.2f);
 		
 		if(tmpAnswer == numberOfCubesAnswer){
