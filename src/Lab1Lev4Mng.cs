@@ -285,7 +285,8 @@ public class Lab1Lev4Mng : MonoBehaviour
             if ((this.levelIsDone == false))
             {
                 if (((Input.touchCount > 0) 
-                            && (this.isShowingQuitDialog == false)))
+                            && (this.isShowingQuitDialog == false) 
+                            && (Input.touches[0].phase == TouchPhase.Began)))
                 {
                     this.CheckBubbleClick();
                 }
