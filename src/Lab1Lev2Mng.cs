@@ -783,7 +783,7 @@ public class Lab1Lev2Mng : MonoBehaviour {
 		int maxNumberOfLines = 4;
 		
 		
-		int minRndBlockPerLine = Mathf.CeilToInt(numberOfCubesToSpawn/8);
+		int minRndBlockPerLine = Mathf.CeilToInt(numberOfCubesToSpawn/8f);
 		if(minRndBlockPerLine == 0)minRndBlockPerLine = 1;
 		
 		int blockPerLine = Random.Range(minRndBlockPerLine, maxBlockPerLines+1);
