@@ -852,7 +852,7 @@ public class Lab1Lev4Mng : MonoBehaviour
             {
                 pointsToAdd = 60;
             }
-            pointsToAdd = Mathf.CeilToInt((pointsToAdd / numberOfBubblesToSpawn));
+            pointsToAdd = Mathf.CeilToInt((pointsToAdd / (float)numberOfBubblesToSpawn));
             this.amountOfPtsCorrect = (this.amountOfPtsCorrect + pointsToAdd);
             this.showScoreUntilTime = (Time.time + this.showScoreInterval);
         }

@@ -31,8 +31,8 @@ public class Lab1Lev4Tests
 		{
 			List<float[]> bubbles = Bubbles(game);
 			Assert.True(bubbles.Count >= 3, game.Screen());
-			// Each bubble pressed in order earns the round's points shared among its bubbles; a cleared round adds the row bonus.
-			int lead = completed - failed, points = (lead > 8 ? 60 : lead > 5 ? 45 : lead > 2 ? 35 : 15) / bubbles.Count;
+			// Each bubble pressed in order earns the round's points shared among its bubbles, rounded up; a cleared round adds the row bonus.
+			int lead = completed - failed, points = ((lead > 8 ? 60 : lead > 5 ? 45 : lead > 2 ? 35 : 15) + bubbles.Count - 1) / bubbles.Count;
 			for (int i = 0; i < bubbles.Count; i++)
 			{
 				float[] bubble = bubbles[wrong && i == 1 ? 2 : i];
